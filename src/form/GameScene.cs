@@ -820,5 +820,333 @@ namespace form
 		}
 
 
+		private AppData ap_ = AppData.GetInstance();
+		private Canvas gc_ = Canvas.GetInstance();
+		/** y of the first debug line, below the status line. */
+		private const int PINCH_SACLE_PADDING = 30;
+		/** 歩行ポイント調整: 2 = measuring from adjustOrgPos_ to adjustWorkPos_ (debug, SOFT1 toggles). */
+		private int adjustExeNum_;
+		private Vector2D adjustWorkPos_ = new Vector2D();
+		private Vector2D adjustOrgPos_ = new Vector2D();
+		private objects.RoomObject selectObject_;
+		private Counter bedAnimCnt_ = new Counter(8);
+		/** 単行本売上の達成ライン (ascending, up to ten million; above it every ten million). */
+		private long[] comicSaleAchieveList_ = { 10000, 50000, 100000, 300000, 500000, 1000000, 3000000, 5000000, 10000000 };
+		private long oldComicSaleAllNum_ = -1;
+		private long comicSaleAchieveValue_;
+		private int comicSaleAchieveCount_;
+		private int touchSelectValue_;
+
+		/** The studio of the loaded or new game; a new game's house is built here. */
+		public GameScene()
+		{
+			ap_.forms_[AppData.FORMID_GAME] = this;
+			ap_.mainCamera_.y = -24;
+			if (ap_.room_.Length == 0)
+			{
+				MoveInit(ap_.player.stateList[11]);
+			}
+		}
+
+		/** 部屋の構築: the house of layout roomSet; an empty house also gets the player's character. */
+		public void MoveInit(int roomSet)
+		{
+			int[][][] set = AppData.roomSet[roomSet];
+			ap_.room_ = new objects.Room[set.Length][];
+			for (int ax = 0; ax < set.Length; ax++)
+			{
+				ap_.room_[ax] = new objects.Room[set[ax].Length];
+				for (int ay = 0; ay < set[ax].Length; ay++)
+				{
+					ap_.room_[ax][ay] = new objects.Room(ax, ay, set[ax][ay]);
+				}
+			}
+			if (ap_.human_.Size() == 0)
+			{
+				objects.Human h = new objects.Human(0);
+				ap_.human_.AddElement(h);
+				h.MoveStateInit();
+			}
+		}
+
+		/**
+		 * 1フレーム: the front event window, else the work window, else the world. Money won in
+		 * the event windows is credited once the queue is empty.
+		 */
+		public override void Process()
+		{
+			if (ap_.subEvent.Size() > 0)
+			{
+				EventWindow ev = (EventWindow)ap_.subEvent.FirstElement();
+				// A window may put another in front of itself while it closes, so the finished
+				// window is removed by reference.
+				if (ev.Process())
+				{
+					ap_.subEvent.RemoveElement(ev);
+				}
+				return;
+			}
+			if (ap_.eventAfterAddMoney_ != 0)
+			{
+				ap_.player.haveMoney += ap_.eventAfterAddMoney_;
+				ap_.eventAfterAddMoney_ = 0;
+			}
+			if (ap_.workWindow_ != null)
+			{
+				if (ap_.workWindow_.Process())
+				{
+					ap_.workWindow_ = null;
+				}
+				return;
+			}
+			gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+			bool step = ap_.player.ClockProcess();
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				objects.Human h = (objects.Human)ap_.human_.ElementAt(i);
+				h.FrmProcess();
+				h.MoveProcess();
+				if (step)
+				{
+					h.ForwardClockProcess();
+				}
+				if (h.comicAddParamObj_ != null && h.comicAddParamObj_.Process())
+				{
+					h.comicAddParamObj_ = null;
+				}
+			}
+			if (step)
+			{
+				ClockHook();
+			}
+			if (ap_.popUpMessasge.Size() > 0)
+			{
+				EventWindow pop = (EventWindow)ap_.popUpMessasge.FirstElement();
+				if (pop.Process())
+				{
+					ap_.popUpMessasge.RemoveElement(pop);
+				}
+			}
+			for (int i = ap_.moveIcon_.Size() - 1; i >= 0; i--)
+			{
+				if (((objects.ObjectBase)ap_.moveIcon_.ElementAt(i)).Process())
+				{
+					ap_.moveIcon_.RemoveElementAt(i);
+				}
+			}
+			if (comicSaleAchieveCount_ > 0)
+			{
+				comicSaleAchieveCount_--;
+			}
+			if (AppData.DEBUG_INFO)
+			{
+				CursorProcess();
+			}
+			if (CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				ap_.subEvent.AddElement(EventWindow.CreateCallMenu(-1));
+			}
+		}
+
+		/** 時刻の処理: 15:00 judges the entries; a new day runs the day's events and saves. */
+		private void ClockHook()
+		{
+			Player p = ap_.player;
+			if (p.GetForwardHour() > 0 && p.stateList[5] == 15)
+			{
+				for (int i = 0; i < ap_.comicList_.Size(); i++)
+				{
+					Pro15Hour((Comic)ap_.comicList_.ElementAt(i));
+				}
+			}
+			if (p.GetForwardDay() == 0)
+			{
+				return;
+			}
+			Publisher[] pubs = ap_.publishData_[p.myRoad_];
+			foreach (Publisher pub in pubs)
+			{
+				if (pub.visitWait_ > 0)
+				{
+					pub.visitWait_--;
+				}
+			}
+			if (p.requestIndex_ != int.MinValue && (p.requestState_[p.requestIndex_] == 1 || p.requestState_[p.requestIndex_] == 2))
+			{
+				pubs[p.requestIndex_].deadLine_--;
+				DeadLineExe(false);
+			}
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				Comic com = (Comic)ap_.comicList_.ElementAt(i);
+				if (com.comicState_ == 9 && --com.readOneWait_ <= 0)
+				{
+					ProReadOneResult(com);
+				}
+				if (com.comicState_ == 12)
+				{
+					// Each day a running serial sells by its chapters and popularity.
+					com.comicSaleAllNum_ += 1000L * com.serialNum_ + com.param_[4];
+					CheckComicAchieve(com);
+				}
+			}
+			PublisherVisit(pubs);
+			ap_.SaveData();
+		}
+
+		/**
+		 * 編集者の訪問: with no request open, the first publisher whose visit wait is over brings a
+		 * serial request (confidence 3 or more, no serial running) or a one-shot request
+		 * (confidence 1 or more), unless that kind is refused automatically.
+		 */
+		private void PublisherVisit(Publisher[] pubs)
+		{
+			Player p = ap_.player;
+			if (p.requestIndex_ != int.MinValue && p.requestState_[p.requestIndex_] != 0)
+			{
+				return;
+			}
+			for (int i = 0; i < pubs.Length; i++)
+			{
+				Publisher pub = pubs[i];
+				int state = pub.confidence_ >= 3 && pub.serialAutoDenial_ != 0 && p.serialIndex_ == int.MinValue ? 2
+					: (pub.confidence_ >= 1 && pub.readOneAutoDenial_ != 0 ? 1 : 0);
+				if (state == 0 || pub.visitWait_ > 0)
+				{
+					continue;
+				}
+				p.requestIndex_ = i;
+				p.requestState_[i] = state;
+				pub.deadLine_ = state == 2 ? 10 : 7;
+				pub.visitWait_ = 7;
+				string[] talk = new string[] {
+					state == 2 ? "想请老师在" + pub.magazineName + "上连载。" : "想请老师为" + pub.magazineName + "画一篇读切。",
+					"截稿日是" + pub.deadLine_ + "天后，\n拜托您了。",
+				};
+				ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "你好，我是\n" + pub.name + "的人。"));
+				ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), talk));
+				return;
+			}
+		}
+
+		/** Debug: the arrow keys move the map cursor; SOFT1 starts and ends a measurement. */
+		private void CursorProcess()
+		{
+			int[] key = { VPad.A, VPad.BR, VPad.BL, VPad.BU };
+			for (int i = 0; i < key.Length; i++)
+			{
+				if (CanvasEx.GetKeyWaitTime(gc_, key[i]) > 0)
+				{
+					ap_.mainCurPos_.x += (i == 0 ? -2 : i == 1 ? 2 : 0) * 4096;
+					ap_.mainCurPos_.y += (i == 2 ? -2 : i == 3 ? 2 : 0) * 4096;
+				}
+			}
+			if (CanvasEx.GetKeyD(gc_, VPad.BC))
+			{
+				adjustExeNum_ = adjustExeNum_ == 2 ? 0 : 2;
+				adjustOrgPos_.SetPos(ap_.mainCurPos_.x / 4096, ap_.mainCurPos_.y / 4096);
+			}
+			adjustWorkPos_.SetPos(ap_.mainCurPos_.x / 4096, ap_.mainCurPos_.y / 4096);
+		}
+
+		/** Status line, house, characters, effects, overlays, then the front window. */
+		public override void Draw(Graphics g)
+		{
+			Player p = ap_.player;
+			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+			GraphicsEx.DrawStringEx(g, p.stateList[2] + "年" + p.stateList[3] + "月" + p.stateList[4] + "日 "
+				+ p.stateList[5] + ":" + p.stateList[6].ToString("00") + "  " + p.haveMoney + "万円", 4, 14);
+			GraphicsEx.SetCamera(ap_.mainCamera_);
+			GraphicsEx.UseCamera();
+			foreach (objects.Room[] col in ap_.room_)
+			{
+				foreach (objects.Room room in col)
+				{
+					room.Draw(g);
+					foreach (objects.RoomObject o in room.obj_)
+					{
+						o.Draw(g);
+					}
+				}
+			}
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				((objects.Human)ap_.human_.ElementAt(i)).Draw(g);
+			}
+			for (int i = 0; i < ap_.moveIcon_.Size(); i++)
+			{
+				((objects.ObjectBase)ap_.moveIcon_.ElementAt(i)).Draw(g);
+			}
+			for (int i = 0; i < ap_.human_.Size(); i++)
+			{
+				objects.Human h = (objects.Human)ap_.human_.ElementAt(i);
+				if (h.comicAddParamObj_ != null)
+				{
+					h.comicAddParamObj_.Draw(g);
+				}
+			}
+			GraphicsEx.UnuseCamera();
+			if (ap_.popUpMessasge.Size() > 0)
+			{
+				((EventWindow)ap_.popUpMessasge.FirstElement()).Draw(g);
+			}
+			_drawRescueCar(g);
+			if (comicSaleAchieveCount_ > 0)
+			{
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_RED);
+				GraphicsEx.DrawAnchorString(g, "单行本累计销量突破" + comicSaleAchieveValue_ + "册！", 120, 34, 2);
+			}
+			if (AppData.DEBUG_INFO && AppData.GetDebugFlag(1))
+			{
+				DrawAdjustWalkPoint(g);
+			}
+			if (ap_.subEvent.Size() > 0)
+			{
+				((EventWindow)ap_.subEvent.FirstElement()).Draw(g);
+			}
+			else if (ap_.workWindow_ != null)
+			{
+				ap_.workWindow_.Draw(g);
+			}
+		}
+
+		/** A tap goes to the layer GetTouchValue reads; with no window, kind 0x20000 confirms. */
+		public override void SetTouchValue(int value, int index)
+		{
+			if (ap_.subEvent.Size() > 0)
+			{
+				EventWindow ev = (EventWindow)ap_.subEvent.FirstElement();
+				if (ev.dialog_ != null)
+				{
+					while (ev.dialog_ != null)
+					{
+						ev = ev.dialog_;
+					}
+				}
+				else if (ev.seEvent_ != null && ev.seEvent_.scrWindow_.Size() > 0)
+				{
+					ev = (EventWindow)ev.seEvent_.scrWindow_.FirstElement();
+				}
+				else if (ev.netRank_ != null)
+				{
+					ev.netRank_.SetTouchValue(value, index);
+					return;
+				}
+				ev.SetTouchValue(value, index);
+			}
+			else if (ap_.workWindow_ != null)
+			{
+				(ap_.workWindow_.dialog_ ?? ap_.workWindow_).SetTouchValue(value, index);
+			}
+			else if ((value >> 16) == 2)
+			{
+				touchSelectValue_ = index;
+				gc_.KeyClick(VPad.BD);
+			}
+			else
+			{
+				base.SetTouchValue(value, index);
+			}
+		}
 	}
 }

@@ -7,6 +7,7 @@ using main;
 using script;
 
 using KairoText = system.KairoText;
+using surface = kairo.unity.surface;
 
 namespace resource
 {

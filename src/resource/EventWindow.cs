@@ -1,3 +1,15 @@
+using System;
+using System.Collections.Generic;
+using java.util;
+using kairo.unity.surface;
+using kairo.unity.ui;
+using main;
+using mySystem.lib.counter;
+using mySystem.lib.geom;
+using mySystem.ui;
+using objects;
+using script;
+
 namespace resource
 {
 	/**
@@ -798,6 +810,921 @@ namespace resource
 			// Reached both when debug info is off and after handling input. A false return keeps
 			// the window open for the next frame.
 			return false;
+		}
+
+		// ウィンドウ種別. The named values are also layout numbers in the other parts, so they keep
+		// these values; the window types no first-commit line names take free values below 26.
+		public const int TYPE_TALK = 1;
+		public const int TYPE_DIALOG = 2;
+		public const int TYPE_POPUP = 3;
+		public const int TYPE_EVENT = 4;
+		public const int TYPE_GET_EXP = 5;
+		public const int TYPE_NEW_FIND = 6;
+		public const int TYPE_WRITING_COMPLETE = 7;
+		public const int TYPE_CALL_MENU = 8;
+		public const int TYPE_DEBUG = 9;
+		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
+		public const int TYPE_BIG_EVENT = 27;
+		public const int TYPE_DETAILS = 28;
+		public const int TYPE_TITLE = 29;
+		public const int TYPE_PLAN = 30;
+		public const int TYPE_GO_OUT_HOME = 31;
+		public const int TYPE_GROW_ASSI = 32;
+		public const int TYPE_USE_ITEM = 33;
+		public const int TYPE_PARAM_UP = 34;
+		public const int TYPE_FAN_LIST = 35;
+		public const int TYPE_TROPHY = 36;
+		public const int TYPE_REQUEST = 37;
+		public const int TYPE_DEAD_LINE = 38;
+		public const int TYPE_READ_ONE_RESULT = 39;
+		public const int TYPE_MOVE = 40;
+		public const int TYPE_NEXT_SERIAL = 41;
+		public const int TYPE_SELIAL_BALLOON = 42;
+		public const int TYPE_SALE_COMIC = 43;
+		public const int TYPE_EXE_PLAN = 44;
+		public const int TYPE_SERIAL_EVENT = 46;
+		public const int TYPE_FIND_ASSI = 47;
+		public const int TYPE_WINNING = 48;
+		public const int TYPE_GET_STATE = 50;
+		public const int TYPE_KNOW_EVENT = 52;
+		public const int TYPE_PLAY_POINT = 53;
+		public const int TYPE_COMIC_PARAM_INFO = 54;
+		public const int TYPE_CHANGE_RHYTHM = 57;
+		public const int TYPE_BRINGING = 58;
+		public const int TYPE_EVALUATION = 59;
+		public const int TYPE_AUTO_DENIAL = 60;
+		public const int TYPE_CONFIDENCE_CHANGE = 61;
+		public const int TYPE_RECIEVE_SERIAL = 62;
+		public const int TYPE_FIRST_STAGE_THEME = 63;
+		public const int TYPE_GENERAL_REPORT = 64;
+		public const int TYPE_CIRCULATION = 65;
+		public const int TYPE_DELIVERY = 66;
+		public const int TYPE_AWARD_RACE = 67;
+		public const int TYPE_PROBLEM_TRANS = 68;
+		public const int GROW_UP_COUNT_MAX = 80;
+		public const int DISP_DIALOG_WITDH = 232;
+		public const int DISP_DIALOG_HEIGHT = 128;
+		public const int DISP_WINDOW_WITDH = 236;
+
+		// 呼び出しメニューの項目.
+		public const int CALL_MENU_CREATE = 0;
+		public const int CALL_MENU_DELIVERY = 1;
+		public const int CALL_MENU_BRINGING = 2;
+		public const int CALL_MENU_DENIAL_ONE = 3;
+		public const int CALL_MENU_DENIAL_SERIAL = 4;
+		public const int CALL_MENU_ASSISTANT = 5;
+		public const int CALL_MENU_MOVE = 6;
+		public const int CALL_MENU_SLEEP = 7;
+		public const int CALL_MENU_REST = 8;
+		public const int CALL_MENU_PRIZE = 15;
+		public const int CALL_MENU_NETRANK = 16;
+		public const int CALL_MENU_DEBUG = 17;
+		private static readonly string[] callMenuStr_ = {
+			"创作漫画", "马上交稿", "自荐原稿", "读切委托的应对", "连载委托的应对", "助手", "搬家", "睡觉", "休息",
+			"", "", "", "", "", "", "奖项状况", "排行榜", "调试",
+		};
+
+		private static readonly string[] debugStr_ = {
+			"淡入淡出", "步行点显示", "人物动画", "提示窗口", "金钱", "可爱度", "粉丝数", "知识容量", "经验值", "主角的头",
+			"主角的身体", "设定全解放", "主题全解放", "舞台全解放", "全能力设定", "出版社全解放", "获得全部奖杯", "适配",
+			"触摸记录", "设定Lv", "主题Lv", "舞台Lv", "外出地全解放", "继续", "计划全解放", "成功演出", "悲伤演出",
+			"开心演出", "课题全解放", "亲密度设定", "助手全解放", "高速化解放", "连载计划", "获奖窗口", "搬家", "体力回复",
+			"奖杯标志", "评审信息", "玩家粉丝", "粉丝群最大", "助手能力最大", "器材能力最大", "结局标志", "设定封锁",
+		};
+		// Debug rows whose value sits in winFocus_[k] (k = position in this list), and the flag toggles.
+		private static readonly int[] debugSlot_ = { 14, 3, 19, 20, 21, 29, 43 };
+		private static readonly int[] debugToggle_ = { 0, 1, 17, 18, 23, 32, 33, 36, 37 };
+		private static readonly string[] eventTitle_ = { "成功", "遗憾", "入手", "恭喜" };
+		private static readonly string[] paramStr_ = { "画力", "故事", "角色", "个性", "人气" };
+		private static readonly int[] bringingTime_ = { 62, 40, 20, 30 };
+		// The Graphics of the draw in progress; the touch areas are registered with it.
+		private static Graphics touchG_;
+
+		private AppData ap_ = AppData.GetInstance();
+		private Canvas gc_ = Canvas.GetInstance();
+		private int winType_;
+		private int winAfter_;
+		private int winX_;
+		private int winExeNum_;
+		private int winCount_;
+		private int[] winFocus_ = new int[8];
+		private string winTitle_ = string.Empty;
+		private string[] winText_ = new string[0];
+		private int winHead_ = int.MinValue;
+		private int winBody_ = int.MinValue;
+		private object winObj_;
+		private int[] winIdx_;
+		public EventWindow dialog_;
+		public SerialEvent seEvent_;
+		public NetRank.RankSample netRank_;
+		public int eventPayPrice_;
+		public int dialogPushState;
+		private bool refreshBackImgFlag_;
+		private Counter blinkCount_ = new Counter(8);
+		private int debugPageFocus_;
+		private int debugFocus_;
+		private Vector deadLineStock_ = new Vector();
+		private Publisher deadLinePub_;
+		private int deadLineDontPassCount_;
+		private bool deliveryFlag_;
+		private Publisher resultPub_;
+		private Publisher winPub_;
+		private Comic winCom_;
+		private int readOneResult_;
+		private int readOneResultPay_;
+		private int readOneResultExp_;
+		private int readOneResultType_;
+		private int moveBlackCount_;
+		private string moverName_;
+		private int bringingStep_;
+		private int bringingCount_;
+		private int[] bringingComment_;
+		private int denialType;
+		private int confidenceChangeType;
+		private int confidenceChangeCount_;
+		private Vector growUpStar_;
+		private int[] oldSerialParam_;
+		private Counter winBlinkCount_;
+		private int stageThemeType;
+		private int stageThemeIndex;
+		private int stageThemePoint;
+		private int stageThemeCount_;
+		private int generalReportType;
+		private int[] generalReportVal_;
+		private int generalReportCount_;
+		private int circulationCount_;
+		private int[] circulationValue_;
+		private int problemTransPoint_;
+		private int problemTransCount_;
+
+		/**
+		 * @param type ウィンドウ種別 (TYPE_*)
+		 * @param after 後処理 (always -1)
+		 * @param x sub-kind of a window (the dialog type, the event kind, the use-item mode)
+		 */
+		public EventWindow(int type, int after, int x)
+		{
+			winType_ = type;
+			winAfter_ = after;
+			winX_ = x;
+		}
+
+		public int GetWindowType()
+		{
+			return winType_;
+		}
+
+		/** 1フレームの処理. true = the window is finished. */
+		public bool Process()
+		{
+			if (winType_ != TYPE_NET_RANK)
+			{
+				gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
+			}
+			switch (winType_)
+			{
+				case TYPE_DEBUG: return DebugProcess();
+				case TYPE_DEAD_LINE: return ProDeadLine();
+				case TYPE_READ_ONE_RESULT: return ProReadOneResult();
+				case TYPE_MOVE: return ProMove();
+				case TYPE_BRINGING: return ProBringing();
+				case TYPE_EVALUATION: return ProEvaluation();
+				case TYPE_AUTO_DENIAL: return ProAutoDenial();
+				case TYPE_CONFIDENCE_CHANGE: return ProConfidenceChange();
+				case TYPE_RECIEVE_SERIAL: return ProRecieveSerial();
+				case TYPE_FIRST_STAGE_THEME: return ProFirstStageTheme();
+				case TYPE_GENERAL_REPORT: return ProGeneralReport();
+				case TYPE_CIRCULATION: return ProCirculation();
+				case TYPE_DELIVERY: return ProDelivery();
+				case TYPE_AWARD_RACE: return ProAwardRace();
+				case TYPE_PROBLEM_TRANS: return ProProblemTrans();
+				case TYPE_TALK: return CanvasEx.GetKeyD(gc_, VPad.BD) && ++winExeNum_ >= winText_.Length;
+				case TYPE_DIALOG: return ProDialog();
+				case TYPE_USE_ITEM: return ProUseItem();
+				case TYPE_WRITING_COMPLETE: return ProWritingComplete();
+				case TYPE_PLAN: return ProPlan();
+				case TYPE_CALL_MENU: return ProCallMenu();
+				case TYPE_NET_RANK: return ProNetRank();
+				case TYPE_SERIAL_EVENT: return ProSerialEvent();
+				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
+			}
+			return ProInfo();
+		}
+
+		public void Draw(Graphics g)
+		{
+			touchG_ = g;
+			switch (winType_)
+			{
+				case TYPE_DEBUG: DrawDebug(g); break;
+				case TYPE_DEAD_LINE: DrawDeadLine(g); break;
+				case TYPE_READ_ONE_RESULT: DrawReadOneResult(g); break;
+				case TYPE_MOVE: DrawMove(g); break;
+				case TYPE_BRINGING: DrawBringing(g); break;
+				case TYPE_EVALUATION: DrawEvaluation(g); break;
+				case TYPE_AUTO_DENIAL: DrawAutoDenial(g); break;
+				case TYPE_CONFIDENCE_CHANGE: DrawConfidenceChange(g); break;
+				case TYPE_RECIEVE_SERIAL: DrawRecieveSerial(g); break;
+				case TYPE_FIRST_STAGE_THEME: DrawFirstStageTheme(g); break;
+				case TYPE_GENERAL_REPORT: DrawGeneralReport(g); break;
+				case TYPE_CIRCULATION: DrawCirculation(g); break;
+				case TYPE_DELIVERY: DrawDelivery(g); break;
+				case TYPE_AWARD_RACE: DrawAwardRace(g); break;
+				case TYPE_PROBLEM_TRANS: DrawProblemTrans(g); break;
+				case TYPE_TALK: case TYPE_POPUP: DrawTalk(g); break;
+				case TYPE_DIALOG: DrawDialog(g, winText_, winX_, winFocus_[0]); break;
+				case TYPE_USE_ITEM: dialog_.Draw(g); break;
+				case TYPE_WRITING_COMPLETE:
+					if (dialog_ != null) dialog_.Draw(g); else DrawList(g, "投稿到哪本杂志？", MagazineNames());
+					break;
+				case TYPE_PLAN: DrawPlan(g); break;
+				case TYPE_CALL_MENU:
+					DrawList(g, winExeNum_ == 0 ? "菜单" : "选择出版社", winExeNum_ == 0 ? Array.ConvertAll(winIdx_, i => callMenuStr_[i]) : MagazineNames());
+					break;
+				case TYPE_NET_RANK: netRank_.Draw(g); break;
+				case TYPE_SERIAL_EVENT:
+					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
+					break;
+				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
+				default: DrawInfo(g); break;
+			}
+			// Some draws (DrawProblemTrans) leave the global offset set.
+			GraphicsEx.SetOffsetPos(0, 0);
+		}
+
+		/** Touch kind 3 (buttons): 1 for the focused index. */
+		public int GetTouchValue(int type, int index)
+		{
+			return (type >> 16) == 3 && winFocus_[0] == index ? 1 : 0;
+		}
+
+		/** Kind 1 clicks key bit value; a button (kind 3) takes the focus and confirms; anything else confirms. */
+		public void SetTouchValue(int type, int value)
+		{
+			int kind = type >> 16;
+			if (kind == 3)
+			{
+				winFocus_[0] = value;
+			}
+			gc_.KeyClick(kind == 1 ? 1 << value : VPad.BD);
+		}
+
+		/** Moves a focus over [0, count) with LEFT/RIGHT (mode 2: UP/DOWN), wrapping. */
+		private int FocusPro(int focus, int count, int mode)
+		{
+			if (count <= 0)
+			{
+				return 0;
+			}
+			if (CanvasEx.GetKeyDtoA(gc_, mode == 2 ? VPad.BL : VPad.A)) focus--;
+			if (CanvasEx.GetKeyDtoA(gc_, mode == 2 ? VPad.BU : VPad.BR)) focus++;
+			return (focus % count + count) % count;
+		}
+
+		/** Vertical list: the chosen index on confirm, -2 on back, otherwise -1. */
+		private int ProList(int count)
+		{
+			if (CanvasEx.GetKeyD(gc_, VPad.VC))
+			{
+				return -2;
+			}
+			winFocus_[0] = FocusPro(winFocus_[0], count, 2);
+			return CanvasEx.GetKeyD(gc_, VPad.BD) ? winFocus_[0] : -1;
+		}
+
+		private void DrawList(Graphics g, string title, string[] row)
+		{
+			AppData.DrawWindow(g, 0, title, DISP_DIALOG_WITDH, 36 + row.Length * 16, 1, null, true, false);
+			for (int i = 0; i < row.Length; i++)
+			{
+				g.SetColor(i == winFocus_[0] ? GraphicsEx.DEFAULT_COLOR_BLUE : GraphicsEx.DEFAULT_COLOR_BLACK);
+				GraphicsEx.DrawStringEx(g, (i == winFocus_[0] ? "▶" : "　") + row[i], 16, 36 + i * 16);
+				AddTouchListEx(3, 8, 24 + i * 16, DISP_DIALOG_WITDH - 16, 16, 0x30000 | i, null);
+			}
+		}
+
+		/** Registers a touch area in draw-offset coordinates. */
+		public static void AddTouchListEx(int mode, int x, int y, int w, int h, int value, TouchOption opt)
+		{
+			AddTouchList(mode, x + GraphicsEx.getDrawOffsetPosX(), y + GraphicsEx.getDrawOffsetPosY(), w, h, value, opt);
+		}
+
+		/** Registers a touch area in screen coordinates; a value without kind bits gets the mode as its kind. */
+		public static void AddTouchList(int mode, int x, int y, int w, int h, int value, TouchOption opt)
+		{
+			GameView.AddTouch(touchG_, mode, x, y, w, h, (value >> 16) == 0 ? value | mode << 16 : value, opt);
+		}
+
+		/** An 80-pixel choice button whose text baseline is y. */
+		public static void DrawGeneralBottom(Graphics g, int x, int y, string str, bool focus)
+		{
+			g.SetColor(focus ? Graphics.GetColorOfRGB(255, 160, 64) : Graphics.GetColorOfRGB(210, 210, 210));
+			GraphicsEx.FillRectEx(g, x, y - 21, 80, 24);
+			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+			GraphicsEx.DrawAnchorString(g, str, x, y, 80, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+		}
+
+		/** One button centred in the width w. */
+		public static void DrawWindowBottom(Graphics g, int w, int y, string str, bool focus, int a, int b, int c)
+		{
+			DrawGeneralBottom(g, w / 2 - 40, y, str, focus);
+		}
+
+		/** The parameters of a comic (×100 values shown /100). */
+		private void DrawComicState(Graphics g, Comic com, int mode, int w, int h, bool flag)
+		{
+			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+			for (int i = 0; i < com.param_.Length && i < paramStr_.Length; i++)
+			{
+				GraphicsEx.DrawStringEx(g, paramStr_[i], 30 + i % 2 * 100, 96 + i / 2 * 20);
+				GraphicsEx.DrawAnchorString(g, string.Empty + com.param_[i] / 100, 110 + i % 2 * 100, 96 + i / 2 * 20, 4);
+			}
+		}
+
+		private static EventWindow Info(int type, int after, string title, params string[] text)
+		{
+			return new EventWindow(type, after, 0) { winTitle_ = title, winText_ = text };
+		}
+
+		/** Text windows: confirm closes; pop-ups, toasts and balloons also close by themselves. */
+		private bool ProInfo()
+		{
+			winCount_++;
+			bool timeUp = (winType_ == TYPE_POPUP || winType_ == TYPE_BIG_EVENT || winType_ == TYPE_SELIAL_BALLOON) && winCount_ > 60;
+			if (!timeUp && !CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			if (winType_ == TYPE_FAN_LIST)
+			{
+				ap_.player.playerFan_ = Math.Min(ap_.player.playerFan_ + winIdx_[0], 9999);
+			}
+			if (winType_ == TYPE_KNOW_EVENT)
+			{
+				ap_.subEvent.InsertElementAt(CreateNextSerial(-1), 0);
+			}
+			if (winType_ == TYPE_NEXT_SERIAL)
+			{
+				StartNextChapter();
+			}
+			return true;
+		}
+
+		/** 次の話の開始: the serial's next chapter (counts, deadline, the end of the serial) comes with the serial feature. */
+		private void StartNextChapter()
+		{
+			throw new NotImplementedException();
+		}
+
+		private void DrawInfo(Graphics g)
+		{
+			if (winText_.Length <= 4)
+			{
+				DrawExDialog(g, winTitle_, winText_, "明白");
+			}
+			else
+			{
+				AppData.DrawWindow(g, -1, winTitle_, DISP_WINDOW_WITDH, 218, 1, null, true, false);
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+				for (int i = 0; i < winText_.Length; i++)
+				{
+					GraphicsEx.DrawStringEx(g, winText_[i], 16, 44 + i * 16);
+				}
+				DrawWindowBottom(g, DISP_WINDOW_WITDH, 204, "明白", true, -1, -1, -1);
+			}
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
+		}
+
+		private void DrawTalk(Graphics g)
+		{
+			AppData.DrawWindow(g, 0, winTitle_, DISP_DIALOG_WITDH, DISP_DIALOG_HEIGHT, 1, null, true, false);
+			int x = 14;
+			if (winHead_ != int.MinValue)
+			{
+				Human.DrawHuman(g, 0, winHead_, winBody_, 14, 36);
+				x = 52;
+			}
+			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+			string[] line = winText_[Math.Min(winExeNum_, winText_.Length - 1)].Split('\n');
+			for (int i = 0; i < line.Length; i++)
+			{
+				GraphicsEx.DrawStringEx(g, line[i], x, 40 + i * 16);
+			}
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
+		}
+
+		private void DrawToast(Graphics g)
+		{
+			if (winType_ == TYPE_SELIAL_BALLOON)
+			{
+				Vector2D p = (Vector2D)winObj_;
+				GraphicsEx.SetCamera(ap_.mainCamera_);
+				GraphicsEx.UseCamera();
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+				GraphicsEx.DrawAnchorString(g, winText_[0], p.x / 4096 + 12, p.y / 4096 - 8, 2);
+				GraphicsEx.UnuseCamera();
+			}
+			else
+			{
+				g.SetColor(Graphics.GetColorOfRGB(255, 237, 36));
+				GraphicsEx.FillRectEx(g, 0, 24, 240, 36);
+				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+				GraphicsEx.DrawAnchorString(g, winTitle_, 120, 40, 2);
+				GraphicsEx.DrawAnchorString(g, winText_[0], 120, 56, 2);
+			}
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
+		}
+
+		/**
+		 * 会話ウィンドウ. Each line is a page and "\@" inside a line breaks it into more pages; a
+		 * head of int.MinValue draws no portrait.
+		 */
+		public static EventWindow CreateTalkWindow(int after, int headID, int bodyID, string name, string[] list, string extra = "")
+		{
+			string[] page = string.Join("\\@", list).Split("\\@", StringSplitOptions.RemoveEmptyEntries);
+			return new EventWindow(TYPE_TALK, after, 0) {
+				winHead_ = headID, winBody_ = bodyID, winTitle_ = name,
+				winText_ = page.Length > 0 ? page : new string[] { string.Empty } };
+		}
+
+		/** 短いポップアップ (closes on confirm or after 60 frames). */
+		public static EventWindow CreatePopUpMessage(int after, int headID, int bodyID, string message, int a = 0, int b = 0)
+		{
+			return new EventWindow(TYPE_POPUP, after, 0) { winHead_ = headID, winBody_ = bodyID, winText_ = new string[] { message } };
+		}
+
+		/** メッセージ: type 0 one "明白" button, type 1 yes/no (dialogPushState 0 yes, 1 no). */
+		public static EventWindow CreateDialogWindow(int after, string text, int type)
+		{
+			return new EventWindow(TYPE_DIALOG, after, type) { winText_ = text.Split('\n') };
+		}
+
+		private bool ProDialog()
+		{
+			if (winX_ == 1)
+			{
+				winFocus_[0] = FocusPro(winFocus_[0], 2, 1);
+			}
+			if (!CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			dialogPushState = winFocus_[0];
+			return true;
+		}
+
+		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy. */
+		public static EventWindow CreateEventWindow(int after, int kind, string message, string separator, int effect, int imgID)
+		{
+			EventWindow e = Info(TYPE_EVENT, after, eventTitle_[kind], message.Split(separator));
+			e.winX_ = kind;
+			return e;
+		}
+
+		/** 経験値入手 (the caller adds the experience itself). */
+		public static EventWindow CreateGetExp(int after, int exp, string message)
+		{
+			return message.Length == 0 ? Info(TYPE_GET_EXP, after, "经验值入手", "经验值 +" + exp)
+				: Info(TYPE_GET_EXP, after, "经验值入手", "经验值 +" + exp, message);
+		}
+
+		/** 入手: the rewards RankData.GetList put into the list. */
+		public static EventWindow CreateGetState(int after, int target, Vector list)
+		{
+			string[] str = new string[list.Size()];
+			for (int i = 0; i < str.Length; i++)
+			{
+				str[i] = ItemText(list.ElementAt(i));
+			}
+			return Info(TYPE_GET_STATE, after, "入手", str);
+		}
+
+		private static string ItemText(object o)
+		{
+			return o is int[] a ? string.Join(",", a) : o.ToString();
+		}
+
+		/** トロフィー入手. */
+		public static EventWindow CreateTrophy(int after, int index)
+		{
+			Trophy t = AppData.GetInstance().trophyList_[index];
+			return Info(TYPE_TROPHY, after, "奖杯入手", "获得了奖杯！", t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+		}
+
+		/** 新発見: elements are int[]{ effect script id }. */
+		public static EventWindow CreateNewFind(int after, Vector effects)
+		{
+			string[] str = new string[effects.Size() + 1];
+			str[0] = "发现了新的效果！";
+			for (int i = 0; i < effects.Size(); i++)
+			{
+				str[i + 1] = "效果 No." + ((int[])effects.ElementAt(i))[0];
+			}
+			return Info(TYPE_NEW_FIND, after, "新发现", str);
+		}
+
+		/** ファン増加: add[0] is the total gained, added to the player's fans on close. */
+		public static EventWindow CreateFunList(int after, Publisher pub, int[] add)
+		{
+			EventWindow e = Info(TYPE_FAN_LIST, after, pub.magazineName + "的粉丝", "粉丝增加了" + add[0] + "人！");
+			e.winIdx_ = add;
+			return e;
+		}
+
+		/** 知識効果の発動; the next chapter starts after it. */
+		public static EventWindow CreateKnowEvent(int after, Comic com)
+		{
+			return Info(TYPE_KNOW_EVENT, after, "知识效果", "「" + com.name_ + "」", "知识发挥了效果！");
+		}
+
+		/** 次の話の開始. */
+		public static EventWindow CreateNextSerial(int after)
+		{
+			AppData ap = AppData.GetInstance();
+			Comic com = ap.GetComic(ap.player.serialIndex_);
+			return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "第" + (com.serialNum_ + 1) + "话开始创作！");
+		}
+
+		/** 漫画パラメータの説明. */
+		public static EventWindow CreateComicParamInfo(int after)
+		{
+			return Info(TYPE_COMIC_PARAM_INFO, after, "漫画的参数", "画力・故事・角色・个性", "会在创作中逐渐提升。", "人气在完成时决定。");
+		}
+
+		/** 大賞 (flag) or nomination. */
+		public static EventWindow CreateWinning(int after, bool flag, Comic com, Publisher pub)
+		{
+			return Info(TYPE_WINNING, after, pub.name + " 大奖", com == null ? pub.magazineName : "「" + com.name_ + "」",
+				flag ? "获得了大奖！恭喜您。" : "被提名为候补作品了！");
+		}
+
+		/** プレイポイントの内訳. */
+		public static EventWindow CreatePlayPoint(int after, int[] point, string title)
+		{
+			string[] str = new string[point.Length + 1];
+			long sum = 0;
+			for (int i = 0; i < point.Length; i++)
+			{
+				str[i] = "项目" + (i + 1) + "  " + point[i] + "P";
+				sum += point[i];
+			}
+			str[point.Length] = "合计  " + sum + "P";
+			return Info(TYPE_PLAY_POINT, after, title, str);
+		}
+
+		/** トースト (kind 0/1) with an optional title and text. */
+		public static EventWindow CreateBigEvent(int after, int type, string title, string text)
+		{
+			return Info(TYPE_BIG_EVENT, after, title ?? "通知", text ?? (type == 0 ? "好消息！" : "坏消息……"));
+		}
+
+		/** 連載完成の吹き出し over a character; pos is its live position (×4096). */
+		public static EventWindow CreateSerialBalloon(int after, Vector2D pos)
+		{
+			return new EventWindow(TYPE_SELIAL_BALLOON, after, 0) { winObj_ = pos, winText_ = new string[] { "连载原稿完成了！" } };
+		}
+
+		/** 締め切り訪問. The editor of the open request comes; delivery = opened from "deliver now". */
+		public static EventWindow CreateDeadLine(int after, bool delivery)
+		{
+			EventWindow e = new EventWindow(TYPE_DEAD_LINE, after, 0);
+			Publisher pub = e.ap_.publishData_[e.ap_.player.myRoad_][e.ap_.player.requestIndex_];
+			e.deadLinePub_ = pub;
+			e.deliveryFlag_ = delivery;
+			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { "今天是截稿日。\n原稿完成了吗？" });
+			return e;
+		}
+
+		/** 回復アイテムの使用 (yes/no); yes applies the item's stamina rows (code 7) and uses it up. */
+		public static EventWindow CreateUseItem(int after, RoomObject holder, int mode)
+		{
+			return new EventWindow(TYPE_USE_ITEM, after, mode) { winObj_ = holder, dialog_ = CreateDialogWindow(-1, "要使用回复道具吗？", 1) };
+		}
+
+		private bool ProUseItem()
+		{
+			if (!dialog_.Process())
+			{
+				return false;
+			}
+			RoomObject o = (RoomObject)winObj_;
+			if (dialog_.dialogPushState == 0 && o.item_ != null)
+			{
+				foreach (int[] row in ap_.dataList_[o.item_.effectNum_])
+				{
+					if (row[0] == 7)
+					{
+						ap_.player.physicalPoint_ += row[1];
+					}
+				}
+				ap_.player.physicalPoint_ = Math.Min(ap_.player.physicalPoint_, ap_.player.GetTotalParam()[0] * 10);
+				o.item_ = null;
+			}
+			return true;
+		}
+
+		/** 原稿完成: contribute it to a magazine (state 2) or keep it in stock (state 4). */
+		public static EventWindow CreateWritingCompleteWindow(int after, Comic com)
+		{
+			EventWindow e = new EventWindow(TYPE_WRITING_COMPLETE, after, 0);
+			e.winCom_ = com ?? (Comic)e.ap_.comicList_.LastElement();
+			e.dialog_ = CreateDialogWindow(-1, "「" + e.winCom_.name_ + "」完成了！\n要投稿给杂志吗？", 1);
+			return e;
+		}
+
+		private bool ProWritingComplete()
+		{
+			if (dialog_ != null)
+			{
+				if (dialog_.Process())
+				{
+					if (dialog_.dialogPushState != 0)
+					{
+						winCom_.comicState_ = 4;
+						return true;
+					}
+					dialog_ = null;
+				}
+				return false;
+			}
+			// Back from the magazine list keeps the comic in stock.
+			int i = ProList(ap_.publishData_[ap_.player.myRoad_].Length);
+			if (i == -2)
+			{
+				winCom_.comicState_ = 4;
+			}
+			else if (i >= 0)
+			{
+				Contribute(winCom_, i, 2);
+			}
+			return i != -1;
+		}
+
+		private void Contribute(Comic com, int pubIndex, int state)
+		{
+			com.comicState_ = state;
+			com.publisherIndex_ = pubIndex;
+			com.contributeJudgeDay_ = ap_.publishData_[ap_.player.myRoad_][pubIndex].releaseDate_[0];
+		}
+
+		private string[] MagazineNames()
+		{
+			return Array.ConvertAll(ap_.publishData_[ap_.player.myRoad_], p => p.magazineName);
+		}
+
+		private Comic StockComic()
+		{
+			for (int i = 0; i < ap_.comicList_.Size(); i++)
+			{
+				Comic c = (Comic)ap_.comicList_.ElementAt(i);
+				if (c.comicState_ == 4)
+				{
+					return c;
+				}
+			}
+			return null;
+		}
+
+		/** 連載の計画選択: one open plan for each of the comic's milestones. */
+		public static EventWindow CreatePlanWindow(int after, Comic com)
+		{
+			EventWindow e = new EventWindow(TYPE_PLAN, after, 0) { winCom_ = com };
+			List<int> open = new List<int>();
+			for (int i = 0; i < e.ap_.planData_.Length && i < e.ap_.player.openPlan_.Length; i++)
+			{
+				if (e.ap_.player.openPlan_[i] == 0)
+				{
+					open.Add(i);
+				}
+			}
+			e.winIdx_ = open.ToArray();
+			return e;
+		}
+
+		private bool ProPlan()
+		{
+			if (winIdx_.Length == 0)
+			{
+				return true;
+			}
+			int i = ProList(winIdx_.Length);
+			if (i < 0)
+			{
+				return false;
+			}
+			winCom_.planHistory_[winExeNum_] = winIdx_[i];
+			return ++winExeNum_ >= winCom_.planHistory_.Length;
+		}
+
+		private void DrawPlan(Graphics g)
+		{
+			DrawList(g, "计划 " + (winExeNum_ + 1) + "/" + winCom_.planHistory_.Length, Array.ConvertAll(winIdx_, i => ap_.planData_[i].name));
+		}
+
+		/** 自荐: the player takes a stock comic to a publisher, which judges it as an entry (state 19). */
+		public static EventWindow CreateBringing(int after, Publisher pub, Comic com)
+		{
+			EventWindow e = new EventWindow(TYPE_BRINGING, after, 0) { winPub_ = pub, winCom_ = com };
+			int n = ObjectBase.balloonList.Length;
+			e.bringingComment_ = new int[] { AppData.Random(n), AppData.Random(n), AppData.Random(n) };
+			return e;
+		}
+
+		private bool ProBringing()
+		{
+			bringingCount_++;
+			if (bringingStep_ < 4 && bringingCount_ >= bringingTime_[bringingStep_])
+			{
+				bringingStep_++;
+				bringingCount_ = 0;
+			}
+			if (bringingStep_ < 4 || !CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			Contribute(winCom_, Array.IndexOf(ap_.publishData_[ap_.player.myRoad_], winPub_), 19);
+			return true;
+		}
+
+		/** 呼び出しメニュー (SELECT in the studio). */
+		public static EventWindow CreateCallMenu(int after)
+		{
+			EventWindow e = new EventWindow(TYPE_CALL_MENU, after, 0);
+			Player p = e.ap_.player;
+			List<int> id = new List<int> { CALL_MENU_CREATE };
+			if (p.requestIndex_ != int.MinValue && ((form.GameScene)CanvasEx.GetExeProcess(e.gc_)).CheckDeliveryOK())
+			{
+				id.Add(CALL_MENU_DELIVERY);
+			}
+			if (e.StockComic() != null)
+			{
+				id.Add(CALL_MENU_BRINGING);
+			}
+			id.AddRange(new int[] { CALL_MENU_DENIAL_ONE, CALL_MENU_DENIAL_SERIAL, CALL_MENU_ASSISTANT, CALL_MENU_MOVE, CALL_MENU_SLEEP, CALL_MENU_REST });
+			if (p.serialIndex_ != int.MinValue)
+			{
+				id.Add(CALL_MENU_PRIZE);
+			}
+			if (NetRank.URL != null)
+			{
+				id.Add(CALL_MENU_NETRANK);
+			}
+			if (AppData.DEBUG_INFO)
+			{
+				id.Add(CALL_MENU_DEBUG);
+			}
+			e.winIdx_ = id.ToArray();
+			return e;
+		}
+
+		private bool ProCallMenu()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			int i = ProList(winExeNum_ == 0 ? winIdx_.Length : ap_.publishData_[ap_.player.myRoad_].Length);
+			if (i == -2 && winExeNum_ == 0)
+			{
+				return true;
+			}
+			if (i == -2)
+			{
+				winExeNum_ = 0;
+				winFocus_[0] = winFocus_[1];
+			}
+			if (i < 0)
+			{
+				return false;
+			}
+			int id = winExeNum_ == 0 ? winIdx_[i] : winFocus_[2];
+			// These act on a publisher, which is picked first.
+			if (winExeNum_ == 0 && (id == CALL_MENU_BRINGING || id == CALL_MENU_DENIAL_ONE || id == CALL_MENU_DENIAL_SERIAL))
+			{
+				winFocus_[1] = i;
+				winFocus_[2] = id;
+				winFocus_[0] = 0;
+				winExeNum_ = 1;
+				return false;
+			}
+			Publisher pub = winExeNum_ == 1 ? ap_.publishData_[ap_.player.myRoad_][i] : null;
+			EventWindow next = null;
+			switch (id)
+			{
+				case CALL_MENU_DELIVERY: next = CreateDelivery(-1); break;
+				case CALL_MENU_BRINGING: next = CreateBringing(-1, pub, StockComic()); break;
+				case CALL_MENU_DENIAL_ONE: next = CreateAutoDenial(-1, pub, 0); break;
+				case CALL_MENU_DENIAL_SERIAL: next = CreateAutoDenial(-1, pub, 1); break;
+				case CALL_MENU_MOVE: next = CreateMove(-1); break;
+				case CALL_MENU_SLEEP: ap_.GetPlayerHuman().SetSleepDown(true); break;
+				case CALL_MENU_REST: ap_.GetPlayerHuman().SetRestDown(true); break;
+				case CALL_MENU_PRIZE:
+					Comic com = ap_.GetComic(ap_.player.serialIndex_);
+					next = CreateAwardRace(-1, ap_.publishData_[ap_.player.myRoad_][com.publisherIndex_], com);
+					break;
+				case CALL_MENU_NETRANK: next = CreateNetRank(-1); break;
+				case CALL_MENU_DEBUG: next = new EventWindow(TYPE_DEBUG, -1, 0); break;
+				default: CallMenuLater(id); break;
+			}
+			if (next != null)
+			{
+				ap_.subEvent.AddElement(next);
+			}
+			return true;
+		}
+
+		/** Creating a comic (the work window) and the assistant pages come with later features. */
+		private void CallMenuLater(int id)
+		{
+			throw new NotImplementedException();
+		}
+
+		/** ランキング画面. */
+		public static EventWindow CreateNetRank(int after)
+		{
+			EventWindow e = new EventWindow(TYPE_NET_RANK, after, 0) { netRank_ = new NetRank.RankSample() };
+			e.netRank_.Init();
+			return e;
+		}
+
+		private bool ProNetRank()
+		{
+			if (netRank_.errState != NetRank.RankSample.ERR_STATE_NONE)
+			{
+				CanvasEx.ShowDialog(string.Empty, netRank_.errState == NetRank.RankSample.ERR_STATE_SCORE_ZERO ? "还没有分数" : "通信错误");
+				return true;
+			}
+			return netRank_.Update();
+		}
+
+		/** A fixed event: its windows in seEvent_.scrWindow_, one after another. */
+		private bool ProSerialEvent()
+		{
+			Vector list = seEvent_.scrWindow_;
+			if (list.Size() > 0)
+			{
+				EventWindow w = (EventWindow)list.FirstElement();
+				if (w.Process())
+				{
+					list.RemoveElement(w);
+				}
+			}
+			return list.Size() == 0;
+		}
+
+		/** 人物アニメ確認 (debug): UP/DOWN the animation, LEFT/RIGHT the head, SOFT2 closes. */
+		public static EventWindow CreateDebugHumanAnime()
+		{
+			return new EventWindow(TYPE_DEBUG_HUMAN_ANIME, -1, 0);
+		}
+
+		private bool ProDebugHumanAnime()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			winFocus_[0] = FocusPro(winFocus_[0], Human.animList.Length, 2);
+			winFocus_[1] = FocusPro(winFocus_[1], ap_.headImg_.GetImg().Length, 1);
+			return CanvasEx.GetKeyD(gc_, VPad.VC);
+		}
+
+		private void DrawDebugHumanAnime(Graphics g)
+		{
+			AppData.DrawWindow(g, -1, "人物动画", DISP_WINDOW_WITDH, 218, 1, null, true, false);
+			g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
+			GraphicsEx.DrawStringEx(g, "动画=" + winFocus_[0] + " 头=" + winFocus_[1], 16, 44);
+			if (Human.animList[winFocus_[0]].Length > 0)
+			{
+				Human.DrawHuman(g, winFocus_[0], winFocus_[1], ap_.player.bodyID_, 106, 120);
+			}
+		}
+
+		private void DrawDebug(Graphics g)
+		{
+			AppData.DrawWindow(g, -1, "调试 " + (debugPageFocus_ + 1) + "/3", DISP_WINDOW_WITDH, 218, 1, null, true, false);
+			for (int r = 0; r < CALL_MENU_PRIZE && debugPageFocus_ * 15 + r < debugStr_.Length; r++)
+			{
+				int i = debugPageFocus_ * 15 + r;
+				g.SetColor(r == debugFocus_ ? GraphicsEx.DEFAULT_COLOR_BLUE : GraphicsEx.DEFAULT_COLOR_BLACK);
+				GraphicsEx.DrawStringEx(g, (r == debugFocus_ ? "▶" : "　") + i + " " + debugStr_[i] + DebugValue(i), 10, 36 + r * 12);
+			}
+		}
+
+		private string DebugValue(int i)
+		{
+			Player p = ap_.player;
+			int k = Array.IndexOf(debugSlot_, i);
+			if (k >= 0) return " [" + winFocus_[k] + "]";
+			if (Array.IndexOf(debugToggle_, i) >= 0) return AppData.debugFlag[i] == 1 ? " ON" : " OFF";
+			switch (i)
+			{
+				case 4: return " " + p.haveMoney;
+				case 5: return " " + p.stateList[8];
+				case 6: return " " + p.stateList[19];
+				case 7: return " " + p.stateList[20];
+				case 8: return " " + p.stateList[13];
+				case 9: return " " + p.headID_;
+				case 10: return " " + p.bodyID_;
+				case 38: return " " + p.playerFan_;
+			}
+			return string.Empty;
 		}
 	}
 }

@@ -9,6 +9,7 @@ using mySystem.ui;
 using mySystem.resource;
 using objects;
 using java.lang;
+using surface = kairo.unity.surface;
 
 namespace resource
 {

@@ -1,0 +1,64 @@
+using System;
+using java.util;
+using main;
+
+namespace resource
+{
+	/// <summary>
+	/// One comic the player made: a one-shot, a contest entry or a serial (one object for all its
+	/// chapters), with its setting, parameters, progress and publication state.
+	/// </summary>
+	public class Comic
+	{
+		public string name_ = string.Empty;
+		/// <summary>Unique id; the key of AppData.GetComic and Player.serialIndex_.</summary>
+		public int createID_;
+		/// <summary>1 drawing, 2 contest entry, 4 stock, 9 one-shot handed in, 10 accepted, 11 rejected,
+		/// 12 serial running, 13 serial cancelled, 15..18 contest results, 19 contest entry, 20 one-shot done.</summary>
+		public int comicState_;
+		public int publisherIndex_;
+		public int contributeJudgeDay_;
+		/// <summary>Days until the one-shot result.</summary>
+		public int readOneWait_;
+		/// <summary>[0] setting, [1] theme, [2] stage, [3] knowledge invested.</summary>
+		public int[] setting_ = new int[4];
+		/// <summary>Parameters ×100: drawing, story, character, individuality, popularity.</summary>
+		public int[] param_ = new int[SoftConstants.PARAM_NUM];
+		/// <summary>Star grades -1..4: [0] overall, [1..4] per parameter.</summary>
+		public int[] gradePoint_ = new int[SoftConstants.PARAM_NUM];
+		public int createNowPeriod_;
+		public int createEndPeriod_ = 8;
+		/// <summary>0 creation complete, 1 still being drawn.</summary>
+		public int createEndFlag_ = 1;
+		/// <summary>Collected rate in percent; completion needs 100.</summary>
+		public int coledRate_;
+		/// <summary>Per milestone (30/50/70/90%): 1 = plan script still to run.</summary>
+		public int[] planExeHistory_ = { 1, 1, 1, 1 };
+		/// <summary>Plan ids (AppData.planData_) for the four milestones.</summary>
+		public int[] planHistory_ = new int[4];
+		public int planStep_;
+		/// <summary>Chapter number of a serial (0 = no finished chapter).</summary>
+		public int serialNum_;
+		/// <summary>2 = final chapter.</summary>
+		public int serialState_;
+		public int restCount_;
+		/// <summary>Knowledge-effect id per chapter, latest last: 0 plain, int.MinValue none, else a knowEffect_ index.</summary>
+		public int[] knowEffectHistory_ = { int.MinValue, int.MinValue, int.MinValue, int.MinValue };
+		/// <summary>Reader-ranking records (int[]; [0] = rank).</summary>
+		public Vector rankHistory = new Vector();
+		/// <summary>Total sales of the collected volumes.</summary>
+		public long comicSaleAllNum_;
+
+		/// <summary>One drawing hour's parameter gains (×100) for the theme/stage combination, or null.</summary>
+		public int[] ColComicParam(int combi)
+		{
+			throw new NotImplementedException();
+		}
+
+		/// <summary>Clears the animated parameter gain state when the comic is finished.</summary>
+		public void ParamMoveReset()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Placeholder: only makes the namespace mySystem.lib.audio exist (a first-commit file imports it; nothing uses a type from it).
+namespace mySystem.lib.audio
+{
+	public static class AudioPlaceholder
+	{
+	}
+}

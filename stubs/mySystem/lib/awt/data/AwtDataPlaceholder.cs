@@ -1,0 +1,7 @@
+// Placeholder: only makes the namespace mySystem.lib.awt.data exist (a first-commit file imports it; nothing uses a type from it).
+namespace mySystem.lib.awt.data
+{
+	public static class AwtDataPlaceholder
+	{
+	}
+}
