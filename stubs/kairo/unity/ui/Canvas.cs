@@ -88,7 +88,7 @@ namespace kairo.unity.ui
 			}
 		}
 
-		private void Tap(int x, int y)
+		public void Tap(int x, int y)
 		{
 			GameView.TouchArea a = GameView.GetInstance().Hit(x, y);
 			if (a == null) {
@@ -98,7 +98,8 @@ namespace kairo.unity.ui
 			form_.SetTouchValue(a.value_, a.value_ & 0xFFFF);
 		}
 
-		private void Frame(int keys)
+		/// <summary>One frame with the keys of the mask held (also used by tests to drive the running form).</summary>
+		public void Frame(int keys)
 		{
 			keys |= click_;
 			click_ = 0;
