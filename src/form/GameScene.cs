@@ -1108,11 +1108,20 @@ namespace form
 			{
 				ap_.workWindow_.Draw(g);
 			}
+			else
+			{
+				// A tap on the studio itself acts as SELECT.
+				EventWindow.AddTouchList(2, 0, 0, 0, 0, 0, null);
+			}
 		}
 
 		/** A tap goes to the layer GetTouchValue reads; with no window, kind 0x20000 confirms. */
 		public override void SetTouchValue(int value, int index)
 		{
+			if (AppData.DEBUG_INFO && AppData.GetDebugFlag(18))
+			{
+				kairo.unity.util.Log.Info("touch 0x" + value.ToString("X"));
+			}
 			if (ap_.subEvent.Size() > 0)
 			{
 				EventWindow ev = (EventWindow)ap_.subEvent.FirstElement();

@@ -27,7 +27,7 @@ namespace main
 		/// <summary>Screen y is half the floor depth, so the top view doubles y.</summary>
 		public const int TOP_VIEW_Y_RATE = 2;
 
-		/// <summary>Debug toggles 0/1 (the debug menu rows).</summary>
+		/// <summary>Debug toggles 0/1 (the debug menu rows); 32 starts on so the serial plan window shows.</summary>
 		public static int[] debugFlag = new int[SoftConstants.DEBUG_FLAG_NUM];
 		public static string debugComicStr_ = string.Empty;
 		/// <summary>House layouts, [set][ax][ay] → Room layout row (see Room); set 3 is the debug room.</summary>
@@ -41,6 +41,11 @@ namespace main
 		public static readonly Vector2D[] angleList = { new Vector2D(0, -1), new Vector2D(0, 1), new Vector2D(-1, 0), new Vector2D(1, 0) };
 
 		private static AppData instance_;
+
+		static AppData()
+		{
+			debugFlag[32] = 1;
+		}
 
 		public Player player;
 		public MyFormBase[] forms_ = new MyFormBase[1];

@@ -824,6 +824,7 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_PROBLEM = 11;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -886,11 +887,11 @@ namespace resource
 		};
 
 		private static readonly string[] debugStr_ = {
-			"淡入淡出", "步行点显示", "人物动画", "提示窗口", "金钱", "可爱度", "粉丝数", "知识容量", "经验值", "主角的头",
-			"主角的身体", "设定全解放", "主题全解放", "舞台全解放", "全能力设定", "出版社全解放", "获得全部奖杯", "适配",
-			"触摸记录", "设定Lv", "主题Lv", "舞台Lv", "外出地全解放", "继续", "计划全解放", "成功演出", "悲伤演出",
+			"标志0", "步行点显示", "人物动画", "提示窗口", "金钱", "可爱度", "粉丝数", "知识容量", "经验值", "主角的头",
+			"主角的身体", "设定全解放", "主题全解放", "舞台全解放", "全能力设定", "出版社全解放", "获得全部奖杯", "标志17",
+			"触摸记录", "设定Lv", "主题Lv", "舞台Lv", "外出地全解放", "标志23", "计划全解放", "成功演出", "悲伤演出",
 			"开心演出", "课题全解放", "亲密度设定", "助手全解放", "高速化解放", "连载计划", "获奖窗口", "搬家", "体力回复",
-			"奖杯标志", "评审信息", "玩家粉丝", "粉丝群最大", "助手能力最大", "器材能力最大", "结局标志", "设定封锁",
+			"标志36", "评审信息", "玩家粉丝", "粉丝群最大", "助手能力最大", "器材能力最大", "结局标志清除", "设定封锁",
 		};
 		// Debug rows whose value sits in winFocus_[k] (k = position in this list), and the flag toggles.
 		private static readonly int[] debugSlot_ = { 14, 3, 19, 20, 21, 29, 43 };
@@ -898,8 +899,12 @@ namespace resource
 		private static readonly string[] eventTitle_ = { "成功", "遗憾", "入手", "恭喜" };
 		private static readonly string[] paramStr_ = { "画力", "故事", "角色", "个性", "人气" };
 		private static readonly int[] bringingTime_ = { 62, 40, 20, 30 };
-		// The Graphics of the draw in progress; the touch areas are registered with it.
+		private static readonly string[] problemStr_ = { "完成漫画", "积累经验", "增加粉丝", "积攒金钱", "单行本销量", "获得奖杯" };
+		private static readonly int[] problemGoal_ = { 1, 50, 10, 100, 10000, 1 };
+		// The Graphics of the draw in progress and the window drawing; the areas it registers are its own.
 		private static Graphics touchG_;
+		private static EventWindow touchOwner_;
+		private List<int> touchValue_ = new List<int>();
 
 		private AppData ap_ = AppData.GetInstance();
 		private Canvas gc_ = Canvas.GetInstance();
@@ -1015,6 +1020,9 @@ namespace resource
 		public void Draw(Graphics g)
 		{
 			touchG_ = g;
+			EventWindow owner = touchOwner_;
+			touchOwner_ = this;
+			touchValue_.Clear();
 			switch (winType_)
 			{
 				case TYPE_DEBUG: DrawDebug(g); break;
@@ -1052,23 +1060,35 @@ namespace resource
 			}
 			// Some draws (DrawProblemTrans) leave the global offset set.
 			GraphicsEx.SetOffsetPos(0, 0);
+			touchOwner_ = owner;
 		}
 
-		/** Touch kind 3 (buttons): 1 for the focused index. */
+		/** The value of the area of that kind (high 16 bits) and index this window drew last, or -1. */
 		public int GetTouchValue(int type, int index)
 		{
-			return (type >> 16) == 3 && winFocus_[0] == index ? 1 : 0;
+			foreach (int v in touchValue_)
+			{
+				if (((v ^ type) & unchecked((int)0xFFFF0000)) == 0 && (v & 0xFFFF) == index)
+				{
+					return v;
+				}
+			}
+			return -1;
 		}
 
-		/** Kind 1 clicks key bit value; a button (kind 3) takes the focus and confirms; anything else confirms. */
-		public void SetTouchValue(int type, int value)
+		/** A tap on one of its areas: kind 1 presses the key of bit index, a button (kind 3) takes the focus and confirms, any other confirms. */
+		public void SetTouchValue(int type, int index)
 		{
+			if (GetTouchValue(type, index) == -1)
+			{
+				return;
+			}
 			int kind = type >> 16;
 			if (kind == 3)
 			{
-				winFocus_[0] = value;
+				winFocus_[0] = index;
 			}
-			gc_.KeyClick(kind == 1 ? 1 << value : VPad.BD);
+			gc_.KeyClick(kind == 1 ? 1 << index : VPad.BD);
 		}
 
 		/** Moves a focus over [0, count) with LEFT/RIGHT (mode 2: UP/DOWN), wrapping. */
@@ -1114,7 +1134,9 @@ namespace resource
 		/** Registers a touch area in screen coordinates; a value without kind bits gets the mode as its kind. */
 		public static void AddTouchList(int mode, int x, int y, int w, int h, int value, TouchOption opt)
 		{
-			GameView.AddTouch(touchG_, mode, x, y, w, h, (value >> 16) == 0 ? value | mode << 16 : value, opt);
+			value = (value >> 16) == 0 ? value | mode << 16 : value;
+			GameView.AddTouch(touchG_, mode, x, y, w, h, value, opt);
+			touchOwner_?.touchValue_.Add(value);
 		}
 
 		/** An 80-pixel choice button whose text baseline is y. */
@@ -1523,7 +1545,7 @@ namespace resource
 			DrawList(g, "计划 " + (winExeNum_ + 1) + "/" + winCom_.planHistory_.Length, Array.ConvertAll(winIdx_, i => ap_.planData_[i].name));
 		}
 
-		/** 自荐: the player takes a stock comic to a publisher, which judges it as an entry (state 19). */
+		/** 自荐: the player takes a stock comic to a publisher's editor, who evaluates it; the comic stays in stock. */
 		public static EventWindow CreateBringing(int after, Publisher pub, Comic com)
 		{
 			EventWindow e = new EventWindow(TYPE_BRINGING, after, 0) { winPub_ = pub, winCom_ = com };
@@ -1544,8 +1566,47 @@ namespace resource
 			{
 				return false;
 			}
-			Contribute(winCom_, Array.IndexOf(ap_.publishData_[ap_.player.myRoad_], winPub_), 19);
+			// Judged like a requested one-shot of its confidence (1..3 → 2..4); a first contact starts the relation.
+			int[] judg = winPub_.GetPointJudgment(Math.Clamp(winPub_.confidence_ + 1, 2, 4), winPub_.ColComicPoint(winCom_, false), winCom_);
+			ap_.subEvent.InsertElementAt(CreateEvaluation(-1, winCom_, winPub_, judg[0]), 0);
+			if (winPub_.confidence_ == 0)
+			{
+				winPub_.confidence_ = 1;
+				ap_.subEvent.InsertElementAt(CreateConfidenceChange(-1, winPub_, 1), 1);
+			}
 			return true;
+		}
+
+		/**
+		 * 課題: each task's counter (problemList[i][0]) follows its source in the game; reaching
+		 * its goal (doubling with each step done, [i][1]) earns points into the last play-point
+		 * entry, shown with the task's window and the points popping up.
+		 */
+		public static void CheckProblem()
+		{
+			AppData ap = AppData.GetInstance();
+			Player p = ap.player;
+			long sale = 0;
+			for (int i = 0; i < ap.comicList_.Size(); i++)
+			{
+				sale += ((Comic)ap.comicList_.ElementAt(i)).comicSaleAllNum_;
+			}
+			long[] source = { p.createAllNum_, p.stateList[13], p.playerFan_, p.haveMoney, sale, Array.FindAll(p.openTrophy_, t => t == 0).Length };
+			for (int i = 0; i < p.problemList.Length && i < source.Length; i++)
+			{
+				int[] task = p.problemList[i];
+				task[0] = (int)Math.Min(Math.Max(task[0], source[i]), int.MaxValue);
+				long goal = (long)problemGoal_[i] << Math.Min(task[1], 30);
+				if (task[0] < goal)
+				{
+					continue;
+				}
+				task[1]++;
+				int point = 10 * task[1];
+				p.netRank_[p.netRank_.Length - 1] += point;
+				ap.subEvent.AddElement(Info(TYPE_PROBLEM, -1, "课题达成", problemStr_[i], "达到" + goal + "了！", "课题点数 +" + point));
+				ap.subEvent.AddElement(CreateProblemTrans(-1, point));
+			}
 		}
 
 		/** 呼び出しメニュー (SELECT in the studio). */
