@@ -836,6 +836,8 @@ namespace form
 		private long comicSaleAchieveValue_;
 		private int comicSaleAchieveCount_;
 		private int touchSelectValue_;
+		/** The values the reports compare with (EventWindow.CheckReport). */
+		private int[] reportVal_;
 
 		/** The studio of the loaded or new game; a new game's house is built here. */
 		public GameScene()
@@ -918,6 +920,7 @@ namespace form
 			if (step)
 			{
 				ClockHook();
+				reportVal_ = EventWindow.CheckReport(reportVal_);
 			}
 			if (ap_.popUpMessasge.Size() > 0)
 			{

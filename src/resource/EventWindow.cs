@@ -1578,6 +1578,32 @@ namespace resource
 		}
 
 		/**
+		 * 全体報告: the knowledge limit (stateList[20]), the knowledge the next comic can take
+		 * (stateList[19]) and each plan's proficiency; what rose since the last check is
+		 * reported. The first check (last null) only takes the values. Tasks are checked too.
+		 */
+		public static int[] CheckReport(int[] last)
+		{
+			AppData ap = AppData.GetInstance();
+			int[] now = new int[2 + ap.planData_.Length];
+			now[0] = ap.player.stateList[20];
+			now[1] = ap.player.stateList[19];
+			for (int i = 0; i < ap.planData_.Length; i++)
+			{
+				now[2 + i] = ap.planData_[i].proficiency_;
+			}
+			for (int i = 0; last != null && i < now.Length; i++)
+			{
+				if (last[i] < now[i])
+				{
+					ap.subEvent.AddElement(CreateGeneralReport(-1, Math.Min(i + 1, 3), i < 2 ? new int[] { last[i], now[i] } : new int[] { i - 2 }));
+				}
+			}
+			CheckProblem();
+			return now;
+		}
+
+		/**
 		 * 課題: each task's counter (problemList[i][0]) follows its source in the game; reaching
 		 * its goal (doubling with each step done, [i][1]) earns points into the last play-point
 		 * entry, shown with the task's window and the points popping up.

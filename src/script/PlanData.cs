@@ -9,6 +9,8 @@ namespace script
 	public class PlanData
 	{
 		public string name = string.Empty;
+		/** 熟練度: rises as the plan is used; a rise is reported. */
+		public int proficiency_;
 
 		public void ExeScript(Comic comic)
 		{

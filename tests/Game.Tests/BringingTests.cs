@@ -1,0 +1,73 @@
+using form;
+using main;
+using mySystem.ui;
+using resource;
+using script;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BringingTests
+	{
+		private static AppData Start()
+		{
+			TestGame.NewGame();
+			AppData ap = AppData.GetInstance();
+			ap.subEvent.RemoveAllElements();
+			return ap;
+		}
+
+		[Fact]
+		public void BringingAFirstContactEndsInTheEvaluationAndConfidenceOne()
+		{
+			AppData ap = Start();
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			pub.confidence_ = 0;
+			Comic com = new Comic { name_ = "试作", comicState_ = 4 };
+			ap.comicList_.AddElement(com);
+			ap.subEvent.AddElement(EventWindow.CreateBringing(-1, pub, com));
+			TestGame.Frames(160);
+			TestGame.Press(VPad.BD);
+			Assert.Equal(EventWindow.TYPE_EVALUATION, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			Assert.Equal(EventWindow.TYPE_CONFIDENCE_CHANGE, ((EventWindow)ap.subEvent.ElementAt(1)).GetWindowType());
+			Assert.Equal(1, pub.confidence_);
+			Assert.Equal(4, com.comicState_);
+		}
+
+		[Fact]
+		public void AutoRefusalKeepsThatPublisherFromRequesting()
+		{
+			AppData ap = Start();
+			Publisher pub = ap.publishData_[ap.player.myRoad_][0];
+			ap.subEvent.AddElement(EventWindow.CreateAutoDenial(-1, pub, 0));
+			TestGame.Frames(1);
+			TestGame.Press(VPad.BR);
+			TestGame.Press(VPad.BD);
+			Assert.Equal(0, pub.readOneAutoDenial_);
+			foreach (Publisher p in ap.publishData_[ap.player.myRoad_])
+			{
+				p.confidence_ = p == pub ? 1 : 0;
+				p.visitWait_ = 0;
+			}
+			ap.player.stateList[5] = 23;
+			ap.player.stateList[6] = 59;
+			TestGame.Frames(4);
+			Assert.Equal(int.MinValue, ap.player.requestIndex_);
+		}
+
+		[Fact]
+		public void ReportsOpenWhenTheKnowledgeLimitRisesAndTasksEarnPoints()
+		{
+			AppData ap = Start();
+			TestGame.Frames(4);
+			ap.player.stateList[20] += 5;
+			ap.player.haveMoney = 100;
+			int points = ap.player.netRank_[ap.player.netRank_.Length - 1];
+			TestGame.Frames(4);
+			Assert.Equal(EventWindow.TYPE_GENERAL_REPORT, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
+			Assert.Equal(EventWindow.TYPE_PROBLEM, ((EventWindow)ap.subEvent.ElementAt(1)).GetWindowType());
+			Assert.Equal(EventWindow.TYPE_PROBLEM_TRANS, ((EventWindow)ap.subEvent.ElementAt(2)).GetWindowType());
+			Assert.True(ap.player.netRank_[ap.player.netRank_.Length - 1] > points);
+		}
+	}
+}
