@@ -30,13 +30,80 @@ namespace main
 		/// <summary>Debug toggles 0/1 (the debug menu rows).</summary>
 		public static int[] debugFlag = new int[SoftConstants.DEBUG_FLAG_NUM];
 		public static string debugComicStr_ = string.Empty;
-		/// <summary>House layouts, [set][ax][ay] → Room layout row (see Room); set 3 is the debug room.</summary>
-		public static int[][][][] roomSet;
+		/// <summary>House layouts, [set][ax][ay] → Room layout row (see Room); set 3 is the debug room.
+		/// Every house has its entrance (with the door) at (0,0); rooms join where neighbouring cells have
+		/// facing edge walk points (left/right at y 70, top/bottom at x 60).</summary>
+		public static int[][][][] roomSet = {
+			// 0 公寓: 玄关兼助手室 (0,0), 卧室 (0,1), 工作室 (1,0); (1,1) empty.
+			new int[][][] {
+				new int[][] { Row(1, 0, 4, 1, 5,0,0,2,44, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34), Row(3, 2, 2, 3, 1,0,0,70,40, 2,2,1,16,36) },
+				new int[][] { Row(2, 1, 3, 2, 0,0,0,56,36, 3,0,2,88,34, 2,1,0,10,20), null },
+			},
+			// 1 宽敞公寓: 玄关 (0,0), 助手室 (0,1), 工作室 (1,0), 卧室 (1,1).
+			new int[][][] {
+				new int[][] { Row(19, 0, 0, 1, 5,0,0,2,44, 2,3,0,80,30, 4,0,0,40,30), Row(5, 3, 4, 4, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
+				new int[][] { Row(4, 1, 3, 2, 0,0,0,56,36, 3,0,2,88,34, 2,1,0,10,20), Row(6, 2, 2, 3, 1,1,0,70,40, 2,2,1,16,36) },
+			},
+			// 2 独栋: 玄关 (0,0), 浴室 (0,1), 工作兼卧室 (1,0), 助手室 (1,1).
+			new int[][][] {
+				new int[][] { Row(21, 0, 0, 1, 5,0,0,2,44, 4,1,1,60,24), Row(8, 3, 0, 5, 4,2,0,30,28, 2,3,0,88,24) },
+				new int[][] { Row(7, 1, 7, 2, 0,0,0,14,36, 3,0,2,46,34, 1,1,0,72,36), Row(9, 2, 4, 4, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
+			},
+			// 3 调试室: 玄关兼助手室 (0,0), everything else in (1,0).
+			new int[][][] {
+				new int[][] { Row(1, 0, 4, 1, 5,0,0,2,44, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
+				new int[][] { Row(10, 1, 7, 7, 0,0,0,14,36, 3,0,2,46,34, 1,0,0,72,36, 2,4,0,4,10, 4,2,0,70,10) },
+			},
+		};
+		/// <summary>Walk points (foot, room-local pixels) per roomType as {x, y, walkState}: the edge points
+		/// and every object's stand point (RoomObject.humanPos_). Point 0 of type 1 is the spawn point of
+		/// every entrance, so types 19 and 21 have it too.</summary>
+		private static readonly int[][] WALK_POINTS = {
+			Row(),
+			Row(18,84,0, 28,61,0, 72,61,0, 56,72,0, 100,72,0, 116,70,4, 60,92,2),
+			Row(3,70,3, 72,70,0, 100,61,0, 26,60,0),
+			Row(60,6,1, 90,74,0, 32,76,0),
+			Row(3,70,3, 72,70,0, 100,61,0, 26,60,0, 60,92,2),
+			Row(60,6,1, 28,61,0, 72,61,0, 56,72,0, 100,72,0, 116,70,4),
+			Row(60,6,1, 3,70,3, 90,74,0, 32,76,0),
+			Row(3,70,3, 30,70,0, 58,61,0, 92,70,0, 60,92,2),
+			Row(60,6,1, 54,72,0, 104,64,0, 116,70,4),
+			Row(60,6,1, 3,70,3, 28,61,0, 72,61,0, 56,72,0, 100,72,0),
+			Row(3,70,3, 30,70,0, 58,61,0, 92,70,0, 20,50,0, 94,54,0),
+			Row(), Row(), Row(), Row(), Row(), Row(), Row(), Row(),
+			Row(18,84,0, 96,70,0, 64,74,0, 116,70,4, 60,92,2),
+			Row(),
+			Row(18,84,0, 84,68,0, 116,70,4, 60,92,2),
+		};
 		/// <summary>Walk points in room-local pixels, [roomType][i].</summary>
-		public static Vector2D[][] roomWalkPos;
-		/// <summary>Walk graph, [roomType][i] → {i, linked points…}.</summary>
-		public static int[][][] roomWalkPosIndex;
-		public static string[] roomName;
+		public static Vector2D[][] roomWalkPos = Array.ConvertAll(WALK_POINTS, r => {
+			Vector2D[] v = new Vector2D[r.Length / 3];
+			for (int i = 0; i < v.Length; i++)
+			{
+				v[i] = new Vector2D(r[i * 3], r[i * 3 + 1], r[i * 3 + 2]);
+			}
+			return v;
+		});
+		/// <summary>Walk graph, [roomType][i] → {i, linked points…}. A room's floor is open, so each point
+		/// links to every other point of its room.</summary>
+		public static int[][][] roomWalkPosIndex = Array.ConvertAll(roomWalkPos, r => {
+			int[][] g = new int[r.Length][];
+			for (int i = 0; i < r.Length; i++)
+			{
+				g[i] = new int[r.Length];
+				g[i][0] = i;
+				for (int j = 0, k = 1; j < r.Length; j++)
+				{
+					if (j != i)
+					{
+						g[i][k++] = j;
+					}
+				}
+			}
+			return g;
+		});
+		/// <summary>Room names by Room.roomNameIndex_.</summary>
+		public static string[] roomName = { "空地", "玄关", "工作室", "卧室", "助手室", "浴室", "客厅", "调试室" };
 		/// <summary>Grid step per direction: 0 up, 1 down, 2 left, 3 right.</summary>
 		public static readonly Vector2D[] angleList = { new Vector2D(0, -1), new Vector2D(0, 1), new Vector2D(-1, 0), new Vector2D(1, 0) };
 
@@ -96,7 +163,8 @@ namespace main
 
 		public ImageManager headImg_ = new ImageManager("head", 40, 106, 22);
 		public ImageManager bodyImg_ = new ImageManager("body", 40, 144, 104);
-		public ImageManager commonImg = new ImageManager("common", 176);
+		/// <summary>Shared sheets; the largest is 175 (the 4×15 text balloons of 90×23).</summary>
+		public ImageManager commonImg = new ImageManager("common", 176, 360, 345);
 		public ImageManager companyImg_ = new ImageManager("company", SoftConstants.PUBLISHER_NUM, 58, 58);
 		/// <summary>Floor and furniture images, one set per house layout.</summary>
 		public ImageManager[] floorImg_ = new ImageManager[4];
@@ -104,6 +172,27 @@ namespace main
 
 		private AppData()
 		{
+			objData_ = new ObjectData[][] {
+				new ObjectData[] { Obj("书桌", 0, 1, Row(50, 31), Row(4, 30, 3)), Obj("助手桌", 0, 1, Row(50, 31)) },
+				new ObjectData[] { Obj("床", 0, 0, Row(13, 16)), Obj("大床", 0, 0, Row(13, 16)), Obj("病床", 0, 0, Row(13)) },
+				new ObjectData[] {
+					Obj("空位", 0, 0, Row(10)), Obj("书架", 1, 2, Row(20, 21), Row(3, 40, 3)), Obj("电视", 2, 1, Row(22, 23), Row(4, 30, 4)),
+					Obj("盆栽", 3, 1, Row(24)), Obj("游戏机", 4, 1, Row(25, 26), Row(2, 20, 3)), Obj("漫画堆", 5, 2, Row(27, 28)),
+				},
+				new ObjectData[] { Obj("椅子", 0, 1, Row(50, 31)) },
+				new ObjectData[] { Obj("空位", 0, 0, Row(10)), Obj("个人剧场", 1, 2, Row(29, 30)), Obj("温泉", 2, 1, Row(32, 33)), Obj("跑步机", 3, 1, Row(34)) },
+				new ObjectData[] { Obj("门", 0, 0, Row(13)) },
+				new ObjectData[0],
+				new ObjectData[0],
+			};
+			// 0 nothing, 1/2 a knowledge gain per watch (×100), 3/4 the recovery items (stamina).
+			dataList_ = new int[][][] {
+				new int[0][],
+				new int[][] { Row(8, 100, 200) },
+				new int[][] { Row(8, 200, 400) },
+				new int[][] { Row(7, 30) },
+				new int[][] { Row(7, 60) },
+			};
 			for (int i = 0; i < floorImg_.Length; i++)
 			{
 				floorImg_[i] = new ImageManager("floor" + i, 16);
@@ -115,6 +204,17 @@ namespace main
 			systemSettingInfo_[1] = 5;
 			systemSettingInfo_[7] = 1;
 			systemSettingInfo_[23] = 1;
+		}
+
+		private static int[] Row(params int[] v)
+		{
+			return v;
+		}
+
+		/// <summary>One kind of room object: item image, per-watch effect, balloons and item-drop rules.</summary>
+		private static ObjectData Obj(string name, int img, int effect, int[] words, params int[][] drops)
+		{
+			return new ObjectData { name = name, imgID_ = img, meterMaxEffect_ = effect, touchWord = words, eventScript = drops, meterMaxCount_ = new int[drops.Length] };
 		}
 
 		public static AppData GetInstance()

@@ -17,7 +17,8 @@ namespace main
 		/// <summary>Frames per clock step and minutes per step.</summary>
 		public const int CLOCK_FRAME = 2;
 		public const int CLOCK_MINUTE = 1;
-		/// <summary>Sleep lasts from 0:00 until WAKE_HOUR; the working day starts at WAKE_HOUR.</summary>
+		/// <summary>Sleep lasts from SLEEP_HOUR until WAKE_HOUR; the working day starts at WAKE_HOUR.</summary>
+		public const int SLEEP_HOUR = 23;
 		public const int WAKE_HOUR = 8;
 		/// <summary>Assistants and visitors go home from this hour.</summary>
 		public const int RETURN_HOUR = 22;
@@ -90,6 +91,11 @@ namespace main
 			{
 				itemList[i] = Table(SoftConstants.OBJ_TYPE_NUM, 3);
 			}
+			familyName_ = "新田";
+			firstName_ = "一郎";
+			haveMoney = 50;
+			Array.Fill(param_, 10);
+			physicalPoint_ = param_[0] * 10;
 			stateList[2] = 1;
 			stateList[3] = 4;
 			stateList[4] = 1;
@@ -195,7 +201,7 @@ namespace main
 
 		public bool CheckSleepTime()
 		{
-			return stateList[5] < WAKE_HOUR;
+			return stateList[5] >= SLEEP_HOUR || stateList[5] < WAKE_HOUR;
 		}
 
 		/// <summary>True during the first hour of the working day.</summary>

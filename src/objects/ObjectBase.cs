@@ -21,8 +21,19 @@ namespace objects
 		public const int STAR_LIFE = 16;
 		public const int PARAM_UP_LIFE = 30;
 
-		/// <summary>Balloon icons (types below 100), drawn from commonImg 8.</summary>
-		public static MySprite[] balloonList;
+		/// <summary>Balloon icons (types below 100), drawn from commonImg 8: a sheet of 16×16 icons,
+		/// ten per row.</summary>
+		public static MySprite[] balloonList = BalloonList(100);
+
+		private static MySprite[] BalloonList(int n)
+		{
+			MySprite[] list = new MySprite[n];
+			for (int i = 0; i < n; i++)
+			{
+				list[i] = new MySprite(8, 0, 0, i % 10 * 16, i / 10 * 16, 16, 16);
+			}
+			return list;
+		}
 
 		public int kind_;
 		/// <summary>Item id, or the parameter type of a param-up icon.</summary>

@@ -15,17 +15,63 @@ namespace objects
 		/// <summary>commonImg sheet of the manuscript paper on a desk (five 16×16 frames).</summary>
 		public const int PAPER_IMG = 40;
 
-		/// <summary>Bed animations; row 2 is the hospital bed.</summary>
-		public static MySprite[][] bedAnimeList;
-		/// <summary>Item sprites, [ObjectData.imgID_][angle].</summary>
-		public static MySprite[][] itemDrawInfo;
-		/// <summary>Room-equipment sprites by objType.</summary>
-		public static MySprite[] roomDrawInfo;
-		/// <summary>Object sprites, [defType][objType][part].</summary>
-		public static MySprite[][][] objList;
-		/// <summary>Offset from pos_ to the stand point, [defType][angle]; [0][0] is where an
-		/// assistant stands to take over the work at a desk.</summary>
-		public static Vector2D[][] humanDef;
+		/// <summary>Floor-set sheets: furniture (desks, chairs, doors, beds), items, room equipment.</summary>
+		public const int FURNITURE_IMG = 8;
+		public const int ITEM_IMG = 10;
+		public const int EQUIP_IMG = 11;
+
+		/// <summary>Bed animations (two frames each) by bed objType; row 2 is the hospital bed.</summary>
+		public static MySprite[][] bedAnimeList = {
+			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 0, 70, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 44, 70, 44, 30) },
+			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 88, 70, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 132, 70, 44, 30) },
+			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 0, 100, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 44, 100, 44, 30) },
+		};
+		/// <summary>Item sprites (32×32), [ObjectData.imgID_][angle 0/1].</summary>
+		public static MySprite[][] itemDrawInfo = Sheet(ITEM_IMG, 6, 2, 32, 32);
+		/// <summary>Room-equipment sprites (48×40) by objType; 0 is the empty slot.</summary>
+		public static MySprite[] roomDrawInfo = Sheet(EQUIP_IMG, 1, 4, 48, 40)[0];
+		/// <summary>Object sprites, [defType][objType][part]; items (2) and equipment (4) use the tables above.</summary>
+		public static MySprite[][][] objList = {
+			new MySprite[][] { Part(0, 0, 32, 26), Part(32, 0, 32, 26) },
+			new MySprite[][] { Part(0, 40, 44, 30), Part(44, 40, 44, 30), Part(88, 40, 44, 30) },
+			new MySprite[0][],
+			new MySprite[][] { Part(64, 0, 20, 28) },
+			new MySprite[0][],
+			new MySprite[][] { Part(84, 0, 20, 40) },
+			new MySprite[0][],
+			new MySprite[0][],
+		};
+		/// <summary>Offset from pos_ to the stand point, [defType][angle] (one row entry serves every angle);
+		/// [0][0], in front of a desk, is where an assistant stands to take over the work. A chair's
+		/// stand point is the foot of the character sitting at pos_.</summary>
+		public static Vector2D[][] humanDef = {
+			new Vector2D[] { new Vector2D(16, 34) },
+			new Vector2D[] { new Vector2D(20, 34) },
+			new Vector2D[] { new Vector2D(16, 40) },
+			new Vector2D[] { new Vector2D(12, 27) },
+			new Vector2D[] { new Vector2D(24, 44) },
+			new Vector2D[] { new Vector2D(16, 40) },
+		};
+
+		private static MySprite[] Part(int sx, int sy, int w, int h)
+		{
+			return new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, sx, sy, w, h) };
+		}
+
+		/// <summary>rows × cols cells of w×h from sheet img, [row][col].</summary>
+		private static MySprite[][] Sheet(int img, int rows, int cols, int w, int h)
+		{
+			MySprite[][] t = new MySprite[rows][];
+			for (int i = 0; i < rows; i++)
+			{
+				t[i] = new MySprite[cols];
+				for (int j = 0; j < cols; j++)
+				{
+					t[i][j] = new MySprite(img, 0, 0, i * w, j * h, w, h);
+				}
+			}
+			return t;
+		}
 
 		public int defType;
 		public int objType_;
