@@ -36,54 +36,47 @@ namespace main
 		public static int[][][][] roomSet = {
 			// 0 公寓: 玄关兼助手室 (0,0), 卧室 (0,1), 工作室 (1,0); (1,1) empty.
 			new int[][][] {
-				new int[][] { Row(1, 0, 4, 1, 5,0,0,2,44, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34), Row(3, 2, 2, 3, 1,0,0,70,40, 2,2,1,16,36) },
-				new int[][] { Row(2, 1, 3, 2, 0,0,0,56,36, 3,0,2,88,34, 2,1,0,10,20), null },
+				new int[][] { Row(1, 0, 4, 1, 5,0,0,4,50, 0,1,0,40,40, 3,0,3,4,30, 0,1,0,84,40, 3,0,3,48,30), Row(3, 2, 2, 3, 1,0,0,30,30, 2,2,0,4,60) },
+				new int[][] { Row(2, 1, 3, 2, 0,0,0,30,36, 3,0,2,50,20, 2,1,1,10,16), null },
 			},
 			// 1 宽敞公寓: 玄关 (0,0), 助手室 (0,1), 工作室 (1,0), 卧室 (1,1).
 			new int[][][] {
-				new int[][] { Row(19, 0, 0, 1, 5,0,0,2,44, 2,3,0,80,30, 4,0,0,40,30), Row(5, 3, 4, 4, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
-				new int[][] { Row(4, 1, 3, 2, 0,0,0,56,36, 3,0,2,88,34, 2,1,0,10,20), Row(6, 2, 2, 3, 1,1,0,70,40, 2,2,1,16,36) },
+				new int[][] { Row(19, 0, 0, 1, 5,0,0,4,50, 2,3,0,60,30, 4,0,0,40,40), Row(5, 3, 4, 4, 0,1,0,40,40, 3,0,3,4,30, 0,1,0,84,40, 3,0,3,48,30) },
+				new int[][] { Row(4, 1, 3, 2, 0,0,0,30,36, 3,0,2,50,20, 2,1,1,10,16), Row(6, 2, 2, 3, 1,1,0,30,30, 2,2,0,4,60) },
 			},
 			// 2 独栋: 玄关 (0,0), 浴室 (0,1), 工作兼卧室 (1,0), 助手室 (1,1).
 			new int[][][] {
-				new int[][] { Row(21, 0, 0, 1, 5,0,0,2,44, 4,1,1,60,24), Row(8, 3, 0, 5, 4,2,0,30,28, 2,3,0,88,24) },
-				new int[][] { Row(7, 1, 7, 2, 0,0,0,14,36, 3,0,2,46,34, 1,1,0,72,36), Row(9, 2, 4, 4, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
+				new int[][] { Row(21, 0, 0, 1, 5,0,0,4,50, 4,1,1,64,30), Row(8, 3, 0, 5, 4,2,0,20,30, 2,3,0,60,40) },
+				new int[][] { Row(7, 1, 7, 2, 0,0,0,4,50, 3,0,2,10,30, 1,1,0,40,4), Row(9, 2, 4, 4, 0,1,0,40,40, 3,0,3,4,30, 0,1,0,84,40, 3,0,3,48,30) },
 			},
 			// 3 调试室: 玄关兼助手室 (0,0), everything else in (1,0).
 			new int[][][] {
-				new int[][] { Row(1, 0, 4, 1, 5,0,0,2,44, 0,1,0,40,38, 3,0,3,16,34, 0,1,0,84,38, 3,0,3,60,34) },
-				new int[][] { Row(10, 1, 7, 7, 0,0,0,14,36, 3,0,2,46,34, 1,0,0,72,36, 2,4,0,4,10, 4,2,0,70,10) },
+				new int[][] { Row(1, 0, 4, 1, 5,0,0,4,50, 0,1,0,40,40, 3,0,3,4,30, 0,1,0,84,40, 3,0,3,48,30) },
+				new int[][] { Row(10, 1, 7, 7, 0,0,0,4,50, 3,0,2,10,30, 1,0,0,40,4, 2,4,1,70,60, 4,2,0,90,56) },
 			},
 		};
-		/// <summary>Walk points (foot, room-local pixels) per roomType as {x, y, walkState}: the edge points
-		/// and every object's stand point (RoomObject.humanPos_). Point 0 of type 1 is the spawn point of
-		/// every entrance, so types 19 and 21 have it too.</summary>
-		private static readonly int[][] WALK_POINTS = {
+		/// <summary>Edge walk points (foot, room-local pixels) per roomType as {x, y, walkState}; an entrance
+		/// lists its spawn point first (point 0 of type 1 is the spawn point of every entrance).</summary>
+		private static readonly int[][] EDGE_POINTS = {
 			Row(),
-			Row(18,84,0, 28,61,0, 72,61,0, 56,72,0, 100,72,0, 116,70,4, 60,92,2),
-			Row(3,70,3, 72,70,0, 100,61,0, 26,60,0),
-			Row(60,6,1, 90,74,0, 32,76,0),
-			Row(3,70,3, 72,70,0, 100,61,0, 26,60,0, 60,92,2),
-			Row(60,6,1, 28,61,0, 72,61,0, 56,72,0, 100,72,0, 116,70,4),
-			Row(60,6,1, 3,70,3, 90,74,0, 32,76,0),
-			Row(3,70,3, 30,70,0, 58,61,0, 92,70,0, 60,92,2),
-			Row(60,6,1, 54,72,0, 104,64,0, 116,70,4),
-			Row(60,6,1, 3,70,3, 28,61,0, 72,61,0, 56,72,0, 100,72,0),
-			Row(3,70,3, 30,70,0, 58,61,0, 92,70,0, 20,50,0, 94,54,0),
+			Row(14,78,0, 116,70,4, 60,92,2),
+			Row(3,70,3),
+			Row(60,6,1),
+			Row(3,70,3, 60,92,2),
+			Row(60,6,1, 116,70,4),
+			Row(60,6,1, 3,70,3),
+			Row(3,70,3, 60,92,2),
+			Row(60,6,1, 116,70,4),
+			Row(60,6,1, 3,70,3),
+			Row(3,70,3),
 			Row(), Row(), Row(), Row(), Row(), Row(), Row(), Row(),
-			Row(18,84,0, 96,70,0, 64,74,0, 116,70,4, 60,92,2),
+			Row(14,78,0, 116,70,4, 60,92,2),
 			Row(),
-			Row(18,84,0, 84,68,0, 116,70,4, 60,92,2),
+			Row(14,78,0, 116,70,4, 60,92,2),
 		};
-		/// <summary>Walk points in room-local pixels, [roomType][i].</summary>
-		public static Vector2D[][] roomWalkPos = Array.ConvertAll(WALK_POINTS, r => {
-			Vector2D[] v = new Vector2D[r.Length / 3];
-			for (int i = 0; i < v.Length; i++)
-			{
-				v[i] = new Vector2D(r[i * 3], r[i * 3 + 1], r[i * 3 + 2]);
-			}
-			return v;
-		});
+		/// <summary>Walk points in room-local pixels, [roomType][i]: the edge points, then the stand point
+		/// (RoomObject.humanDef) of each object of the room type's layout row.</summary>
+		public static Vector2D[][] roomWalkPos = MakeWalkPos();
 		/// <summary>Walk graph, [roomType][i] → {i, linked points…}. A room's floor is open, so each point
 		/// links to every other point of its room.</summary>
 		public static int[][][] roomWalkPosIndex = Array.ConvertAll(roomWalkPos, r => {
@@ -195,7 +188,7 @@ namespace main
 			};
 			for (int i = 0; i < floorImg_.Length; i++)
 			{
-				floorImg_[i] = new ImageManager("floor" + i, 16);
+				floorImg_[i] = new ImageManager("floor" + i, 16, 360, 240);
 			}
 			for (int i = 0; i < netRankPoint_.Length; i++)
 			{
@@ -209,6 +202,51 @@ namespace main
 		private static int[] Row(params int[] v)
 		{
 			return v;
+		}
+
+		private static Vector2D[][] MakeWalkPos()
+		{
+			Vector2D[][] pos = new Vector2D[EDGE_POINTS.Length][];
+			for (int t = 0; t < pos.Length; t++)
+			{
+				Vector vs = new Vector();
+				for (int i = 0; i < EDGE_POINTS[t].Length; i += 3)
+				{
+					vs.AddElement(new Vector2D(EDGE_POINTS[t][i], EDGE_POINTS[t][i + 1], EDGE_POINTS[t][i + 2]));
+				}
+				int[] spec = FindRoomRow(t);
+				for (int k = 4; spec != null && k < spec.Length; k += 5)
+				{
+					Vector2D[] def = RoomObject.humanDef[spec[k]];
+					Vector2D d = def[spec[k + 2] < def.Length ? spec[k + 2] : 0];
+					vs.AddElement(new Vector2D(spec[k + 3] + d.x, spec[k + 4] + d.y));
+				}
+				pos[t] = new Vector2D[vs.Size()];
+				for (int i = 0; i < pos[t].Length; i++)
+				{
+					pos[t][i] = (Vector2D)vs.ElementAt(i);
+				}
+			}
+			return pos;
+		}
+
+		/// <summary>The first layout row of room type t, or null.</summary>
+		private static int[] FindRoomRow(int t)
+		{
+			foreach (int[][][] set in roomSet)
+			{
+				foreach (int[][] col in set)
+				{
+					foreach (int[] spec in col)
+					{
+						if (spec != null && spec[0] == t)
+						{
+							return spec;
+						}
+					}
+				}
+			}
+			return null;
 		}
 
 		/// <summary>One kind of room object: item image, per-watch effect, balloons and item-drop rules.</summary>

@@ -21,11 +21,7 @@ namespace objects
 		public const int EQUIP_IMG = 11;
 
 		/// <summary>Bed animations (two frames each) by bed objType; row 2 is the hospital bed.</summary>
-		public static MySprite[][] bedAnimeList = {
-			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 0, 70, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 44, 70, 44, 30) },
-			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 88, 70, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 132, 70, 44, 30) },
-			new MySprite[] { new MySprite(FURNITURE_IMG, 0, 0, 0, 100, 44, 30), new MySprite(FURNITURE_IMG, 0, 0, 44, 100, 44, 30) },
-		};
+		public static MySprite[][] bedAnimeList = { BedFrames(0), BedFrames(1), BedFrames(2) };
 		/// <summary>Item sprites (32×32), [ObjectData.imgID_][angle 0/1].</summary>
 		public static MySprite[][] itemDrawInfo = Sheet(ITEM_IMG, 6, 2, 32, 32);
 		/// <summary>Room-equipment sprites (48×40) by objType; 0 is the empty slot.</summary>
@@ -33,7 +29,7 @@ namespace objects
 		/// <summary>Object sprites, [defType][objType][part]; items (2) and equipment (4) use the tables above.</summary>
 		public static MySprite[][][] objList = {
 			new MySprite[][] { Part(0, 0, 32, 26), Part(32, 0, 32, 26) },
-			new MySprite[][] { Part(0, 40, 44, 30), Part(44, 40, 44, 30), Part(88, 40, 44, 30) },
+			new MySprite[][] { Part(0, 40, 90, 40), Part(0, 80, 90, 40), Part(0, 120, 90, 40) },
 			new MySprite[0][],
 			new MySprite[][] { Part(64, 0, 20, 28) },
 			new MySprite[0][],
@@ -41,17 +37,25 @@ namespace objects
 			new MySprite[0][],
 			new MySprite[0][],
 		};
-		/// <summary>Offset from pos_ to the stand point, [defType][angle] (one row entry serves every angle);
-		/// [0][0], in front of a desk, is where an assistant stands to take over the work. A chair's
-		/// stand point is the foot of the character sitting at pos_.</summary>
+		/// <summary>Offset from pos_ to the stand point (the foot), [defType][angle]; a row's first entry
+		/// serves the angles it does not list. It matches where Human's arrival pose draws the character
+		/// (the pose is drawn at pos_): a chair's sitting pose by its angle (2 left, 3 right), an item's
+		/// grip pose by its angle (0, 1), the bed's pillow, standing at equipment and doors.
+		/// [0][0], in front of a desk, is where an assistant stands to take over the work.</summary>
 		public static Vector2D[][] humanDef = {
 			new Vector2D[] { new Vector2D(16, 34) },
-			new Vector2D[] { new Vector2D(20, 34) },
-			new Vector2D[] { new Vector2D(16, 40) },
+			new Vector2D[] { new Vector2D(60, 34) },
+			new Vector2D[] { new Vector2D(37, 5), new Vector2D(7, 22) },
+			new Vector2D[] { new Vector2D(31, 18), new Vector2D(31, 18), new Vector2D(52, 32), new Vector2D(31, 18) },
 			new Vector2D[] { new Vector2D(12, 27) },
-			new Vector2D[] { new Vector2D(24, 44) },
-			new Vector2D[] { new Vector2D(16, 40) },
+			new Vector2D[] { new Vector2D(12, 27) },
 		};
+
+		/// <summary>Beds are 90×40 (pillow on the right); their animation frames lie beside them.</summary>
+		private static MySprite[] BedFrames(int type)
+		{
+			return new MySprite[] { Part(90, 40 + type * 40, 90, 40)[0], Part(180, 40 + type * 40, 90, 40)[0] };
+		}
 
 		private static MySprite[] Part(int sx, int sy, int w, int h)
 		{
