@@ -95,6 +95,7 @@ namespace main
 			firstName_ = "一郎";
 			haveMoney = 50;
 			Array.Fill(param_, 10);
+			Array.Fill(skillState, 10, 1, SoftConstants.SKILL_NUM - 1);
 			physicalPoint_ = param_[0] * 10;
 			stateList[2] = 1;
 			stateList[3] = 4;
@@ -221,10 +222,16 @@ namespace main
 			return GetReturnTime() <= 0;
 		}
 
-		/// <summary>Progress points per drawing hour, boost included.</summary>
+		/// <summary>Progress points per drawing hour: the speed skill, raised by createSpeedBoost_[0]
+		/// percent while boosted hours are left.</summary>
 		public int GetCreateSpeed()
 		{
-			throw new NotImplementedException();
+			int speed = Math.Max(1, skillState[1]);
+			if (0 < createSpeedBoost_[0] && 0 < createSpeedBoost_[1])
+			{
+				speed += speed * createSpeedBoost_[0] / 100;
+			}
+			return speed;
 		}
 
 		/// <summary>Recomputes equipParam_ from the placed furniture and equipment.</summary>
