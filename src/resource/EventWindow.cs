@@ -1585,12 +1585,13 @@ namespace resource
 		public static int[] CheckReport(int[] last)
 		{
 			AppData ap = AppData.GetInstance();
-			int[] now = new int[2 + ap.planData_.Length];
+			PlanData[] plan = ap.planData_ ?? new PlanData[0];
+			int[] now = new int[2 + plan.Length];
 			now[0] = ap.player.stateList[20];
 			now[1] = ap.player.stateList[19];
-			for (int i = 0; i < ap.planData_.Length; i++)
+			for (int i = 0; i < plan.Length; i++)
 			{
-				now[2 + i] = ap.planData_[i].proficiency_;
+				now[2 + i] = plan[i].proficiency_;
 			}
 			for (int i = 0; last != null && i < now.Length; i++)
 			{
