@@ -101,10 +101,12 @@ namespace kairo.unity.ui
 		/// <summary>One frame with the keys of the mask held (also used by tests to drive the running form).</summary>
 		public void Frame(int keys)
 		{
-			keys |= click_;
+			int click = click_;
+			keys |= click;
 			click_ = 0;
+			// A click is a new press even right after another one.
 			for (int i = 0; i < held_.Length; i++) {
-				held_[i] = (keys & (1 << (16 + i))) != 0 ? held_[i] + 1 : 0;
+				held_[i] = (click & (1 << (16 + i))) != 0 ? 1 : (keys & (1 << (16 + i))) != 0 ? held_[i] + 1 : 0;
 			}
 			frame_++;
 			MyFormBase f = form_;
