@@ -1,3 +1,4 @@
+using System.Threading;
 using kairo.unity.ui;
 using mySystem.graph.scene.base_;
 using mySystem.ui;
@@ -56,6 +57,9 @@ namespace main
 
 		public override void Process()
 		{
+			// The host runs frames without pause: while the request runs, a frame lasts up to a device
+			// frame's time, so that a script's few hundred frames cover the reply.
+			SpinWait.SpinUntil(() => regist_.GetState() != NetRank.RegistSample.STATE_REGIST, 50);
 			int state = regist_.GetState();
 			if (regist_.Update() || state == NetRank.RegistSample.STATE_ERROR || state == NetRank.RegistSample.STATE_VERSIONUP
 				|| (state == NetRank.RegistSample.STATE_FINISH && regist_.GetState() == NetRank.RegistSample.STATE_FINISH))
