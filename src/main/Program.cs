@@ -49,6 +49,7 @@ namespace main
 	public class StartForm : MyFormBase
 	{
 		private NetRank.RegistSample regist_ = new NetRank.RegistSample();
+		private bool done_;
 
 		public StartForm()
 		{
@@ -64,12 +65,18 @@ namespace main
 			if (regist_.Update() || state == NetRank.RegistSample.STATE_ERROR || state == NetRank.RegistSample.STATE_VERSIONUP
 				|| (state == NetRank.RegistSample.STATE_FINISH && regist_.GetState() == NetRank.RegistSample.STATE_FINISH))
 			{
+				done_ = true;
 				Canvas.GetInstance().SetForm(new form.GameScene());
 			}
 		}
 
+		/** Nothing once done: the host draws this frame with this form, and the pages are released. */
 		public override void Draw(Graphics g)
 		{
+			if (done_)
+			{
+				return;
+			}
 			if (regist_.GetState() != NetRank.RegistSample.STATE_CM)
 			{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
