@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using java.util;
 using kairo.unity.surface;
 using kairo.unity.ui;
@@ -269,22 +270,106 @@ namespace main
 			throw new NotImplementedException();
 		}
 
-		/// <summary>Whether fixed event id may run now (not run yet, known).</summary>
+		/// <summary>
+		/// Fixed events: id → its windows, one string each: a speaker digit (0 the player, 1 the
+		/// editor, 2 narration) then the talk ("\\@" breaks pages, {0} is the caller's text,
+		/// {c} the comic's name).
+		/// </summary>
+		private static readonly Dictionary<int, string[]> fixedEvent_ = new Dictionary<int, string[]> {
+			{ 3, new[] { "1第2话也拜托了。\\@这部作品题材轻快，\n读者很容易读进去。" } },
+			{ 4, new[] { "1第2话也拜托了。\\@题材分量适中，\n是很稳的连载。" } },
+			{ 5, new[] { "1第2话是关键。\\@题材分量不轻，\n读者需要时间适应。" } },
+			{ 6, new[] { "1第2话是关键。\\@这么厚重的题材，\n要让读者跟上可不容易。" } },
+			{ 9, new[] { "0终于有出版社认可我了！", "2和出版社的关系\n可以在委托中加深。" } },
+			{ 10, new[] { "0这个主题和舞台\n非常相配！\\@一定会受欢迎的。" } },
+			{ 11, new[] { "0主题和舞台挺搭的。" } },
+			{ 12, new[] { "0主题和舞台\n好像不太搭……" } },
+			{ 13, new[] { "0主题和舞台完全不搭……\\@人气会下降吧。" } },
+			{ 14, new[] { "1这一话也请定好计划。" } },
+			{ 16, new[] { "1「{c}」拜读了。\\@老师很有前途，\n今后请多关照。", "0好的！请多关照！" } },
+			{ 17, new[] { "1「{c}」拜读了。\\@今后也请给我们投稿。" } },
+			{ 19, new[] { "1上一话的读者排名\n是第{0}名！\\@太厉害了，继续保持！" } },
+			{ 20, new[] { "1上一话的读者排名\n是第{0}名。\\@很受欢迎，继续加油。" } },
+			{ 21, new[] { "1上一话的读者排名\n是第{0}名。\\@再努力一点吧。" } },
+			{ 22, new[] { "1上一话的读者排名\n是第{0}名。\\@有点危险，要加把劲了。" } },
+			{ 23, new[] { "1上一话的读者排名\n是第{0}名……\\@再这样下去，\n连载会被腰斩的。" } },
+			{ 37, new[] { "1连载定下来了，\n预定{0}话。\\@请开始创作第1话。" } },
+			{ 44, new[] { "0编辑对我的信任\n提高了！" } },
+			{ 48, new[] { "0咦，找到了一件东西！\\@可以拿来用吧。" } },
+			{ 49, new[] { "2被送进了医院。\\@体力不足的时候\n要好好休息。" } },
+			{ 56, new[] { "2作品太多了，\n最旧的作品被整理掉了。" } },
+			{ 64, new[] { "0新家真不错！\\@在这里也要努力画漫画。" } },
+			{ 74, new[] { "1……这次就算休刊一次吧。\\@下次绝对不能再拖了！" } },
+			{ 75, new[] { "0开始画了！\\@先来看看漫画的参数吧。" } },
+			{ 76, new[] { "0画到最后，\n作品就完成了！" } },
+			{ 84, new[] { "1这一话没有用上知识呢。\\@下次试着投入知识吧。" } },
+			{ 85, new[] { "1知识发挥了效果，\n读者反响很好！" } },
+			{ 86, new[] { "1知识发挥了效果，\n作品的评价提高了。" } },
+			{ 87, new[] { "0连载原稿完成了！\\@等编辑来取稿吧。" } },
+			{ 93, new[] { "1连载的准备怎么样了？\\@从菜单选「创作漫画」\n就可以开始了。" } },
+			{ 94, new[] { "1连载的每一话\n都要定好计划。" } },
+			{ 95, new[] { "1读者排名越高，\n单行本就卖得越好。" } },
+			{ 96, new[] { "1累了就休息吧，\n住院就麻烦了。" } },
+			{ 97, new[] { "1投入知识，\n作品会更有深度。" } },
+			{ 98, new[] { "1助手可以帮忙\n提高作品的参数。" } },
+			{ 99, new[] { "1主题和舞台相配的话，\n人气会提高。" } },
+			{ 100, new[] { "1截稿日一定要遵守哦。" } },
+			{ 101, new[] { "1连载到一定话数，\n就能出单行本了。" } },
+		};
+
+		/// <summary>Whether fixed event id may run: it is in the table and has not run yet.</summary>
 		public bool CheckExeEvent(int id)
 		{
-			throw new NotImplementedException();
+			return FixedEventTalk(id) != null && player.fixedEventFlag_[id] == 0;
 		}
 
-		/// <summary>Runs fixed event id into subEvent.</summary>
+		private static string[] FixedEventTalk(int id)
+		{
+			return fixedEvent_.TryGetValue(id, out string[] talk) ? talk : null;
+		}
+
+		/// <summary>Runs fixed event id at the end of subEvent.</summary>
 		public bool ExeFixedEvent(int id)
 		{
-			throw new NotImplementedException();
+			return ExeFixedEvent(subEvent, id, true, string.Empty, null, null);
 		}
 
-		/// <summary>Runs fixed event id into queue, with a text parameter and the comic/publisher it is about.</summary>
+		/// <summary>
+		/// Runs fixed event id into queue (at its end, or in front when flag is false) as a
+		/// TYPE_SERIAL_EVENT window, marks it run and returns true; false for an id not in the table.
+		/// param and com fill the talk; the editor is pub's, else the open request's.
+		/// </summary>
 		public bool ExeFixedEvent(Vector queue, int id, bool flag, string param, Comic com, Publisher pub)
 		{
-			throw new NotImplementedException();
+			string[] talk = FixedEventTalk(id);
+			if (talk == null)
+			{
+				return false;
+			}
+			player.fixedEventFlag_[id] = 1;
+			if (pub == null && player.requestIndex_ != int.MinValue)
+			{
+				pub = publishData_[player.myRoad_][player.requestIndex_];
+			}
+			SerialEvent se = new SerialEvent();
+			foreach (string t in talk)
+			{
+				string text = t.Substring(1).Replace("{0}", param).Replace("{c}", com == null ? string.Empty : com.name_);
+				EventWindow w = t[0] == '0' ? EventWindow.CreateTalkWindow(-1, player.headID_, player.bodyID_, player.GetFullName(), new[] { text })
+					: t[0] == '1' && pub != null ? EventWindow.CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new[] { text })
+					: EventWindow.CreateTalkWindow(-1, int.MinValue, int.MinValue, string.Empty, new[] { text });
+				se.scrWindow_.AddElement(w);
+			}
+			EventWindow ev = new EventWindow(EventWindow.TYPE_SERIAL_EVENT, -1, id) { seEvent_ = se };
+			if (flag)
+			{
+				queue.AddElement(ev);
+			}
+			else
+			{
+				queue.InsertElementAt(ev, 0);
+			}
+			return true;
 		}
 
 		public long GetLocalHighscore(int mode)

@@ -53,6 +53,8 @@ namespace main
 		public int[] openGoOut_ = Filled(SoftConstants.GO_OUT_NUM, 1);
 		public int[] openPlan_ = Filled(SoftConstants.PLAN_NUM, 1);
 		public int[] openAssi_ = Filled(SoftConstants.ASSI_NUM, 1);
+		/// <summary>Fixed events by id: 1 = already run.</summary>
+		public int[] fixedEventFlag_ = new int[SoftConstants.FIXED_EVENT_NUM];
 		/// <summary>Tasks: [i][0] progress counter.</summary>
 		public int[][] problemList = Table(SoftConstants.PROBLEM_NUM, 2);
 		/// <summary>[defType][objType] → {owned, stored, placed}.</summary>

@@ -32,5 +32,7 @@ namespace main
 		public const int STATE_NUM = 24;
 		public const int SYSTEM_SETTING_NUM = 24;
 		public const int DEBUG_FLAG_NUM = 44;
+		/// <summary>Fixed-event ids 0..101.</summary>
+		public const int FIXED_EVENT_NUM = 102;
 	}
 }
