@@ -82,10 +82,10 @@ namespace main
 		// Data tables.
 		public Publisher[][] publishData_ = new Publisher[SoftConstants.ROAD_NUM][];
 		public Adopt[] adoptList_;
-		public ComicSetting[] comSetting_;
-		public ComicData[] comTheme_;
-		public ComicData[] comStage_;
-		public PlanData[] planData_;
+		public ComicSetting[] comSetting_ = ComicSetting.CreateList();
+		public ComicData[] comTheme_ = ComicData.CreateList(false);
+		public ComicData[] comStage_ = ComicData.CreateList(true);
+		public PlanData[] planData_ = PlanData.CreateList();
 		public KnowEffect[] knowEffect_;
 		public Trophy[] trophyList_;
 		public RankData[] rankData_;
@@ -264,10 +264,12 @@ namespace main
 			return null;
 		}
 
-		/// <summary>The finished comic's popularity (param_[4]).</summary>
+		/// <summary>The finished comic's popularity (param_[4]): the mean of its four parameters, +10% per
+		/// setting level and +5% per theme and stage level.</summary>
 		public int GetColPopular(Comic com)
 		{
-			throw new NotImplementedException();
+			int lv = 2 * comSetting_[player.myRoad_].settingLv[com.setting_[0]] + comTheme_[com.setting_[1]].Lv + comStage_[com.setting_[2]].Lv;
+			return (com.param_[0] + com.param_[1] + com.param_[2] + com.param_[3]) / 4 * (100 + 5 * lv) / 100;
 		}
 
 		/// <summary>

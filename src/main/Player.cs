@@ -33,7 +33,7 @@ namespace main
 		public int playerFan_;
 
 		/// <summary>[2] year, [3] month, [4] day, [5] hour, [6] minute, [8] cute, [9] work rhythm 0..3,
-		/// [11] house layout, [13] experience, [14] knowledge put into the comic, [19] fan count,
+		/// [11] house layout, [13] experience, [14] knowledge stock (the next comic takes it), [19] fan count,
 		/// [20] knowledge capacity.</summary>
 		public int[] stateList = new int[SoftConstants.STATE_NUM];
 		/// <summary>[1] 0 creating / 1 resting, [2] 0 away, [3] 0 in hospital.</summary>
@@ -98,6 +98,11 @@ namespace main
 			stateList[5] = WAKE_HOUR;
 			stateList[19] = 1;
 			stateList[20] = 1;
+			// A new game opens two settings, three themes, three stages and the first plans.
+			comicSetting_[0] = comicSetting_[1] = 0;
+			comicTheme_[0] = comicTheme_[1] = comicTheme_[2] = 0;
+			comicStage_[0] = comicStage_[1] = comicStage_[2] = 0;
+			openPlan_[0] = openPlan_[1] = openPlan_[2] = 0;
 		}
 
 		private static int[] Filled(int n, int v)
@@ -220,7 +225,7 @@ namespace main
 		/// <summary>Progress points per drawing hour, boost included.</summary>
 		public int GetCreateSpeed()
 		{
-			throw new NotImplementedException();
+			return 10 + skillState[1] * 2 + (0 < createSpeedBoost_[1] ? createSpeedBoost_[0] : 0);
 		}
 
 		/// <summary>Recomputes equipParam_ from the placed furniture and equipment.</summary>

@@ -1,3 +1,4 @@
+using System;
 using java.io;
 using kairo.unity.ui;
 using main;
@@ -88,8 +89,17 @@ namespace objects
 			}
 			x_ += vx_;
 			y_ += vy_;
-			count_++;
-			return (kind_ == KIND_STAR ? STAR_LIFE : PARAM_UP_LIFE) <= count_;
+			if (++count_ < (kind_ == KIND_STAR ? STAR_LIFE : PARAM_UP_LIFE))
+			{
+				return false;
+			}
+			// Knowledge (type 2) goes to the stock the next comic can take (Player.stateList[14]).
+			if (kind_ == KIND_PARAM_UP && type_ == 2)
+			{
+				int[] state = AppData.GetInstance().player.stateList;
+				state[14] = Math.Min(state[14] + value_ / 100, 999);
+			}
+			return true;
 		}
 
 		public void Draw(Graphics g)

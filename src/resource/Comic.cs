@@ -1,6 +1,8 @@
 using System;
 using java.util;
+using kairo.unity.ui;
 using main;
+using mySystem.ui;
 
 namespace resource
 {
@@ -49,16 +51,33 @@ namespace resource
 		/// <summary>Total sales of the collected volumes.</summary>
 		public long comicSaleAllNum_;
 
-		/// <summary>One drawing hour's parameter gains (×100) for the theme/stage combination, or null.</summary>
+		/// <summary>
+		/// One drawing hour's parameter gain (×100), added to param_ and returned for the pop-up: one
+		/// random parameter, from the player's skill for it, the levels of the setting, theme and
+		/// stage and the knowledge put in, ×(5+combi)/5. coledRate_ follows the progress; once it is
+		/// 100 nothing is left to collect (null).
+		/// </summary>
 		public int[] ColComicParam(int combi)
 		{
-			throw new NotImplementedException();
+			if (100 <= coledRate_)
+			{
+				return null;
+			}
+			AppData ap = AppData.GetInstance();
+			int n = AppData.Random(4);
+			int lv = ap.comTheme_[setting_[1]].Lv + ap.comStage_[setting_[2]].Lv + ap.comSetting_[ap.player.myRoad_].settingLv[setting_[0]];
+			int max = 100 + 20 * (ap.player.skillState[n + 2] + lv) + 10 * setting_[3];
+			int[] gain = new int[4];
+			gain[n] = CanvasEx.GetRand(Canvas.GetInstance(), max / 2, max) * (5 + combi) / 5;
+			param_[n] += gain[n];
+			coledRate_ = Math.Min(100, createNowPeriod_ * 100 / createEndPeriod_);
+			return gain;
 		}
 
-		/// <summary>Clears the animated parameter gain state when the comic is finished.</summary>
+		/// <summary>Clears the collected rate when the comic (or chapter) is finished.</summary>
 		public void ParamMoveReset()
 		{
-			throw new NotImplementedException();
+			coledRate_ = 0;
 		}
 	}
 }

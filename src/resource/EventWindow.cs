@@ -824,6 +824,7 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_WORK = 11;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -1007,6 +1008,7 @@ namespace resource
 				case TYPE_CALL_MENU: return ProCallMenu();
 				case TYPE_NET_RANK: return ProNetRank();
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
+				case TYPE_WORK: return ProWork();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
 			}
 			return ProInfo();
@@ -1047,6 +1049,7 @@ namespace resource
 					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_WORK: DrawWork(g); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
@@ -1610,6 +1613,16 @@ namespace resource
 			EventWindow next = null;
 			switch (id)
 			{
+				case CALL_MENU_CREATE:
+					if (ap_.player.actionState[1] == 0 || ap_.player.serialIndex_ != int.MinValue)
+					{
+						next = CreateDialogWindow(-1, ap_.player.actionState[1] == 0 ? "正在创作中。" : "连载中不能创作其他作品。", 0);
+					}
+					else
+					{
+						ap_.workWindow_ = CreateWorkWindow(-1);
+					}
+					break;
 				case CALL_MENU_DELIVERY: next = CreateDelivery(-1); break;
 				case CALL_MENU_BRINGING: next = CreateBringing(-1, pub, StockComic()); break;
 				case CALL_MENU_DENIAL_ONE: next = CreateAutoDenial(-1, pub, 0); break;
@@ -1632,10 +1645,105 @@ namespace resource
 			return true;
 		}
 
-		/** Creating a comic (the work window) and the assistant pages come with later features. */
+		/** The assistant pages come with a later feature. */
 		private void CallMenuLater(int id)
 		{
 			throw new NotImplementedException();
+		}
+
+		/** 作品制作: setting, theme and stage (the open ones), then the knowledge to put in. */
+		public static EventWindow CreateWorkWindow(int after)
+		{
+			EventWindow e = new EventWindow(TYPE_WORK, after, 0);
+			e.WorkStep(0);
+			return e;
+		}
+
+		private static readonly string[] workTitle_ = { "选择设定", "选择主题", "选择舞台", "投入知识" };
+
+		private void WorkStep(int step)
+		{
+			Player p = ap_.player;
+			int[] flag = step == 0 ? p.comicSetting_ : step == 1 ? p.comicTheme_ : p.comicStage_;
+			List<int> open = new List<int>();
+			for (int i = 0; i < flag.Length; i++)
+			{
+				if (flag[i] == 0)
+				{
+					open.Add(i);
+				}
+			}
+			winExeNum_ = step;
+			winIdx_ = open.ToArray();
+			winFocus_[0] = 0;
+		}
+
+		/** SOFT2 goes back a step (closes at the first); confirm on the knowledge step starts the comic. */
+		private bool ProWork()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			if (winExeNum_ == 3)
+			{
+				winFocus_[4] = FocusPro(winFocus_[4], Math.Min(ap_.player.stateList[14], ap_.player.stateList[20]) + 1, 1);
+				if (CanvasEx.GetKeyD(gc_, VPad.VC))
+				{
+					WorkStep(2);
+				}
+				else if (CanvasEx.GetKeyD(gc_, VPad.BD))
+				{
+					StartComic(winFocus_[1], winFocus_[2], winFocus_[3], winFocus_[4]);
+					return true;
+				}
+				return false;
+			}
+			int i = ProList(winIdx_.Length);
+			if (i == -2 && winExeNum_ == 0)
+			{
+				return true;
+			}
+			if (i == -2)
+			{
+				WorkStep(winExeNum_ - 1);
+			}
+			else if (i >= 0)
+			{
+				winFocus_[1 + winExeNum_] = winIdx_[i];
+				WorkStep(winExeNum_ + 1);
+			}
+			return false;
+		}
+
+		/** The new comic (state 1) goes to the end of comicList_ and the player starts drawing it. */
+		public static Comic StartComic(int setting, int theme, int stage, int knowledge)
+		{
+			AppData ap = AppData.GetInstance();
+			Comic com = new Comic { setting_ = new int[] { setting, theme, stage, knowledge }, comicState_ = 1 };
+			for (int i = 0; i < ap.comicList_.Size(); i++)
+			{
+				com.createID_ = Math.Max(com.createID_, ((Comic)ap.comicList_.ElementAt(i)).createID_ + 1);
+			}
+			com.name_ = ap.comStage_[stage].name + "的" + ap.comTheme_[theme].name;
+			com.createEndPeriod_ = 80 + (ap.comTheme_[theme].volume + ap.comStage_[stage].volume) / 2;
+			ap.comicList_.AddElement(com);
+			ap.player.createType_ = 0;
+			ap.player.createStep_ = 0;
+			ap.player.actionState[1] = 0;
+			return com;
+		}
+
+		private void DrawWork(Graphics g)
+		{
+			if (winExeNum_ < 3)
+			{
+				int road = ap_.player.myRoad_;
+				DrawList(g, workTitle_[winExeNum_], Array.ConvertAll(winIdx_, i => winExeNum_ == 0 ? ap_.comSetting_[road].settingName[i]
+					: winExeNum_ == 1 ? ap_.comTheme_[i].name : ap_.comStage_[i].name));
+				return;
+			}
+			DrawExDialog(g, workTitle_[3], new string[] {
+				ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[1]] + "・" + ap_.comTheme_[winFocus_[2]].name + "・" + ap_.comStage_[winFocus_[3]].name,
+				"知识 ◀" + winFocus_[4] + "▶  最多" + Math.Min(ap_.player.stateList[14], ap_.player.stateList[20]) }, "开始");
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
 		/** ランキング画面. */
