@@ -23,6 +23,9 @@ namespace script
 
 		private static readonly string[] themeName_ = { "友情", "恋爱", "复仇", "成长", "梦想", "秘密" };
 		private static readonly int[] themeVolume_ = { 20, 30, 60, 40, 45, 70 };
+		/// <summary>Fan layers (Publisher.fanLisrStr) of each theme, then each stage.</summary>
+		private static readonly int[] themeFan_ = { 0, 3, 1, 5, 0, 2 };
+		private static readonly int[] stageFan_ = { 3, 4, 5, 0, 1, 2 };
 		private static readonly string[] stageName_ = { "学校", "都市", "乡村", "异世界", "宇宙", "古代" };
 		private static readonly int[] stageVolume_ = { 20, 30, 25, 55, 75, 60 };
 		/// <summary>Settings (per road, [road] → bit i = setting i) each theme, then each stage, suits.</summary>
@@ -54,7 +57,7 @@ namespace script
 			for (int i = 0; i < list.Length; i++)
 			{
 				int[] bits = (stage ? stageAffinity_ : themeAffinity_)[i];
-				list[i] = new ComicData { name = name[i], volume = (stage ? stageVolume_ : themeVolume_)[i], goodFan_ = i % 4 };
+				list[i] = new ComicData { name = name[i], volume = (stage ? stageVolume_ : themeVolume_)[i], goodFan_ = (stage ? stageFan_ : themeFan_)[i] };
 				list[i].affinity = new int[SoftConstants.ROAD_NUM][];
 				for (int r = 0; r < bits.Length; r++)
 				{
