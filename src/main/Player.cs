@@ -53,6 +53,9 @@ namespace main
 		public int[] openTrophy_ = Filled(SoftConstants.TROPHY_NUM, 1);
 		public int[] openGoOut_ = Filled(SoftConstants.GO_OUT_NUM, 1);
 		public int[] openPlan_ = Filled(SoftConstants.PLAN_NUM, 1);
+		/// <summary>Proficiency of each plan and its uses since the last rise.</summary>
+		public int[] planLv_ = new int[SoftConstants.PLAN_NUM];
+		public int[] planUseNum_ = new int[SoftConstants.PLAN_NUM];
 		public int[] openAssi_ = Filled(SoftConstants.ASSI_NUM, 1);
 		/// <summary>Fixed events by id: 1 = already run.</summary>
 		public int[] fixedEventFlag_ = new int[SoftConstants.FIXED_EVENT_NUM];

@@ -5,7 +5,7 @@ namespace script
 {
 	/// <summary>
 	/// A plan (element of AppData.planData_) whose script works on a comic at its milestones: it
-	/// raises one comic parameter, more at higher proficiency (Lv), which rises with use.
+	/// raises one comic parameter, more at higher proficiency (Player.planLv_), which rises with use.
 	/// </summary>
 	public class PlanData
 	{
@@ -21,8 +21,6 @@ namespace script
 		public string name = string.Empty;
 		public int param;
 		public int point;
-		public int Lv;
-		public int useNum;
 
 		public static PlanData[] CreateList()
 		{
@@ -41,14 +39,14 @@ namespace script
 			{
 				return;
 			}
-			AppData ap = AppData.GetInstance();
-			comic.param_[param] += point * (10 + Lv * 2) / 10;
-			ap.popUpMessasge.AddElement(EventWindow.CreatePopUpMessage(-1, ap.player.headID_, ap.player.bodyID_, "计划「" + name + "」\n发挥了效果！"));
-			if (Lv < LV_MAX && ++useNum >= LV_UP_USE)
+			Player p = AppData.GetInstance().player;
+			comic.param_[param] += point * (10 + p.planLv_[ID] * 2) / 10;
+			AppData.GetInstance().popUpMessasge.AddElement(EventWindow.CreatePopUpMessage(-1, p.headID_, p.bodyID_, "计划「" + name + "」\n发挥了效果！"));
+			if (p.planLv_[ID] < LV_MAX && ++p.planUseNum_[ID] >= LV_UP_USE)
 			{
-				useNum = 0;
-				Lv++;
-				ap.subEvent.AddElement(EventWindow.CreateGeneralReport(-1, 3, new[] { ID }));
+				p.planUseNum_[ID] = 0;
+				p.planLv_[ID]++;
+				AppData.GetInstance().subEvent.AddElement(EventWindow.CreateGeneralReport(-1, 3, new[] { ID }));
 			}
 		}
 	}
