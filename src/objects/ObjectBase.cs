@@ -104,11 +104,12 @@ namespace objects
 			{
 				return false;
 			}
-			// Knowledge (type 2) goes to the stock the next comic can take (Player.stateList[14]).
+			// Knowledge (type 2) goes to the stock the next comic takes (Player.stateList[14]), up to
+			// the capacity.
 			if (kind_ == KIND_PARAM_UP && type_ == 2)
 			{
 				int[] state = AppData.GetInstance().player.stateList;
-				state[14] = Math.Min(state[14] + value_ / 100, 999);
+				state[14] = Math.Min(state[14] + value_ / 100, state[20]);
 			}
 			return true;
 		}

@@ -1684,7 +1684,7 @@ namespace resource
 			gc_.SetSoftLabel(string.Empty, "返回", null, null);
 			if (winExeNum_ == 3)
 			{
-				winFocus_[4] = FocusPro(winFocus_[4], Math.Min(ap_.player.stateList[14], ap_.player.stateList[20]) + 1, 1);
+				winFocus_[4] = FocusPro(winFocus_[4], ap_.player.stateList[14] + 1, 1);
 				if (CanvasEx.GetKeyD(gc_, VPad.VC))
 				{
 					WorkStep(2);
@@ -1742,7 +1742,7 @@ namespace resource
 			}
 			DrawExDialog(g, workTitle_[3], new string[] {
 				ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[1]] + "・" + ap_.comTheme_[winFocus_[2]].name + "・" + ap_.comStage_[winFocus_[3]].name,
-				"知识 ◀" + winFocus_[4] + "▶  最多" + Math.Min(ap_.player.stateList[14], ap_.player.stateList[20]) }, "开始");
+				"知识 ◀" + winFocus_[4] + "▶  最多" + ap_.player.stateList[14] }, "开始");
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
