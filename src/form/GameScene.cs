@@ -948,7 +948,7 @@ namespace form
 			}
 		}
 
-		/** 時刻の処理: 15:00 judges the entries; a new day runs the day's events and saves. */
+		/** 時刻の処理: 15:00 judges the entries due today; a new day runs the day's events and saves. */
 		private void ClockHook()
 		{
 			Player p = ap_.player;
@@ -956,7 +956,11 @@ namespace form
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)
 				{
-					Pro15Hour((Comic)ap_.comicList_.ElementAt(i));
+					Comic com = (Comic)ap_.comicList_.ElementAt(i);
+					if (com.contributeJudgeDay_ == p.stateList[4])
+					{
+						Pro15Hour(com);
+					}
 				}
 			}
 			if (p.GetForwardDay() == 0)
@@ -990,6 +994,7 @@ namespace form
 					CheckComicAchieve(com);
 				}
 			}
+			p.comicRank_ = RankData.GetRank(p.stateList[13]);
 			PublisherVisit(pubs);
 			ap_.SaveData();
 		}

@@ -79,15 +79,15 @@ namespace main
 		public Camera mainCamera_ = new Camera();
 
 		// Data tables.
-		public Publisher[][] publishData_ = new Publisher[SoftConstants.ROAD_NUM][];
+		public Publisher[][] publishData_ = Publisher.CreateTable();
 		public Adopt[] adoptList_;
 		public ComicSetting[] comSetting_;
 		public ComicData[] comTheme_;
 		public ComicData[] comStage_;
 		public PlanData[] planData_;
 		public KnowEffect[] knowEffect_;
-		public Trophy[] trophyList_;
-		public RankData[] rankData_;
+		public Trophy[] trophyList_ = Trophy.CreateTable();
+		public RankData[] rankData_ = RankData.CreateTable();
 		public AssistantData[] assiData_;
 		/// <summary>[defType][objType].</summary>
 		public ObjectData[][] objData_;
@@ -98,12 +98,14 @@ namespace main
 		public ImageManager bodyImg_ = new ImageManager("body", 40, 144, 104);
 		public ImageManager commonImg = new ImageManager("common", 176);
 		public ImageManager companyImg_ = new ImageManager("company", SoftConstants.PUBLISHER_NUM, 58, 58);
+		public ImageManager trophyImg_ = new ImageManager("trophy", SoftConstants.TROPHY_NUM, 48, 48);
 		/// <summary>Floor and furniture images, one set per house layout.</summary>
 		public ImageManager[] floorImg_ = new ImageManager[4];
 		public SoundManager sndMana_ = new SoundManager();
 
 		private AppData()
 		{
+			adoptList_ = Adopt.CreateTable(publishData_);
 			for (int i = 0; i < floorImg_.Length; i++)
 			{
 				floorImg_[i] = new ImageManager("floor" + i, 16);

@@ -144,7 +144,7 @@ namespace resource
                 if (CanvasEx.GetKeyD(gc_, 1048576))
                 {
                     Comic comic2 = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
-                    comic2.publisherIndex_ = deadLinePub_.ID;
+                    comic2.publisherIndex_ = ap_.player.requestIndex_;
                     deadLinePub_.deadLinePlus_ = 0;
                     string[] list3 = null;
                     // A request in state 1 becomes 3 here, so at most one of these two branches

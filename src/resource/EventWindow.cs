@@ -1172,10 +1172,19 @@ namespace resource
 			return true;
 		}
 
-		/** 次の話の開始: the serial's next chapter (counts, deadline, the end of the serial) comes with the serial feature. */
+		/** 次の話の開始: the serial comic is drawn again as its next chapter, due in a week. */
 		private void StartNextChapter()
 		{
-			throw new NotImplementedException();
+			Player p = ap_.player;
+			Comic com = ap_.GetComic(p.serialIndex_);
+			com.serialNum_++;
+			com.createEndFlag_ = 1;
+			com.createNowPeriod_ = 0;
+			com.coledRate_ = 0;
+			p.createType_ = 2;
+			Publisher pub = ap_.publishData_[p.myRoad_][p.requestIndex_];
+			pub.deadLine_ = 7;
+			pub.deadLinePlus_ = 0;
 		}
 
 		private void DrawInfo(Graphics g)
@@ -1193,6 +1202,10 @@ namespace resource
 					GraphicsEx.DrawStringEx(g, winText_[i], 16, 44 + i * 16);
 				}
 				DrawWindowBottom(g, DISP_WINDOW_WITDH, 204, "明白", true, -1, -1, -1);
+			}
+			if (winType_ == TYPE_EVENT && winX_ == 3 && winIdx_[0] >= 0)
+			{
+				GraphicsEx.DrawImageEx(g, ap_.trophyImg_.GetImg(winIdx_[0]), 96, 30);
 			}
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
@@ -1275,11 +1288,12 @@ namespace resource
 			return true;
 		}
 
-		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy. */
+		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy with a trophy image. */
 		public static EventWindow CreateEventWindow(int after, int kind, string message, string separator, int effect, int imgID)
 		{
 			EventWindow e = Info(TYPE_EVENT, after, eventTitle_[kind], message.Split(separator));
 			e.winX_ = kind;
+			e.winIdx_ = new int[] { imgID };
 			return e;
 		}
 
@@ -1290,20 +1304,19 @@ namespace resource
 				: Info(TYPE_GET_EXP, after, "经验值入手", "经验值 +" + exp, message);
 		}
 
-		/** 入手: the rewards RankData.GetList put into the list. */
+		/** 入手: opens the rewards RankData.GetList put into the list (target 0 settings, 1 themes, 2 stages). */
 		public static EventWindow CreateGetState(int after, int target, Vector list)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[list.Size()];
 			for (int i = 0; i < str.Length; i++)
 			{
-				str[i] = ItemText(list.ElementAt(i));
+				int k = (int)list.ElementAt(i);
+				RankData.GetLock(ap.player, target)[k] = 0;
+				str[i] = new string[] { "设定", "主题", "舞台" }[target] + "「" + (target == 0 ? ap.comSetting_[ap.player.myRoad_].settingName[k]
+					: (target == 1 ? ap.comTheme_ : ap.comStage_)[k].name) + "」";
 			}
-			return Info(TYPE_GET_STATE, after, "入手", str);
-		}
-
-		private static string ItemText(object o)
-		{
-			return o is int[] a ? string.Join(",", a) : o.ToString();
+			return Info(TYPE_GET_STATE, after, "可以使用新的题材了", str);
 		}
 
 		/** トロフィー入手. */
@@ -1313,14 +1326,17 @@ namespace resource
 			return Info(TYPE_TROPHY, after, "奖杯入手", "获得了奖杯！", t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
 		}
 
-		/** 新発見: elements are int[]{ effect script id }. */
+		/** 新発見: elements are int[]{ Trophy.effectScr_ }, each the plan it opens. */
 		public static EventWindow CreateNewFind(int after, Vector effects)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[effects.Size() + 1];
-			str[0] = "发现了新的效果！";
+			str[0] = "发现了新的计划！";
 			for (int i = 0; i < effects.Size(); i++)
 			{
-				str[i + 1] = "效果 No." + ((int[])effects.ElementAt(i))[0];
+				int k = ((int[])effects.ElementAt(i))[0];
+				ap.player.openPlan_[k] = 0;
+				str[i + 1] = "「" + ap.planData_[k].name + "」";
 			}
 			return Info(TYPE_NEW_FIND, after, "新发现", str);
 		}
@@ -1393,7 +1409,7 @@ namespace resource
 			Publisher pub = e.ap_.publishData_[e.ap_.player.myRoad_][e.ap_.player.requestIndex_];
 			e.deadLinePub_ = pub;
 			e.deliveryFlag_ = delivery;
-			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { "今天是截稿日。\n原稿完成了吗？" });
+			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { delivery ? "听说原稿完成了，\n我来取稿了。" : "今天是截稿日。\n原稿完成了吗？" });
 			return e;
 		}
 

@@ -1,3 +1,5 @@
+using main;
+
 namespace script
 {
 	/// <summary>
@@ -5,12 +7,24 @@ namespace script
 	/// </summary>
 	public class Trophy
 	{
+		/// <summary>Image in AppData.trophyImg_.</summary>
 		public int imgID_;
-		/// <summary>Effect-script id reported when it is won.</summary>
+		/// <summary>What winning it lets the player find: the plan (AppData.planData_) it opens.</summary>
 		public int effectScr_;
 		public int getYear_;
 		public int getMonth_;
 		public int getDate_;
 		public int getCompany_;
+
+		/// <summary>トロフィーの表: 3 per publisher (grand prize, honourable mention, final candidate).</summary>
+		public static Trophy[] CreateTable()
+		{
+			Trophy[] table = new Trophy[SoftConstants.TROPHY_NUM];
+			for (int i = 0; i < table.Length; i++)
+			{
+				table[i] = new Trophy { imgID_ = i, effectScr_ = i / 3 % SoftConstants.PLAN_NUM };
+			}
+			return table;
+		}
 	}
 }

@@ -12,5 +12,29 @@ namespace script.quest
 		public int[] fanLayer_ = new int[0];
 		/// <summary>Reward categories 1..3, one drawn at random.</summary>
 		public int[] bonusList_ = new int[0];
+
+		/// <summary>
+		/// 採用の表: one entry per publisher and type 2/3/4. A new contributor is judged for the
+		/// magazine's main fan layer only; from type 4 both layers count. More trust, more kinds of reward.
+		/// </summary>
+		public static Adopt[] CreateTable(Publisher[][] pubs)
+		{
+			System.Collections.Generic.List<Adopt> list = new System.Collections.Generic.List<Adopt>();
+			foreach (Publisher[] road in pubs)
+			{
+				foreach (Publisher p in road)
+				{
+					for (int type = 2; type <= 4; type++)
+					{
+						list.Add(new Adopt {
+							companyID_ = p.ID, type_ = type,
+							fanLayer_ = type < 4 ? new int[] { p.fanLayer_[0][0] } : new int[] { p.fanLayer_[0][0], p.fanLayer_[1][0] },
+							bonusList_ = type == 2 ? new int[] { 1 } : type == 3 ? new int[] { 1, 3 } : new int[] { 1, 2, 3 },
+						});
+					}
+				}
+			}
+			return list.ToArray();
+		}
 	}
 }
