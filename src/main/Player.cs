@@ -227,10 +227,12 @@ namespace main
 			throw new NotImplementedException();
 		}
 
-		/// <summary>Queues the fan letters for a published comic (kind 0 = one-shot).</summary>
+		/// <summary>Queues the fan letters for a published comic (kind 0 = one-shot): 1, and 3 more per star of its grade.</summary>
 		public void PublishFanLetter(int kind, Comic com, Publisher pub)
 		{
-			throw new NotImplementedException();
+			int n = 1 + Math.Max(com.gradePoint_[0], 0) * 3;
+			AppData.GetInstance().popUpMessasge.AddElement(resource.EventWindow.CreatePopUpMessage(-1, headID_, bodyID_,
+				pub.magazineName + "的读者\n寄来了" + n + "封粉丝信！"));
 		}
 	}
 }

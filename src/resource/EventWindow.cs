@@ -1203,7 +1203,7 @@ namespace resource
 				}
 				DrawWindowBottom(g, DISP_WINDOW_WITDH, 204, "明白", true, -1, -1, -1);
 			}
-			if (winType_ == TYPE_EVENT && winX_ == 3 && winIdx_[0] >= 0)
+			if ((winType_ == TYPE_EVENT || winType_ == TYPE_TROPHY) && winX_ == 3 && winIdx_[0] >= 0)
 			{
 				GraphicsEx.DrawImageEx(g, ap_.trophyImg_.GetImg(winIdx_[0]), 96, 30);
 			}
@@ -1322,8 +1322,21 @@ namespace resource
 		/** トロフィー入手. */
 		public static EventWindow CreateTrophy(int after, int index)
 		{
-			Trophy t = AppData.GetInstance().trophyList_[index];
-			return Info(TYPE_TROPHY, after, "奖杯入手", "获得了奖杯！", t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			AppData ap = AppData.GetInstance();
+			Trophy t = ap.trophyList_[index];
+			string mag = string.Empty;
+			foreach (Publisher[] road in ap.publishData_)
+			{
+				foreach (Publisher p in road)
+				{
+					mag = p.ID == t.getCompany_ ? p.magazineName : mag;
+				}
+			}
+			EventWindow e = Info(TYPE_TROPHY, after, "奖杯入手", mag + " " + new string[] { "新人大奖", "佳作奖", "最终候选奖" }[index % 3],
+				t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			e.winX_ = 3;
+			e.winIdx_ = new int[] { t.imgID_ };
+			return e;
 		}
 
 		/** 新発見: elements are int[]{ Trophy.effectScr_ }, each the plan it opens. */
