@@ -9,7 +9,7 @@ namespace script
 	{
 		/// <summary>Image in AppData.trophyImg_.</summary>
 		public int imgID_;
-		/// <summary>What winning it lets the player find: the plan (AppData.planData_) it opens.</summary>
+		/// <summary>What winning it lets the player find: the plan (AppData.planData_, 3..7; a new game has 0..2) it opens.</summary>
 		public int effectScr_;
 		public int getYear_;
 		public int getMonth_;
@@ -22,7 +22,7 @@ namespace script
 			Trophy[] table = new Trophy[SoftConstants.TROPHY_NUM];
 			for (int i = 0; i < table.Length; i++)
 			{
-				table[i] = new Trophy { imgID_ = i, effectScr_ = i / 3 % SoftConstants.PLAN_NUM };
+				table[i] = new Trophy { imgID_ = i, effectScr_ = 3 + i / 3 % (SoftConstants.PLAN_NUM - 3) };
 			}
 			return table;
 		}

@@ -68,7 +68,7 @@ namespace Game.Tests
 			Assert.Equal(1, pub.deadLinePlus_);
 			Assert.Equal(1, pub.deadLine_);
 			pub.deadLine_ = 0;
-			//ap.MarkEventDone(74);
+			ap.player.fixedEventFlag_[74] = 1;
 			scene.DeadLineExe(false);
 			Assert.Equal(13, com.comicState_);
 			Assert.Equal(1, pub.confidence_);
