@@ -112,7 +112,7 @@ namespace script
 		/// <summary>The score a comic needs to be taken (grade 2).</summary>
 		private int Bar()
 		{
-			return payDef_ * 20;
+			return payDef_ * 40;
 		}
 
 		/// <summary>Stars -1..4 of a value against a bar: 4 at twice, 3 at 1.5 times, 2 at the bar, 1 at half.</summary>

@@ -122,7 +122,7 @@ namespace Game.Tests
 		public void GradesStartAtTheBarAndRiseAtOneAndAHalfAndTwice()
 		{
 			Publisher pub = Publisher.CreateTable()[0][0];
-			int bar = pub.payDef_ * 20;
+			int bar = pub.payDef_ * 40;
 			Comic c = new Comic();
 			Assert.Equal(new int[] { 1, 0 }, pub.GetPointJudgment(1, bar - 1, c));
 			Assert.Equal(new int[] { 2, pub.payDef_ * 2 }, pub.GetPointJudgment(1, bar, c));
