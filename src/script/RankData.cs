@@ -53,11 +53,10 @@ namespace script
 			return rank;
 		}
 
-		/// <summary>ランク報酬の表: per road, what each rank opens (settings, themes, stages).</summary>
+		/// <summary>ランク報酬の表: per road, what each rank opens (settings, themes, stages) beyond a new game's.</summary>
 		public static RankData[] CreateTable()
 		{
 			int[][][] reward = {
-				new int[][] { new int[] { 1 }, new int[] { 2 }, new int[] { 2 } },
 				new int[][] { new int[] { 2 }, new int[] { 3 }, new int[] { 3 } },
 				new int[][] { new int[] { 3 }, new int[] { 4 }, new int[] { 4 } },
 				new int[][] { new int[0], new int[] { 5 }, new int[] { 5 } },
