@@ -140,15 +140,15 @@ namespace main
 		public Camera mainCamera_ = new Camera();
 
 		// Data tables.
-		public Publisher[][] publishData_ = new Publisher[SoftConstants.ROAD_NUM][];
+		public Publisher[][] publishData_ = Publisher.CreateTable();
 		public Adopt[] adoptList_;
 		public ComicSetting[] comSetting_ = ComicSetting.CreateList();
 		public ComicData[] comTheme_ = ComicData.CreateList(false);
 		public ComicData[] comStage_ = ComicData.CreateList(true);
 		public PlanData[] planData_ = PlanData.CreateList();
 		public KnowEffect[] knowEffect_;
-		public Trophy[] trophyList_;
-		public RankData[] rankData_;
+		public Trophy[] trophyList_ = Trophy.CreateTable();
+		public RankData[] rankData_ = RankData.CreateTable();
 		public AssistantData[] assiData_;
 		/// <summary>[defType][objType].</summary>
 		public ObjectData[][] objData_;
@@ -160,6 +160,7 @@ namespace main
 		/// <summary>Shared sheets; the largest is 175 (the 4×15 text balloons of 90×23).</summary>
 		public ImageManager commonImg = new ImageManager("common", 176, 360, 345);
 		public ImageManager companyImg_ = new ImageManager("company", SoftConstants.PUBLISHER_NUM, 58, 58);
+		public ImageManager trophyImg_ = new ImageManager("trophy", SoftConstants.TROPHY_NUM, 48, 48);
 		/// <summary>Floor and furniture images, one set per house layout.</summary>
 		public ImageManager[] floorImg_ = new ImageManager[4];
 		public SoundManager sndMana_ = new SoundManager();
@@ -187,6 +188,7 @@ namespace main
 				new int[][] { Row(7, 30) },
 				new int[][] { Row(7, 60) },
 			};
+			adoptList_ = Adopt.CreateTable(publishData_);
 			for (int i = 0; i < floorImg_.Length; i++)
 			{
 				floorImg_[i] = new ImageManager("floor" + i, 16, 360, 240);
