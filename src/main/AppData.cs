@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Reflection;
+using java.io;
 using java.util;
+using kairo.unity.util;
+using mySystem.io;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using mySystem.graph.scene.base_;
@@ -342,26 +347,364 @@ namespace main
 			}
 		}
 
-		/// <summary>Reads the settings file (systemSettingInfo_, highscores, netRankPoint_).</summary>
+		private const string SETTING_FILE = "setting.dat";
+		private const string SAVE_FILE = "game.dat";
+		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		/// <summary>Field filters of the save: a list of the fields kept, or after "-" the fields left out.</summary>
+		private static readonly string[] ALL = { "-" };
+		private static readonly string[] SAVE_SKIP = { "-", "systemSettingInfo_", "systemLoadDOGEZAFlag_", "localHighscore_", "netHighscore_",
+			"lookHighscore_", "highscoreName_", "netRankPoint_", "subEvent", "popUpMessasge" };
+		/// <summary>The changing fields of the tables of SaveTables (the rest is the fixed data).</summary>
+		private static readonly string[][] TABLE_KEEP = {
+			new string[] { "-", "ID", "name", "magazineName", "editorName_", "headID_", "bodyID_", "payDef_", "maxSerialNum_", "releaseDate_",
+				"winnigTerm_", "winnigTermStr_", "nominatTerm_", "nominatTermStr_" },
+			new string[] { "Lv", "createNum" },
+			new string[] { "Lv", "createNum" },
+			new string[] { "settingLv", "settingCreateNum" },
+			new string[] { "Lv", "materMaxExpCount_", "meterMaxCount_" },
+			new string[] { "getYear_", "getMonth_", "getDate_", "getCompany_" },
+			new string[] { "-", "ID", "name", "introduce", "headID", "bodyID", "gender" },
+		};
+		/// <summary>The value types the save writes; a value's tag is its index + 1 (0 = null).</summary>
+		private static readonly Type[] SAVE_TYPES = { typeof(int), typeof(long), typeof(bool), typeof(string), typeof(int[]), typeof(int[][]),
+			typeof(int[][][]), typeof(long[]), typeof(string[]), typeof(Vector2D), typeof(Vector), typeof(ObjectBase), typeof(Human),
+			typeof(Player), typeof(Comic) };
+		private static readonly object saveLock_ = new object();
+
+		/// <summary>A file in GAME_SAVE_DIR (default save/ under the working folder).</summary>
+		private static string SavePath(string file)
+		{
+			string dir = Environment.GetEnvironmentVariable("GAME_SAVE_DIR");
+			return Path.Combine(string.IsNullOrEmpty(dir) ? "save" : dir, file);
+		}
+
+		private static DataOutputStream CreateFile(string file)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(SavePath(file))));
+			return new DataOutputStream(File.Create(SavePath(file)));
+		}
+
+		/// <summary>Reads the settings file (systemSettingInfo_, highscores, netRankPoint_); a missing or damaged one leaves the defaults.</summary>
 		public void LoadSettingData()
 		{
-			throw new NotImplementedException();
+			if (!File.Exists(SavePath(SETTING_FILE)))
+			{
+				return;
+			}
+			try
+			{
+				DataInputStream i = new DataInputStream(File.ReadAllBytes(SavePath(SETTING_FILE)));
+				int[] info = MyConnection.ReadIntArray(i);
+				long[] score = new long[SoftConstants.ROAD_NUM * 3];
+				string[] name = new string[SoftConstants.ROAD_NUM];
+				for (int m = 0; m < name.Length; m++)
+				{
+					for (int k = 0; k < 3; k++)
+					{
+						score[m * 3 + k] = MyConnection.ReadLong(i);
+					}
+					name[m] = MyConnection.ReadString(i);
+				}
+				int[][] point = MyConnection.ReadIntDoubleArray(i);
+				int dogeza = MyConnection.ReadInt(i);
+				if (info.Length != systemSettingInfo_.Length || point.Length != netRankPoint_.Length)
+				{
+					throw new IOException("设定数据错误");
+				}
+				systemSettingInfo_ = info;
+				for (int m = 0; m < name.Length; m++)
+				{
+					localHighscore_[m] = score[m * 3];
+					netHighscore_[m] = score[m * 3 + 1];
+					lookHighscore_[m] = score[m * 3 + 2];
+				}
+				highscoreName_ = name;
+				netRankPoint_ = point;
+				systemLoadDOGEZAFlag_ = dogeza;
+			}
+			catch (Exception e)
+			{
+				Log.Info("设定读取失败", e);
+			}
 		}
 
+		/// <summary>Writes the settings file; also called from the ranking worker thread.</summary>
 		public void SaveSettingData()
 		{
-			throw new NotImplementedException();
+			lock (saveLock_)
+			{
+				using (DataOutputStream o = CreateFile(SETTING_FILE))
+				{
+					MyConnection.WriteIntArray(o, systemSettingInfo_);
+					for (int m = 0; m < highscoreName_.Length; m++)
+					{
+						MyConnection.WriteLong(o, localHighscore_[m]);
+						MyConnection.WriteLong(o, netHighscore_[m]);
+						MyConnection.WriteLong(o, lookHighscore_[m]);
+						MyConnection.WriteString(o, highscoreName_[m]);
+					}
+					MyConnection.WriteIntDoubleArray(o, netRankPoint_);
+					MyConnection.WriteInt(o, systemLoadDOGEZAFlag_);
+				}
+			}
 		}
 
-		/// <summary>Reads the save into player, comics, publishers, rooms and Humans.</summary>
+		/// <summary>
+		/// Reads the save into player, comics, publishers, tables, rooms and Humans. It is read through
+		/// once before anything is taken, so a missing or damaged save changes nothing but
+		/// systemSettingInfo_[7] (1: no save, a new game). flag: the game goes on from it, so a missed
+		/// deadline that the save does not hold (systemLoadDOGEZAFlag_ 0) is told.
+		/// </summary>
 		public void LoadSaveData(bool flag)
 		{
-			throw new NotImplementedException();
+			try
+			{
+				byte[] data = File.ReadAllBytes(SavePath(SAVE_FILE));
+				ReadSave(new DataInputStream(data), false);
+				ReadSave(new DataInputStream(data), true);
+			}
+			catch (Exception e)
+			{
+				Log.Info("存档读取失败", e);
+				systemSettingInfo_[7] = 1;
+				return;
+			}
+			if (flag && systemLoadDOGEZAFlag_ == 0)
+			{
+				CanvasEx.ShowDialog("读取", "上次截稿失败后没有存档，\n从之前的存档继续。");
+				systemLoadDOGEZAFlag_ = 1;
+				SaveSettingData();
+			}
 		}
 
+		/// <summary>Writes the game to the save, then marks it in the settings ([7] 0, DOGEZA 1).</summary>
 		public void SaveData()
 		{
-			throw new NotImplementedException();
+			lock (saveLock_)
+			{
+				using (DataOutputStream o = CreateFile(SAVE_FILE))
+				{
+					SaveFields(o, this, SAVE_SKIP);
+					Array[] tables = SaveTables();
+					for (int t = 0; t < tables.Length; t++)
+					{
+						SaveTable(o, tables[t], TABLE_KEEP[t]);
+					}
+					MyConnection.WriteInt(o, room_.Length);
+					foreach (Room[] col in room_)
+					{
+						MyConnection.WriteInt(o, col.Length);
+						foreach (Room r in col)
+						{
+							SaveFields(o, r, ALL);
+							SaveTable(o, r.obj_, ALL);
+						}
+					}
+				}
+			}
+			systemSettingInfo_[7] = 0;
+			systemLoadDOGEZAFlag_ = 1;
+			SaveSettingData();
+		}
+
+		/// <summary>The data tables whose changing fields (TABLE_KEEP) are saved.</summary>
+		private Array[] SaveTables()
+		{
+			return new Array[] { publishData_, comTheme_, comStage_, comSetting_, objData_, trophyList_, assiData_ };
+		}
+
+		/// <summary>One pass over the save; apply false only reads it through. The house is rebuilt from its layout, then its rooms and objects are read over it.</summary>
+		private void ReadSave(DataInputStream i, bool apply)
+		{
+			LoadFields(i, apply ? this : null, SAVE_SKIP);
+			Array[] tables = SaveTables();
+			for (int t = 0; t < tables.Length; t++)
+			{
+				ReadTable(i, apply ? tables[t] : null, TABLE_KEEP[t]);
+			}
+			if (apply)
+			{
+				int[][][] set = roomSet[player.stateList[11]];
+				room_ = new Room[set.Length][];
+				for (int ax = 0; ax < set.Length; ax++)
+				{
+					room_[ax] = new Room[set[ax].Length];
+					for (int ay = 0; ay < set[ax].Length; ay++)
+					{
+						room_[ax][ay] = new Room(ax, ay, set[ax][ay]);
+					}
+				}
+			}
+			for (int ax = 0, n = MyConnection.ReadInt(i); ax < n; ax++)
+			{
+				for (int ay = 0, m = MyConnection.ReadInt(i); ay < m; ay++)
+				{
+					Room r = apply ? GetRoom(ax, ay) : null;
+					LoadFields(i, r, ALL);
+					ReadTable(i, r == null ? null : r.obj_, ALL);
+				}
+			}
+		}
+
+		private static bool Keep(string[] keep, string name)
+		{
+			return keep[0] == "-" ? Array.IndexOf(keep, name) < 0 : Array.IndexOf(keep, name) >= 0;
+		}
+
+		/// <summary>The kept fields of obj that hold a saved type, each as its name and value; a null name ends them.</summary>
+		private static void SaveFields(DataOutputStream o, object obj, string[] keep)
+		{
+			foreach (FieldInfo f in obj == null ? new FieldInfo[0] : obj.GetType().GetFields(FIELDS))
+			{
+				object v = f.GetValue(obj);
+				if (!f.IsInitOnly && Keep(keep, f.Name) && (v == null || Array.IndexOf(SAVE_TYPES, v.GetType()) >= 0))
+				{
+					MyConnection.WriteString(o, f.Name);
+					WriteValue(o, v);
+				}
+			}
+			MyConnection.WriteString(o, null);
+		}
+
+		/// <summary>Reads what SaveFields wrote into the kept fields of obj (obj null: reads only).</summary>
+		private static void LoadFields(DataInputStream i, object obj, string[] keep)
+		{
+			for (string name = MyConnection.ReadString(i); name != null; name = MyConnection.ReadString(i))
+			{
+				object v = ReadValue(i);
+				FieldInfo f = obj == null ? null : obj.GetType().GetField(name, FIELDS);
+				if (f != null && !f.IsInitOnly && Keep(keep, name) && (v == null ? !f.FieldType.IsValueType : f.FieldType.IsInstanceOfType(v)))
+				{
+					f.SetValue(obj, v);
+				}
+			}
+		}
+
+		/// <summary>A table of objects (arrays of arrays allowed): the count, then per element its fields.</summary>
+		private static void SaveTable(DataOutputStream o, Array t, string[] keep)
+		{
+			MyConnection.WriteInt(o, t == null ? 0 : t.Length);
+			for (int k = 0; t != null && k < t.Length; k++)
+			{
+				object e = t.GetValue(k);
+				MyConnection.WriteBool(o, e is Array);
+				if (e is Array)
+				{
+					SaveTable(o, (Array)e, keep);
+				}
+				else
+				{
+					SaveFields(o, e, keep);
+				}
+			}
+		}
+
+		private static void ReadTable(DataInputStream i, Array t, string[] keep)
+		{
+			for (int k = 0, n = MyConnection.ReadInt(i); k < n; k++)
+			{
+				object e = t != null && k < t.Length ? t.GetValue(k) : null;
+				if (MyConnection.ReadBool(i))
+				{
+					ReadTable(i, e as Array, keep);
+				}
+				else
+				{
+					LoadFields(i, e, keep);
+				}
+			}
+		}
+
+		/// <summary>A value of SAVE_TYPES (or null): its tag, then its data. A Vector keeps the elements of saved types.</summary>
+		private static void WriteValue(DataOutputStream o, object v)
+		{
+			int tag = v == null ? 0 : Array.IndexOf(SAVE_TYPES, v.GetType()) + 1;
+			MyConnection.WriteInt(o, tag);
+			switch (tag)
+			{
+			case 1: MyConnection.WriteInt(o, (int)v); break;
+			case 2: MyConnection.WriteLong(o, (long)v); break;
+			case 3: MyConnection.WriteBool(o, (bool)v); break;
+			case 4: MyConnection.WriteString(o, (string)v); break;
+			case 5: MyConnection.WriteIntArray(o, (int[])v); break;
+			case 6: MyConnection.WriteIntDoubleArray(o, (int[][])v); break;
+			case 7:
+			case 8:
+			case 9:
+				MyConnection.WriteInt(o, ((Array)v).Length);
+				foreach (object e in (Array)v)
+				{
+					WriteValue(o, e);
+				}
+				break;
+			case 10: ((Vector2D)v).Save(o); break;
+			case 11:
+				Vector list = new Vector();
+				for (int k = 0; k < ((Vector)v).Size(); k++)
+				{
+					object e = ((Vector)v).ElementAt(k);
+					if (e == null || Array.IndexOf(SAVE_TYPES, e.GetType()) >= 0)
+					{
+						list.AddElement(e);
+					}
+				}
+				MyConnection.WriteInt(o, list.Size());
+				for (int k = 0; k < list.Size(); k++)
+				{
+					WriteValue(o, list.ElementAt(k));
+				}
+				break;
+			case 12: ((ObjectBase)v).SaveParamUp(o); break;
+			case 13: ((Human)v).Save(o); break;
+			case 14:
+			case 15: SaveFields(o, v, ALL); break;
+			}
+		}
+
+		private static object ReadValue(DataInputStream i)
+		{
+			int tag = MyConnection.ReadInt(i);
+			switch (tag)
+			{
+			case 0: return null;
+			case 1: return MyConnection.ReadInt(i);
+			case 2: return MyConnection.ReadLong(i);
+			case 3: return MyConnection.ReadBool(i);
+			case 4: return MyConnection.ReadString(i);
+			case 5: return MyConnection.ReadIntArray(i);
+			case 6: return MyConnection.ReadIntDoubleArray(i);
+			case 7:
+			case 8:
+			case 9:
+				Array a = Array.CreateInstance(SAVE_TYPES[tag - 1].GetElementType(), MyConnection.ReadInt(i));
+				for (int k = 0; k < a.Length; k++)
+				{
+					a.SetValue(ReadValue(i), k);
+				}
+				return a;
+			case 10:
+				Vector2D p = new Vector2D();
+				p.Load(i);
+				return p;
+			case 11:
+				Vector list = new Vector();
+				for (int k = 0, n = MyConnection.ReadInt(i); k < n; k++)
+				{
+					list.AddElement(ReadValue(i));
+				}
+				return list;
+			case 12: return ObjectBase.LoadParamUp(i);
+			case 13:
+				Human h = new Human();
+				h.Load(i);
+				return h;
+			case 14:
+			case 15:
+				object r = Activator.CreateInstance(SAVE_TYPES[tag - 1]);
+				LoadFields(i, r, ALL);
+				return r;
+			}
+			throw new IOException("存档数据错误");
 		}
 
 		/// <summary>Fills the screen with color at strength level 0..255.</summary>

@@ -17,9 +17,9 @@ namespace main
 			ap.LoadSettingData();
 			if (ap.systemSettingInfo_[7] == 0)
 			{
-				ap.LoadSaveData(false);
+				ap.LoadSaveData(true);
 			}
-			else
+			if (ap.systemSettingInfo_[7] != 0)
 			{
 				ap.player = new Player();
 			}

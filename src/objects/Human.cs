@@ -4150,7 +4150,7 @@ namespace objects
 			this.drawTmpPos_.Save(@out);
 			this.drawPos_.Save(@out);
 			this.walkGoalPos_.Save(@out);
-			this.rootGoalPos_.Save(@out);
+			(this.rootGoalPos_ ?? new Vector2D()).Save(@out);
 			this.rootNextPos_.Save(@out);
 			MyConnection.WriteInt(@out, this.moveOldArray_);
 			MyConnection.WriteInt(@out, this.moveWait_);
