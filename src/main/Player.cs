@@ -17,7 +17,8 @@ namespace main
 		/// <summary>Frames per clock step and minutes per step.</summary>
 		public const int CLOCK_FRAME = 2;
 		public const int CLOCK_MINUTE = 1;
-		/// <summary>Sleep lasts from 0:00 until WAKE_HOUR; the working day starts at WAKE_HOUR.</summary>
+		/// <summary>Sleep lasts from SLEEP_HOUR until WAKE_HOUR; the working day starts at WAKE_HOUR.</summary>
+		public const int SLEEP_HOUR = 23;
 		public const int WAKE_HOUR = 8;
 		/// <summary>Assistants and visitors go home from this hour.</summary>
 		public const int RETURN_HOUR = 22;
@@ -90,6 +91,12 @@ namespace main
 			{
 				itemList[i] = Table(SoftConstants.OBJ_TYPE_NUM, 3);
 			}
+			familyName_ = "新田";
+			firstName_ = "一郎";
+			haveMoney = 50;
+			Array.Fill(param_, 10);
+			Array.Fill(skillState, 10, 1, SoftConstants.SKILL_NUM - 1);
+			physicalPoint_ = param_[0] * 10;
 			stateList[2] = 1;
 			stateList[3] = 4;
 			stateList[4] = 1;
@@ -195,7 +202,7 @@ namespace main
 
 		public bool CheckSleepTime()
 		{
-			return stateList[5] < WAKE_HOUR;
+			return stateList[5] >= SLEEP_HOUR || stateList[5] < WAKE_HOUR;
 		}
 
 		/// <summary>True during the first hour of the working day.</summary>
@@ -215,10 +222,16 @@ namespace main
 			return GetReturnTime() <= 0;
 		}
 
-		/// <summary>Progress points per drawing hour, boost included.</summary>
+		/// <summary>Progress points per drawing hour: the speed skill, raised by createSpeedBoost_[0]
+		/// percent while boosted hours are left.</summary>
 		public int GetCreateSpeed()
 		{
-			throw new NotImplementedException();
+			int speed = Math.Max(1, skillState[1]);
+			if (0 < createSpeedBoost_[0] && 0 < createSpeedBoost_[1])
+			{
+				speed += speed * createSpeedBoost_[0] / 100;
+			}
+			return speed;
 		}
 
 		/// <summary>Recomputes equipParam_ from the placed furniture and equipment.</summary>
