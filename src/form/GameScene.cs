@@ -848,6 +848,7 @@ namespace form
 			{
 				MoveInit(ap_.player.stateList[11]);
 			}
+			reportVal_ = EventWindow.CheckReport(null);
 		}
 
 		/** 部屋の構築: the house of layout roomSet; an empty house also gets the player's character. */
@@ -920,7 +921,11 @@ namespace form
 			if (step)
 			{
 				ClockHook();
-				reportVal_ = EventWindow.CheckReport(reportVal_);
+				if (ap_.player.GetForwardDay() > 0)
+				{
+					reportVal_ = EventWindow.CheckReport(reportVal_);
+				}
+				EventWindow.CheckProblem();
 			}
 			if (ap_.popUpMessasge.Size() > 0)
 			{
@@ -951,7 +956,7 @@ namespace form
 			}
 		}
 
-		/** 時刻の処理: 15:00 judges the entries; a new day runs the day's events and saves. */
+		/** 時刻の処理: 15:00 judges the entries due today; a new day runs the day's events and saves. */
 		private void ClockHook()
 		{
 			Player p = ap_.player;
@@ -959,7 +964,11 @@ namespace form
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)
 				{
-					Pro15Hour((Comic)ap_.comicList_.ElementAt(i));
+					Comic com = (Comic)ap_.comicList_.ElementAt(i);
+					if (com.contributeJudgeDay_ == p.stateList[4])
+					{
+						Pro15Hour(com);
+					}
 				}
 			}
 			if (p.GetForwardDay() == 0)
@@ -993,6 +1002,7 @@ namespace form
 					CheckComicAchieve(com);
 				}
 			}
+			p.comicRank_ = RankData.GetRank(p.stateList[13]);
 			PublisherVisit(pubs);
 			ap_.SaveData();
 		}

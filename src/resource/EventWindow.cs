@@ -824,7 +824,8 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
-		public const int TYPE_PROBLEM = 11;
+		public const int TYPE_WORK = 11;
+		public const int TYPE_PROBLEM = 12;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -1012,6 +1013,7 @@ namespace resource
 				case TYPE_CALL_MENU: return ProCallMenu();
 				case TYPE_NET_RANK: return ProNetRank();
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
+				case TYPE_WORK: return ProWork();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
 			}
 			return ProInfo();
@@ -1055,6 +1057,7 @@ namespace resource
 					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_WORK: DrawWork(g); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
@@ -1194,10 +1197,19 @@ namespace resource
 			return true;
 		}
 
-		/** 次の話の開始: the serial's next chapter (counts, deadline, the end of the serial) comes with the serial feature. */
+		/** 次の話の開始: the serial comic is drawn again as its next chapter, due in a week. */
 		private void StartNextChapter()
 		{
-			throw new NotImplementedException();
+			Player p = ap_.player;
+			Comic com = ap_.GetComic(p.serialIndex_);
+			com.serialNum_++;
+			com.createEndFlag_ = 1;
+			com.createNowPeriod_ = 0;
+			com.coledRate_ = 0;
+			p.createType_ = 2;
+			Publisher pub = ap_.publishData_[p.myRoad_][p.requestIndex_];
+			pub.deadLine_ = 7;
+			pub.deadLinePlus_ = 0;
 		}
 
 		private void DrawInfo(Graphics g)
@@ -1215,6 +1227,10 @@ namespace resource
 					GraphicsEx.DrawStringEx(g, winText_[i], 16, 44 + i * 16);
 				}
 				DrawWindowBottom(g, DISP_WINDOW_WITDH, 204, "明白", true, -1, -1, -1);
+			}
+			if ((winType_ == TYPE_EVENT || winType_ == TYPE_TROPHY) && winX_ == 3 && winIdx_[0] >= 0)
+			{
+				GraphicsEx.DrawImageEx(g, ap_.trophyImg_.GetImg(winIdx_[0]), 96, 30);
 			}
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
@@ -1297,11 +1313,12 @@ namespace resource
 			return true;
 		}
 
-		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy. */
+		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy with a trophy image. */
 		public static EventWindow CreateEventWindow(int after, int kind, string message, string separator, int effect, int imgID)
 		{
 			EventWindow e = Info(TYPE_EVENT, after, eventTitle_[kind], message.Split(separator));
 			e.winX_ = kind;
+			e.winIdx_ = new int[] { imgID };
 			return e;
 		}
 
@@ -1312,37 +1329,52 @@ namespace resource
 				: Info(TYPE_GET_EXP, after, "经验值入手", "经验值 +" + exp, message);
 		}
 
-		/** 入手: the rewards RankData.GetList put into the list. */
+		/** 入手: opens the rewards RankData.GetList put into the list (target 0 settings, 1 themes, 2 stages). */
 		public static EventWindow CreateGetState(int after, int target, Vector list)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[list.Size()];
 			for (int i = 0; i < str.Length; i++)
 			{
-				str[i] = ItemText(list.ElementAt(i));
+				int k = (int)list.ElementAt(i);
+				RankData.GetLock(ap.player, target)[k] = 0;
+				str[i] = new string[] { "设定", "主题", "舞台" }[target] + "「" + (target == 0 ? ap.comSetting_[ap.player.myRoad_].settingName[k]
+					: (target == 1 ? ap.comTheme_ : ap.comStage_)[k].name) + "」";
 			}
-			return Info(TYPE_GET_STATE, after, "入手", str);
-		}
-
-		private static string ItemText(object o)
-		{
-			return o is int[] a ? string.Join(",", a) : o.ToString();
+			return Info(TYPE_GET_STATE, after, "可以使用新的题材了", str);
 		}
 
 		/** トロフィー入手. */
 		public static EventWindow CreateTrophy(int after, int index)
 		{
-			Trophy t = AppData.GetInstance().trophyList_[index];
-			return Info(TYPE_TROPHY, after, "奖杯入手", "获得了奖杯！", t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			AppData ap = AppData.GetInstance();
+			Trophy t = ap.trophyList_[index];
+			string mag = string.Empty;
+			foreach (Publisher[] road in ap.publishData_)
+			{
+				foreach (Publisher p in road)
+				{
+					mag = p.ID == t.getCompany_ ? p.magazineName : mag;
+				}
+			}
+			EventWindow e = Info(TYPE_TROPHY, after, "奖杯入手", mag + " " + new string[] { "新人大奖", "佳作奖", "最终候选奖" }[index % 3],
+				t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			e.winX_ = 3;
+			e.winIdx_ = new int[] { t.imgID_ };
+			return e;
 		}
 
-		/** 新発見: elements are int[]{ effect script id }. */
+		/** 新発見: elements are int[]{ Trophy.effectScr_ }, each the plan it opens. */
 		public static EventWindow CreateNewFind(int after, Vector effects)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[effects.Size() + 1];
-			str[0] = "发现了新的效果！";
+			str[0] = "发现了新的计划！";
 			for (int i = 0; i < effects.Size(); i++)
 			{
-				str[i + 1] = "效果 No." + ((int[])effects.ElementAt(i))[0];
+				int k = ((int[])effects.ElementAt(i))[0];
+				ap.player.openPlan_[k] = 0;
+				str[i + 1] = "「" + ap.planData_[k].name + "」";
 			}
 			return Info(TYPE_NEW_FIND, after, "新发现", str);
 		}
@@ -1415,7 +1447,7 @@ namespace resource
 			Publisher pub = e.ap_.publishData_[e.ap_.player.myRoad_][e.ap_.player.requestIndex_];
 			e.deadLinePub_ = pub;
 			e.deliveryFlag_ = delivery;
-			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { "今天是截稿日。\n原稿完成了吗？" });
+			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { delivery ? "听说原稿完成了，\n我来取稿了。" : "今天是截稿日。\n原稿完成了吗？" });
 			return e;
 		}
 
@@ -1578,29 +1610,22 @@ namespace resource
 		}
 
 		/**
-		 * 全体報告: the knowledge limit (stateList[20]), the knowledge the next comic can take
-		 * (stateList[19]) and each plan's proficiency; what rose since the last check is
-		 * reported. The first check (last null) only takes the values. Tasks are checked too.
+		 * 全体報告, once a day: the knowledge capacity (stateList[20], growing by one for every ten
+		 * experience) and the knowledge the next comic can take (stateList[14]); what rose since the
+		 * last check is reported. The first check (last null) only takes the values.
 		 */
 		public static int[] CheckReport(int[] last)
 		{
-			AppData ap = AppData.GetInstance();
-			PlanData[] plan = ap.planData_ ?? new PlanData[0];
-			int[] now = new int[2 + plan.Length];
-			now[0] = ap.player.stateList[20];
-			now[1] = ap.player.stateList[19];
-			for (int i = 0; i < plan.Length; i++)
-			{
-				now[2 + i] = plan[i].proficiency_;
-			}
+			int[] state = AppData.GetInstance().player.stateList;
+			state[20] = Math.Max(state[20], Math.Min(1 + state[13] / 10, 999));
+			int[] now = { state[20], state[14] };
 			for (int i = 0; last != null && i < now.Length; i++)
 			{
 				if (last[i] < now[i])
 				{
-					ap.subEvent.AddElement(CreateGeneralReport(-1, Math.Min(i + 1, 3), i < 2 ? new int[] { last[i], now[i] } : new int[] { i - 2 }));
+					AppData.GetInstance().subEvent.AddElement(CreateGeneralReport(-1, i + 1, new int[] { last[i], now[i] }));
 				}
 			}
-			CheckProblem();
 			return now;
 		}
 
@@ -1698,6 +1723,16 @@ namespace resource
 			EventWindow next = null;
 			switch (id)
 			{
+				case CALL_MENU_CREATE:
+					if (ap_.player.actionState[1] == 0 || ap_.player.serialIndex_ != int.MinValue)
+					{
+						next = CreateDialogWindow(-1, ap_.player.actionState[1] == 0 ? "正在创作中。" : "连载中不能创作其他作品。", 0);
+					}
+					else
+					{
+						ap_.workWindow_ = CreateWorkWindow(-1);
+					}
+					break;
 				case CALL_MENU_DELIVERY: next = CreateDelivery(-1); break;
 				case CALL_MENU_BRINGING: next = CreateBringing(-1, pub, StockComic()); break;
 				case CALL_MENU_DENIAL_ONE: next = CreateAutoDenial(-1, pub, 0); break;
@@ -1720,10 +1755,105 @@ namespace resource
 			return true;
 		}
 
-		/** Creating a comic (the work window) and the assistant pages come with later features. */
+		/** The assistant pages come with a later feature. */
 		private void CallMenuLater(int id)
 		{
 			throw new NotImplementedException();
+		}
+
+		/** 作品制作: setting, theme and stage (the open ones), then the knowledge to put in. */
+		public static EventWindow CreateWorkWindow(int after)
+		{
+			EventWindow e = new EventWindow(TYPE_WORK, after, 0);
+			e.WorkStep(0);
+			return e;
+		}
+
+		private static readonly string[] workTitle_ = { "选择设定", "选择主题", "选择舞台", "投入知识" };
+
+		private void WorkStep(int step)
+		{
+			Player p = ap_.player;
+			int[] flag = step == 0 ? p.comicSetting_ : step == 1 ? p.comicTheme_ : p.comicStage_;
+			List<int> open = new List<int>();
+			for (int i = 0; i < flag.Length; i++)
+			{
+				if (flag[i] == 0)
+				{
+					open.Add(i);
+				}
+			}
+			winExeNum_ = step;
+			winIdx_ = open.ToArray();
+			winFocus_[0] = 0;
+		}
+
+		/** SOFT2 goes back a step (closes at the first); confirm on the knowledge step starts the comic. */
+		private bool ProWork()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			if (winExeNum_ == 3)
+			{
+				winFocus_[4] = FocusPro(winFocus_[4], ap_.player.stateList[14] + 1, 1);
+				if (CanvasEx.GetKeyD(gc_, VPad.VC))
+				{
+					WorkStep(2);
+				}
+				else if (CanvasEx.GetKeyD(gc_, VPad.BD))
+				{
+					StartComic(winFocus_[1], winFocus_[2], winFocus_[3], winFocus_[4]);
+					return true;
+				}
+				return false;
+			}
+			int i = ProList(winIdx_.Length);
+			if (i == -2 && winExeNum_ == 0)
+			{
+				return true;
+			}
+			if (i == -2)
+			{
+				WorkStep(winExeNum_ - 1);
+			}
+			else if (i >= 0)
+			{
+				winFocus_[1 + winExeNum_] = winIdx_[i];
+				WorkStep(winExeNum_ + 1);
+			}
+			return false;
+		}
+
+		/** The new comic (state 1) goes to the end of comicList_ and the player starts drawing it. */
+		public static Comic StartComic(int setting, int theme, int stage, int knowledge)
+		{
+			AppData ap = AppData.GetInstance();
+			Comic com = new Comic { setting_ = new int[] { setting, theme, stage, knowledge }, comicState_ = 1 };
+			for (int i = 0; i < ap.comicList_.Size(); i++)
+			{
+				com.createID_ = Math.Max(com.createID_, ((Comic)ap.comicList_.ElementAt(i)).createID_ + 1);
+			}
+			com.name_ = ap.comStage_[stage].name + "的" + ap.comTheme_[theme].name;
+			com.createEndPeriod_ = 80 + (ap.comTheme_[theme].volume + ap.comStage_[stage].volume) / 2;
+			ap.comicList_.AddElement(com);
+			ap.player.createType_ = 0;
+			ap.player.createStep_ = 0;
+			ap.player.actionState[1] = 0;
+			return com;
+		}
+
+		private void DrawWork(Graphics g)
+		{
+			if (winExeNum_ < 3)
+			{
+				int road = ap_.player.myRoad_;
+				DrawList(g, workTitle_[winExeNum_], Array.ConvertAll(winIdx_, i => winExeNum_ == 0 ? ap_.comSetting_[road].settingName[i]
+					: winExeNum_ == 1 ? ap_.comTheme_[i].name : ap_.comStage_[i].name));
+				return;
+			}
+			DrawExDialog(g, workTitle_[3], new string[] {
+				ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[1]] + "・" + ap_.comTheme_[winFocus_[2]].name + "・" + ap_.comStage_[winFocus_[3]].name,
+				"知识 ◀" + winFocus_[4] + "▶  最多" + ap_.player.stateList[14] }, "开始");
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
 		/** ランキング画面. */

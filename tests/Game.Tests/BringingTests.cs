@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using form;
 using main;
 using mySystem.ui;
@@ -56,17 +57,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ReportsOpenWhenTheKnowledgeLimitRisesAndTasksEarnPoints()
+		public void TheNextDayReportsTheKnowledgeCapacityAndATaskEarnsPoints()
 		{
 			AppData ap = Start();
-			TestGame.Frames(4);
-			ap.player.stateList[20] += 5;
-			ap.player.haveMoney = 100;
+			ap.player.stateList[13] += 100;
+			ap.player.stateList[5] = 23;
+			ap.player.stateList[6] = 59;
 			int points = ap.player.netRank_[ap.player.netRank_.Length - 1];
 			TestGame.Frames(4);
-			Assert.Equal(EventWindow.TYPE_GENERAL_REPORT, ((EventWindow)ap.subEvent.ElementAt(0)).GetWindowType());
-			Assert.Equal(EventWindow.TYPE_PROBLEM, ((EventWindow)ap.subEvent.ElementAt(1)).GetWindowType());
-			Assert.Equal(EventWindow.TYPE_PROBLEM_TRANS, ((EventWindow)ap.subEvent.ElementAt(2)).GetWindowType());
+			List<int> type = new List<int>();
+			for (int i = 0; i < ap.subEvent.Size(); i++)
+			{
+				type.Add(((EventWindow)ap.subEvent.ElementAt(i)).GetWindowType());
+			}
+			Assert.Contains(EventWindow.TYPE_GENERAL_REPORT, type);
+			Assert.Contains(EventWindow.TYPE_PROBLEM, type);
+			Assert.Contains(EventWindow.TYPE_PROBLEM_TRANS, type);
+			Assert.Equal(11, ap.player.stateList[20]);
 			Assert.True(ap.player.netRank_[ap.player.netRank_.Length - 1] > points);
 		}
 	}
