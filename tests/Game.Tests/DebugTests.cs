@@ -16,6 +16,7 @@ namespace Game.Tests
 			ProcessStartInfo si = new ProcessStartInfo("dotnet", "\"" + typeof(AppData).Assembly.Location + "\"") {
 				RedirectStandardInput = true, RedirectStandardOutput = true };
 			si.Environment["GAME_DEBUG"] = "1";
+			si.Environment.Remove("GAME_SOURCE_URL");
 			si.Environment["GAME_SAVE_DIR"] = Path.Combine(Path.GetTempPath(), "game-debug-" + Environment.ProcessId);
 			using Process p = Process.Start(si);
 			// The call menu, UP to its last entry (debug), DOWN to row 4 (money), SELECT.
