@@ -1024,8 +1024,15 @@ namespace form
 				Publisher pub = pubs[i];
 				int state = pub.confidence_ >= 3 && pub.serialAutoDenial_ != 0 && p.serialIndex_ == int.MinValue ? 2
 					: (pub.confidence_ >= 1 && pub.readOneAutoDenial_ != 0 ? 1 : 0);
-				if (state == 0 || pub.visitWait_ > 0)
+				if (pub.confidence_ == 0 || pub.visitWait_ > 0)
 				{
+					continue;
+				}
+				if (state == 0)
+				{
+					// Every request it could bring is refused automatically: the editor is sent away.
+					pub.visitWait_ = 7;
+					ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, "已自动拒绝了\n" + pub.magazineName + "的委托。"));
 					continue;
 				}
 				p.requestIndex_ = i;

@@ -54,6 +54,7 @@ namespace Game.Tests
 			ap.player.stateList[6] = 59;
 			TestGame.Frames(4);
 			Assert.Equal(int.MinValue, ap.player.requestIndex_);
+			Assert.Equal(EventWindow.TYPE_POPUP, ((EventWindow)ap.subEvent.LastElement()).GetWindowType());
 		}
 
 		[Fact]
