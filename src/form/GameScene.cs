@@ -952,6 +952,7 @@ namespace form
 		private void ClockHook()
 		{
 			Player p = ap_.player;
+			AssistantData.ClockProcess();
 			if (p.GetForwardHour() > 0 && p.stateList[5] == 15)
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)

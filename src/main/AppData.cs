@@ -88,7 +88,7 @@ namespace main
 		public KnowEffect[] knowEffect_;
 		public Trophy[] trophyList_;
 		public RankData[] rankData_;
-		public AssistantData[] assiData_;
+		public AssistantData[] assiData_ = AssistantData.CreateTable();
 		/// <summary>[defType][objType].</summary>
 		public ObjectData[][] objData_;
 		/// <summary>Effect scripts: [effect id] → rows {code, …} (7 recovery, 8 gain in [a, b]).</summary>

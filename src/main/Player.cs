@@ -224,7 +224,18 @@ namespace main
 		/// <summary>Recomputes equipParam_ from the placed furniture and equipment.</summary>
 		public void UpdateEquip()
 		{
-			throw new NotImplementedException();
+			AppData ap = AppData.GetInstance();
+			Array.Clear(equipParam_);
+			Vector all = ap.GetRoomAllObj();
+			for (int i = 0; i < all.Size(); i++)
+			{
+				objects.RoomObject o = (objects.RoomObject)all.ElementAt(i);
+				int[] add = ap.objData_[o.defType][o.objType_].param;
+				for (int k = 0; k < add.Length && k < equipParam_.Length; k++)
+				{
+					equipParam_[k] += add[k];
+				}
+			}
 		}
 
 		/// <summary>Queues the fan letters for a published comic (kind 0 = one-shot).</summary>

@@ -824,6 +824,7 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_ASSISTANT = 85;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -1008,6 +1009,7 @@ namespace resource
 				case TYPE_NET_RANK: return ProNetRank();
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
+				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: return ProAssistant();
 			}
 			return ProInfo();
 		}
@@ -1047,6 +1049,7 @@ namespace resource
 					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: DrawAssistant(g); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
@@ -1614,6 +1617,7 @@ namespace resource
 				case CALL_MENU_BRINGING: next = CreateBringing(-1, pub, StockComic()); break;
 				case CALL_MENU_DENIAL_ONE: next = CreateAutoDenial(-1, pub, 0); break;
 				case CALL_MENU_DENIAL_SERIAL: next = CreateAutoDenial(-1, pub, 1); break;
+				case CALL_MENU_ASSISTANT: next = CreateAssistant(-1, int.MinValue, null); break;
 				case CALL_MENU_MOVE: next = CreateMove(-1); break;
 				case CALL_MENU_SLEEP: ap_.GetPlayerHuman().SetSleepDown(true); break;
 				case CALL_MENU_REST: ap_.GetPlayerHuman().SetRestDown(true); break;
@@ -1636,6 +1640,102 @@ namespace resource
 		private void CallMenuLater(int id)
 		{
 			throw new NotImplementedException();
+		}
+
+		/**
+		 * 助手のページ: mode 0 hire, 1 information (dismiss), 2 growth, 3 discovery, over the ids
+		 * (LEFT/RIGHT page). int.MinValue is the menu's window: newly found assistants are shown
+		 * first, then hire or information is chosen.
+		 */
+		public static EventWindow CreateAssistant(int after, int mode, int[] ids)
+		{
+			if (mode == int.MinValue)
+			{
+				int[] found = AssistantData.FindNew();
+				if (found.Length > 0)
+				{
+					AppData.GetInstance().subEvent.AddElement(CreateAssistant(-1, 3, found));
+				}
+			}
+			return new EventWindow(mode == 2 ? TYPE_GROW_ASSI : mode == 3 ? TYPE_FIND_ASSI : TYPE_ASSISTANT, after, mode) { winIdx_ = ids };
+		}
+
+		private bool ProAssistant()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			if (dialog_ != null)
+			{
+				if (!dialog_.Process())
+				{
+					return false;
+				}
+				bool yes = dialog_.winX_ == 1 && dialog_.dialogPushState == 0;
+				dialog_ = null;
+				if (yes)
+				{
+					AssistantData.Dismiss(winIdx_[winFocus_[1]]);
+				}
+				return yes;
+			}
+			if (winX_ == int.MinValue || winIdx_.Length == 0)
+			{
+				int i = ProList(2);
+				if (i >= 0)
+				{
+					winX_ = i;
+					winIdx_ = AssistantData.List(i);
+					winFocus_[1] = 0;
+					if (winIdx_.Length == 0)
+					{
+						dialog_ = CreateDialogWindow(-1, i == 0 ? "现在没有能雇佣的助手。" : "还没有雇佣助手。", 0);
+					}
+				}
+				return i == -2;
+			}
+			if (winType_ == TYPE_ASSISTANT && CanvasEx.GetKeyD(gc_, VPad.VC))
+			{
+				winX_ = int.MinValue;
+				return false;
+			}
+			winFocus_[1] = FocusPro(winFocus_[1], winIdx_.Length, 1);
+			if (!CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			AssistantData ad = ap_.assiData_[winIdx_[winFocus_[1]]];
+			if (winX_ == 0)
+			{
+				string err = AssistantData.Hire(ad.ID);
+				if (err != null)
+				{
+					dialog_ = CreateDialogWindow(-1, err, 0);
+					return false;
+				}
+				ap_.subEvent.AddElement(CreateDialogWindow(-1, ad.name + "成为了助手。\n月薪" + ad.pay_ + "万円", 0));
+				return true;
+			}
+			if (winX_ == 1)
+			{
+				dialog_ = CreateDialogWindow(-1, "要解雇" + ad.name + "吗？", 1);
+				return false;
+			}
+			return true;
+		}
+
+		private void DrawAssistant(Graphics g)
+		{
+			if (winX_ == int.MinValue || winIdx_.Length == 0)
+			{
+				DrawList(g, "助手", new string[] { "雇佣助手", "助手的情报" });
+			}
+			else
+			{
+				DrawAssistantPage(g, winX_, winIdx_[winFocus_[1]], winIdx_.Length, winFocus_[1]);
+			}
+			if (dialog_ != null)
+			{
+				dialog_.Draw(g);
+			}
 		}
 
 		/** ランキング画面. */
