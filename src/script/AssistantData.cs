@@ -182,25 +182,24 @@ namespace script
 		{
 			AppData ap = AppData.GetInstance();
 			Vector all = ap.GetRoomAllObj();
-			for (int k = 0; k < ap.human_.Size(); k++)
+			foreach (int id in List(1))
 			{
-				Human h = (Human)ap.human_.ElementAt(k);
 				bool has = false;
 				for (int i = 0; i < all.Size(); i++)
 				{
 					RoomObject o = (RoomObject)all.ElementAt(i);
-					has |= o.defType == 0 && o.deskRegistNum_ == h.assistantID_;
+					has |= o.defType == 0 && o.deskRegistNum_ == id;
 				}
-				RoomObject desk = h.GetDefType() == 1 && !has ? FreeDesk() : null;
+				RoomObject desk = has ? null : FreeDesk();
 				if (desk == null)
 				{
 					continue;
 				}
-				desk.deskRegistNum_ = h.assistantID_;
+				desk.deskRegistNum_ = id;
 				Room r = ap.GetRoom(desk.roomPos_.x, desk.roomPos_.y);
 				if (desk.arrayID_ + 1 < r.obj_.Length && r.obj_[desk.arrayID_ + 1].defType == 3)
 				{
-					r.obj_[desk.arrayID_ + 1].deskRegistNum_ = h.assistantID_;
+					r.obj_[desk.arrayID_ + 1].deskRegistNum_ = id;
 				}
 			}
 		}

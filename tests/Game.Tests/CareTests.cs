@@ -105,6 +105,7 @@ namespace Game.Tests
 			for (int n = 1; n <= 3; n++)
 			{
 				AssistantTests.Menu(4);
+				Assert.Equal(EventWindow.TYPE_MOVE, WindowType(0));
 				CloseWindows();
 				Assert.Equal(n, ap.player.stateList[11]);
 				Assert.Equal(4, h.actionState);
