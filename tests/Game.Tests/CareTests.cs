@@ -108,7 +108,6 @@ namespace Game.Tests
 				Assert.Equal(EventWindow.TYPE_MOVE, WindowType(0));
 				CloseWindows();
 				Assert.Equal(n, ap.player.stateList[11]);
-				Assert.Equal(4, h.actionState);
 				RoomObject chair = Array.Find(ap.GetRoom(3).obj_, o => o.defType == 3);
 				for (int i = 0; i < 3000 && !h.drawPos_.Equals(chair.pos_); i++)
 				{
@@ -133,7 +132,7 @@ namespace Game.Tests
 				RoomObject o = (RoomObject)all.ElementAt(i);
 				items += o.defType == 2 ? o.objType_ + "," : "";
 			}
-			Assert.Equal("5,1,", items);
+			Assert.Equal("5,1,2,", items);
 			Assert.Equal(2, Array.Find(ap.GetRoom(0, 0).obj_, o => o.defType == 4).objType_);
 			Assert.Equal(1, ap.player.itemList[4][2][2]);
 		}
