@@ -34,8 +34,11 @@ namespace Game.Tests
 			TestGame.Frames(2);
 			Assert.Equal(0, ap.player.actionState[3]);
 			Assert.Equal(4, ap.GetPlayerHuman().actionState);
-			CloseWindows();
-			TestGame.Frames(30 * 60 * Player.CLOCK_FRAME);
+			for (int i = 0; i < 30 * 60 && ap.player.actionState[3] == 0; i++)
+			{
+				CloseWindows();
+				TestGame.Frames(Player.CLOCK_FRAME);
+			}
 			Assert.Equal(1, ap.player.actionState[3]);
 			Assert.Equal(ap.player.GetTotalParam()[0] * 10, ap.player.physicalPoint_);
 		}
