@@ -912,6 +912,7 @@ namespace form
 				}
 				if (h.comicAddParamObj_ != null && h.comicAddParamObj_.Process())
 				{
+					AssistantData.AddWork(h);
 					h.comicAddParamObj_ = null;
 				}
 			}

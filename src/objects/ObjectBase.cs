@@ -85,8 +85,7 @@ namespace objects
 			return o;
 		}
 
-		/// <summary>One frame; true when the effect is over (items stay until taken); a knowledge
-		/// icon then adds its gain to the player's knowledge.</summary>
+		/// <summary>One frame; true when the effect is over (items stay until taken).</summary>
 		public bool Process()
 		{
 			if (kind_ == KIND_ITEM)
@@ -101,14 +100,7 @@ namespace objects
 			x_ += vx_;
 			y_ += vy_;
 			count_++;
-			bool end = (kind_ == KIND_STAR ? STAR_LIFE : PARAM_UP_LIFE) <= count_;
-			if (end && kind_ == KIND_PARAM_UP && type_ == 2)
-			{
-				// Knowledge found by watching is held for the next comic, up to the capacity.
-				Player p = AppData.GetInstance().player;
-				p.stateList[14] = System.Math.Min(p.stateList[14] + value_ / 100, p.stateList[20]);
-			}
-			return end;
+			return (kind_ == KIND_STAR ? STAR_LIFE : PARAM_UP_LIFE) <= count_;
 		}
 
 		public void Draw(Graphics g)

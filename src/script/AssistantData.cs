@@ -253,6 +253,19 @@ namespace script
 			}
 		}
 
+		/// <summary>An assistant's finished popup adds its value (type 3..6: comic parameter 0..3) to
+		/// the comic being drawn.</summary>
+		public static void AddWork(Human h)
+		{
+			AppData ap = AppData.GetInstance();
+			if (h.GetDefType() != 1 || ap.player.actionState[1] != 0)
+			{
+				return;
+			}
+			Comic com = ap.player.createType_ == 2 ? ap.GetComic(ap.player.serialIndex_) : (Comic)ap.comicList_.LastElement();
+			com.param_[h.comicAddParamObj_.type_ - 3] += h.comicAddParamObj_.value_;
+		}
+
 		/// <summary>
 		/// While the player draws, an assistant sitting at work takes over the manuscript left on
 		/// the work-room desk (assiMode_ 1, then 3 and 4 in Human); once the work is taken over,

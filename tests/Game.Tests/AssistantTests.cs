@@ -41,13 +41,18 @@ namespace Game.Tests
 			Assert.Equal(50 - ap.assiData_[1].pay_, ap.player.haveMoney);
 			Assert.Equal(1, h.arrayID_);
 			// A drawing player whose manuscript lies on the desk: the assistant comes, takes it over and works.
-			ap.comicList_.AddElement(new resource.Comic { createEndPeriod_ = 100000 });
+			resource.Comic com = new resource.Comic { createEndPeriod_ = 100000 };
+			ap.comicList_.AddElement(com);
 			ap.player.actionState[1] = 0;
-			for (int i = 0; i < 3000 && h.assiMode_ != 4; i++)
+			for (int i = 0; i < 20000 && h.comicAddParamObj_ == null; i++)
 			{
 				TestGame.Frames(1);
 			}
 			Assert.Equal(4, h.assiMode_);
+			int drawing = com.param_[0] + h.comicAddParamObj_.value_;
+			TestGame.Frames(ObjectBase.PARAM_UP_LIFE + 1);
+			Assert.Null(h.comicAddParamObj_);
+			Assert.True(drawing <= com.param_[0]);
 		}
 
 		[Fact]
