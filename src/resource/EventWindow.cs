@@ -1662,7 +1662,10 @@ namespace resource
 
 		private bool ProAssistant()
 		{
-			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			if (winType_ == TYPE_ASSISTANT)
+			{
+				gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			}
 			if (dialog_ != null)
 			{
 				if (!dialog_.Process())
