@@ -25,13 +25,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void NoStaminaTakesThePlayerToHospitalAndHome()
+		public void DrawingWithoutStaminaTakesThePlayerToHospitalAndHome()
 		{
 			TestGame.NewGame();
 			AppData ap = AppData.GetInstance();
-			TestGame.Frames(200);
-			ap.player.physicalPoint_ = 10;
-			TestGame.Frames(2);
+			ap.comicList_.AddElement(new Comic { createEndPeriod_ = 100000 });
+			ap.player.actionState[1] = 0;
+			ap.player.physicalPoint_ = 22;
+			for (int i = 0; i < 2000 && ap.player.actionState[3] == 1; i++)
+			{
+				TestGame.Frames(1);
+			}
+			Assert.Equal(17, ap.player.physicalPoint_);
 			Assert.Equal(0, ap.player.actionState[3]);
 			Assert.Equal(4, ap.GetPlayerHuman().actionState);
 			for (int i = 0; i < 30 * 60 && ap.player.actionState[3] == 0; i++)
