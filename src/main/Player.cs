@@ -34,7 +34,7 @@ namespace main
 		public int playerFan_;
 
 		/// <summary>[2] year, [3] month, [4] day, [5] hour, [6] minute, [8] cute, [9] work rhythm 0..3,
-		/// [11] house layout, [13] experience, [14] knowledge put into the comic, [19] fan count,
+		/// [11] house layout, [13] experience, [14] knowledge stock (the next comic takes it), [19] fan count,
 		/// [20] knowledge capacity.</summary>
 		public int[] stateList = new int[SoftConstants.STATE_NUM];
 		/// <summary>[1] 0 creating / 1 resting, [2] 0 away, [3] 0 in hospital.</summary>
@@ -53,7 +53,12 @@ namespace main
 		public int[] openTrophy_ = Filled(SoftConstants.TROPHY_NUM, 1);
 		public int[] openGoOut_ = Filled(SoftConstants.GO_OUT_NUM, 1);
 		public int[] openPlan_ = Filled(SoftConstants.PLAN_NUM, 1);
+		/// <summary>Proficiency of each plan and its uses since the last rise.</summary>
+		public int[] planLv_ = new int[SoftConstants.PLAN_NUM];
+		public int[] planUseNum_ = new int[SoftConstants.PLAN_NUM];
 		public int[] openAssi_ = Filled(SoftConstants.ASSI_NUM, 1);
+		/// <summary>Fixed events by id: 1 = already run.</summary>
+		public int[] fixedEventFlag_ = new int[SoftConstants.FIXED_EVENT_NUM];
 		/// <summary>Tasks: [i][0] progress counter.</summary>
 		public int[][] problemList = Table(SoftConstants.PROBLEM_NUM, 2);
 		/// <summary>[defType][objType] → {owned, stored, placed}.</summary>
@@ -103,6 +108,11 @@ namespace main
 			stateList[5] = WAKE_HOUR;
 			stateList[19] = 1;
 			stateList[20] = 1;
+			// A new game opens two settings, three themes, three stages and the first plans.
+			comicSetting_[0] = comicSetting_[1] = 0;
+			comicTheme_[0] = comicTheme_[1] = comicTheme_[2] = 0;
+			comicStage_[0] = comicStage_[1] = comicStage_[2] = 0;
+			openPlan_[0] = openPlan_[1] = openPlan_[2] = 0;
 		}
 
 		private static int[] Filled(int n, int v)
