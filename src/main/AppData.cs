@@ -179,7 +179,7 @@ namespace main
 					Obj("空位", 0, 0, Row(10)), Obj("书架", 1, 2, Row(20, 21), Row(3, 40, 3)), Obj("电视", 2, 1, Row(22, 23), Row(4, 30, 4)),
 					Obj("盆栽", 3, 1, Row(24)), Obj("游戏机", 4, 1, Row(25, 26), Row(2, 20, 3)), Obj("漫画堆", 5, 2, Row(27, 28)),
 				},
-				new ObjectData[] { Obj("椅子", 0, 1, Row(50, 31)) },
+				new ObjectData[] { Obj("椅子", 0, 1, Row(50, 31), Row(20, 60, 3)) },
 				new ObjectData[] { Obj("空位", 0, 0, Row(10)), Obj("个人剧场", 1, 2, Row(29, 30)), Obj("温泉", 2, 1, Row(32, 33)), Obj("跑步机", 3, 1, Row(34)) },
 				new ObjectData[] { Obj("门", 0, 0, Row(13)) },
 				new ObjectData[0],
