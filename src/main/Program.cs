@@ -1,3 +1,4 @@
+using System.Threading;
 using kairo.unity.ui;
 using mySystem.graph.scene.base_;
 using mySystem.ui;
@@ -48,6 +49,7 @@ namespace main
 	public class StartForm : MyFormBase
 	{
 		private NetRank.RegistSample regist_ = new NetRank.RegistSample();
+		private bool done_;
 
 		public StartForm()
 		{
@@ -56,16 +58,25 @@ namespace main
 
 		public override void Process()
 		{
+			// The host runs frames without pause: while the request runs, a frame lasts up to a device
+			// frame's time, so that a script's few hundred frames cover the reply.
+			SpinWait.SpinUntil(() => regist_.GetState() != NetRank.RegistSample.STATE_REGIST, 50);
 			int state = regist_.GetState();
 			if (regist_.Update() || state == NetRank.RegistSample.STATE_ERROR || state == NetRank.RegistSample.STATE_VERSIONUP
 				|| (state == NetRank.RegistSample.STATE_FINISH && regist_.GetState() == NetRank.RegistSample.STATE_FINISH))
 			{
+				done_ = true;
 				Canvas.GetInstance().SetForm(new form.GameScene());
 			}
 		}
 
+		/** Nothing once done: the host draws this frame with this form, and the pages are released. */
 		public override void Draw(Graphics g)
 		{
+			if (done_)
+			{
+				return;
+			}
 			if (regist_.GetState() != NetRank.RegistSample.STATE_CM)
 			{
 				g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
