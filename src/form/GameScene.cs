@@ -915,6 +915,7 @@ namespace form
 				}
 				if (h.comicAddParamObj_ != null && h.comicAddParamObj_.Process())
 				{
+					AssistantData.AddWork(h);
 					h.comicAddParamObj_ = null;
 				}
 			}
@@ -960,6 +961,7 @@ namespace form
 		private void ClockHook()
 		{
 			Player p = ap_.player;
+			AssistantData.ClockProcess();
 			if (p.GetForwardHour() > 0 && p.stateList[5] == 15)
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)
