@@ -921,12 +921,12 @@ namespace form
 			}
 			if (step)
 			{
-				ClockHook();
 				if (ap_.player.GetForwardDay() > 0)
 				{
 					reportVal_ = EventWindow.CheckReport(reportVal_);
 				}
 				EventWindow.CheckProblem();
+				ClockHook();
 			}
 			if (ap_.popUpMessasge.Size() > 0)
 			{
