@@ -1634,8 +1634,8 @@ namespace resource
 
 		/**
 		 * 課題: each task's counter (problemList[i][0]) follows its source in the game; reaching
-		 * its goal (doubling with each step done, [i][1]) earns points into the last play-point
-		 * entry, shown with the task's window and the points popping up.
+		 * its goal (doubling with each step done, [i][1]; step n earns 10·n) earns points into the
+		 * last play-point entry, shown with the task's window and the points popping up.
 		 */
 		public static void CheckProblem()
 		{
@@ -1651,13 +1651,17 @@ namespace resource
 			{
 				int[] task = p.problemList[i];
 				task[0] = (int)Math.Min(Math.Max(task[0], source[i]), int.MaxValue);
-				long goal = (long)problemGoal_[i] << Math.Min(task[1], 30);
-				if (task[0] < goal)
+				long goal = 0;
+				int point = 0;
+				while (task[1] < 30 && task[0] >= (long)problemGoal_[i] << task[1])
+				{
+					goal = (long)problemGoal_[i] << task[1]++;
+					point += 10 * task[1];
+				}
+				if (point == 0)
 				{
 					continue;
 				}
-				task[1]++;
-				int point = 10 * task[1];
 				p.netRank_[p.netRank_.Length - 1] += point;
 				ap.subEvent.AddElement(Info(TYPE_PROBLEM, -1, "课题达成", problemStr_[i], "达到" + goal + "了！", "课题点数 +" + point));
 				ap.subEvent.AddElement(CreateProblemTrans(-1, point));
