@@ -1154,10 +1154,11 @@ namespace resource
 			GraphicsEx.DrawAnchorString(g, str, x, y, 80, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
 		}
 
-		/** One button centred in the width w. */
+		/** One button centred in the width w; a tap on it confirms. */
 		public static void DrawWindowBottom(Graphics g, int w, int y, string str, bool focus, int a, int b, int c)
 		{
 			DrawGeneralBottom(g, w / 2 - 40, y, str, focus);
+			AddTouchListEx(3, w / 2 - 40, y - 21, 80, 24, 0x30000, null);
 		}
 
 		/** The parameters of a comic (×100 values shown /100). */

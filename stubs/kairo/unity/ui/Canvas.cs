@@ -72,6 +72,7 @@ namespace kairo.unity.ui
 				Tap(x, y);
 				n = 0;
 			} else if (n == 1 && t[0] == "RESUME") {
+				Console.Error.WriteLine("[host] resume");
 				form_.Resume();
 				n = 0;
 			}
