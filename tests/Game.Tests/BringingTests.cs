@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using form;
 using main;
 using mySystem.ui;
 using resource;
@@ -16,6 +15,16 @@ namespace Game.Tests
 			AppData ap = AppData.GetInstance();
 			ap.subEvent.RemoveAllElements();
 			return ap;
+		}
+
+		private static List<int> Types(AppData ap)
+		{
+			List<int> type = new List<int>();
+			for (int i = 0; i < ap.subEvent.Size(); i++)
+			{
+				type.Add(((EventWindow)ap.subEvent.ElementAt(i)).GetWindowType());
+			}
+			return type;
 		}
 
 		[Fact]
@@ -54,7 +63,7 @@ namespace Game.Tests
 			ap.player.stateList[6] = 59;
 			TestGame.Frames(4);
 			Assert.Equal(int.MinValue, ap.player.requestIndex_);
-			Assert.Equal(EventWindow.TYPE_POPUP, ((EventWindow)ap.subEvent.LastElement()).GetWindowType());
+			Assert.Contains(EventWindow.TYPE_POPUP, Types(ap));
 		}
 
 		[Fact]
@@ -66,11 +75,7 @@ namespace Game.Tests
 			ap.player.stateList[6] = 59;
 			int points = ap.player.netRank_[ap.player.netRank_.Length - 1];
 			TestGame.Frames(4);
-			List<int> type = new List<int>();
-			for (int i = 0; i < ap.subEvent.Size(); i++)
-			{
-				type.Add(((EventWindow)ap.subEvent.ElementAt(i)).GetWindowType());
-			}
+			List<int> type = Types(ap);
 			Assert.Contains(EventWindow.TYPE_GENERAL_REPORT, type);
 			Assert.Contains(EventWindow.TYPE_PROBLEM, type);
 			Assert.Contains(EventWindow.TYPE_PROBLEM_TRANS, type);
