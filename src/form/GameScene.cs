@@ -952,6 +952,10 @@ namespace form
 		private void ClockHook()
 		{
 			Player p = ap_.player;
+			if (p.GetForwardHour() > 0 && p.stateList[5] == 11 && p.stateList[4] == 15)
+			{
+				SerialEvent.AwardCheck();
+			}
 			if (p.GetForwardHour() > 0 && p.stateList[5] == 15)
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)
@@ -985,8 +989,13 @@ namespace form
 				}
 				if (com.comicState_ == 12)
 				{
-					// Each day a running serial sells by its chapters and popularity.
-					com.comicSaleAllNum_ += 1000L * com.serialNum_ + com.param_[4];
+					// Each day the running serial's collected volumes (one per three received
+					// chapters) sell by its latest reader rank.
+					int volume = com.rankHistory.Size() / 3;
+					if (volume > 0)
+					{
+						com.comicSaleAllNum_ += volume * (21L - ((int[])com.rankHistory.LastElement())[0]) * 100;
+					}
 					CheckComicAchieve(com);
 				}
 			}

@@ -85,7 +85,7 @@ namespace main
 		public ComicData[] comTheme_;
 		public ComicData[] comStage_;
 		public PlanData[] planData_;
-		public KnowEffect[] knowEffect_;
+		public KnowEffect[] knowEffect_ = KnowEffect.CreateTable();
 		public Trophy[] trophyList_;
 		public RankData[] rankData_;
 		public AssistantData[] assiData_;
@@ -148,10 +148,11 @@ namespace main
 			return rx <= px && px < rx + rw && ry <= py && py < ry + rh;
 		}
 
-		/// <summary>Sets every entry of the array to value.</summary>
+		/// <summary>Puts value at the start of the array and moves the others one on (the last drops out).</summary>
 		public static void IntArrayStartSetData(int[] array, int value)
 		{
-			Array.Fill(array, value);
+			Array.Copy(array, 0, array, 1, array.Length - 1);
+			array[0] = value;
 		}
 
 		/// <summary>The image set of the current house's floors and furniture.</summary>

@@ -14,7 +14,7 @@ namespace resource
 		/// <summary>Unique id; the key of AppData.GetComic and Player.serialIndex_.</summary>
 		public int createID_;
 		/// <summary>1 drawing, 2 contest entry, 4 stock, 9 one-shot handed in, 10 accepted, 11 rejected,
-		/// 12 serial running, 13 serial cancelled, 15..18 contest results, 19 contest entry, 20 one-shot done.</summary>
+		/// 12 serial running, 13 serial cancelled, 14 serial finished, 15..18 contest results, 19 contest entry, 20 one-shot done.</summary>
 		public int comicState_;
 		public int publisherIndex_;
 		public int contributeJudgeDay_;
@@ -37,14 +37,15 @@ namespace resource
 		/// <summary>Plan ids (AppData.planData_) for the four milestones.</summary>
 		public int[] planHistory_ = new int[4];
 		public int planStep_;
-		/// <summary>Chapter number of a serial (0 = no finished chapter).</summary>
+		/// <summary>Chapter of a serial being drawn; the chapters before it are received (0 = none yet).</summary>
 		public int serialNum_;
-		/// <summary>2 = final chapter.</summary>
+		/// <summary>2 = the chapter being drawn is the final one.</summary>
 		public int serialState_;
+		/// <summary>Issues skipped.</summary>
 		public int restCount_;
-		/// <summary>Knowledge-effect id per chapter, latest last: 0 plain, int.MinValue none, else a knowEffect_ index.</summary>
+		/// <summary>Knowledge effect (knowEffect_ index, 0 the plain one; int.MinValue none) of each started chapter, latest last.</summary>
 		public int[] knowEffectHistory_ = { int.MinValue, int.MinValue, int.MinValue, int.MinValue };
-		/// <summary>Reader-ranking records (int[]; [0] = rank).</summary>
+		/// <summary>Reader ranking, one int[] { rank } per received chapter.</summary>
 		public Vector rankHistory = new Vector();
 		/// <summary>Total sales of the collected volumes.</summary>
 		public long comicSaleAllNum_;

@@ -824,6 +824,7 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_COMMODITY = 83;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -898,6 +899,12 @@ namespace resource
 		private static readonly string[] eventTitle_ = { "成功", "遗憾", "入手", "恭喜" };
 		private static readonly string[] paramStr_ = { "画力", "故事", "角色", "个性", "人气" };
 		private static readonly int[] bringingTime_ = { 62, 40, 20, 30 };
+		// Serial: days per chapter, reader-rank bands by judgment grade 1..4, the merchandising offer.
+		private const int SERIAL_DEAD_LINE = 7;
+		private static readonly int[] rankTop_ = { 15, 9, 4, 1 };
+		private static readonly int[] rankWidth_ = { 6, 6, 5, 3 };
+		private const int COMMODITY_SERIAL_NUM = 5;
+		private static readonly string[] commodityStr_ = { "周边商品", "动画化", "游戏化", "电视剧化" };
 		// The Graphics of the draw in progress; the touch areas are registered with it.
 		private static Graphics touchG_;
 
@@ -1008,6 +1015,7 @@ namespace resource
 				case TYPE_NET_RANK: return ProNetRank();
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
+				case TYPE_COMMODITY: return ProCommodity();
 			}
 			return ProInfo();
 		}
@@ -1047,6 +1055,7 @@ namespace resource
 					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_COMMODITY: DrawCommodityDialog(g, winText_, winFocus_[0], eventPayPrice_, winX_); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
@@ -1172,10 +1181,117 @@ namespace resource
 			return true;
 		}
 
-		/** 次の話の開始: the serial's next chapter (counts, deadline, the end of the serial) comes with the serial feature. */
+		/**
+		 * 次の話の開始: the received chapter gets its reader rank; then the serial ends after its final
+		 * chapter, or the next chapter starts (knowledge effect, drawing again, weekly deadline).
+		 */
 		private void StartNextChapter()
 		{
-			throw new NotImplementedException();
+			Player p = ap_.player;
+			Comic com = ap_.GetComic(p.serialIndex_);
+			Publisher pub = ap_.publishData_[p.myRoad_][p.requestIndex_];
+			// After a skipped issue the chapter already has its rank.
+			if (com.rankHistory.Size() < com.serialNum_)
+			{
+				ChapterRank(com, pub);
+			}
+			if (com.serialState_ == 2)
+			{
+				com.comicState_ = 14;
+				p.serialIndex_ = int.MinValue;
+				p.createType_ = 0;
+				p.requestState_[p.requestIndex_] = 0;
+				pub.deadLine_ = 0;
+				return;
+			}
+			int eff = KnowEffectOf(com);
+			int[] h = com.knowEffectHistory_;
+			Array.Copy(h, 1, h, 0, h.Length - 1);
+			h[h.Length - 1] = eff;
+			com.serialNum_++;
+			for (int i = 0; i < com.param_.Length; i++)
+			{
+				com.param_[i] = eff == int.MinValue ? 0 : ap_.knowEffect_[eff].addParam_[i];
+			}
+			com.serialState_ = com.serialNum_ == pub.maxSerialNum_ ? 2 : 0;
+			com.createNowPeriod_ = 0;
+			com.createEndFlag_ = 1;
+			com.coledRate_ = 0;
+			p.createType_ = 2;
+			p.actionState[1] = 0;
+			pub.deadLine_ = SERIAL_DEAD_LINE;
+			pub.deadLinePlus_ = 0;
+		}
+
+		/** The first knowledge effect that applies to the comic's new chapter, or int.MinValue. */
+		private static int KnowEffectOf(Comic com)
+		{
+			KnowEffect[] list = AppData.GetInstance().knowEffect_;
+			for (int j = 0; j < list.Length; j++)
+			{
+				if (list[j].CheckExEffect(com))
+				{
+					return j;
+				}
+			}
+			return int.MinValue;
+		}
+
+		/**
+		 * 読者ランキング of the received chapter (by the publisher's judgment of it), shown with its
+		 * fee; a top rank raises the print run and the fee, and the chapter count of the offer
+		 * brings the merchandising offer.
+		 */
+		private void ChapterRank(Comic com, Publisher pub)
+		{
+			int[] judge = pub.GetPointJudgment(1, pub.ColComicPoint(com, false), com);
+			int g = AppData.Clamp(judge[0], 1, 4) - 1;
+			int rank = rankTop_[g] + AppData.Random(rankWidth_[g]);
+			com.rankHistory.AddElement(new int[] { rank });
+			List<EventWindow> next = new List<EventWindow>();
+			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + judge[1] + "万円入手", "\n", -1, -1);
+			fee.eventPayPrice_ = judge[1];
+			ap_.eventAfterAddMoney_ += judge[1];
+			next.Add(fee);
+			if (rank <= 3)
+			{
+				int old = pub.circulation_;
+				pub.circulation_ += (4 - rank) * 5;
+				pub.payDef_ += Math.Max(1, pub.payDef_ / 10);
+				next.Add(CreateCirculation(-1, pub, new int[] { old, pub.circulation_ }));
+			}
+			if (com.rankHistory.Size() == COMMODITY_SERIAL_NUM)
+			{
+				next.Add(CreateCommodity(-1, com));
+			}
+			for (int i = next.Count - 1; i >= 0; i--)
+			{
+				ap_.subEvent.InsertElementAt(next[i], 0);
+			}
+		}
+
+		/** 商品化: a merchandising offer; accepting pays its fee (credited when the queue is done). */
+		public static EventWindow CreateCommodity(int after, Comic com)
+		{
+			int kind = AppData.Random(commodityStr_.Length);
+			EventWindow e = new EventWindow(TYPE_COMMODITY, after, 11 + kind);
+			e.winText_ = new string[] { "「" + com.name_ + "」的", commodityStr_[kind] + "企划来了！" };
+			e.eventPayPrice_ = (int)Math.Min(9999, 100 + com.comicSaleAllNum_ / 1000);
+			return e;
+		}
+
+		private bool ProCommodity()
+		{
+			winFocus_[0] = FocusPro(winFocus_[0], 2, 0);
+			if (!CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			if (winFocus_[0] == 0)
+			{
+				ap_.eventAfterAddMoney_ += eventPayPrice_;
+			}
+			return true;
 		}
 
 		private void DrawInfo(Graphics g)
@@ -1333,10 +1449,11 @@ namespace resource
 			return e;
 		}
 
-		/** 知識効果の発動; the next chapter starts after it. */
+		/** 知識効果の発動 for the next chapter; the chapter starts after it. */
 		public static EventWindow CreateKnowEvent(int after, Comic com)
 		{
-			return Info(TYPE_KNOW_EVENT, after, "知识效果", "「" + com.name_ + "」", "知识发挥了效果！");
+			KnowEffect k = AppData.GetInstance().knowEffect_[KnowEffectOf(com)];
+			return Info(TYPE_KNOW_EVENT, after, "知识效果", "「" + com.name_ + "」", "「" + k.name_ + "」发挥了效果！", "下一话的起点提升了。");
 		}
 
 		/** 次の話の開始. */
@@ -1344,7 +1461,11 @@ namespace resource
 		{
 			AppData ap = AppData.GetInstance();
 			Comic com = ap.GetComic(ap.player.serialIndex_);
-			return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "第" + (com.serialNum_ + 1) + "话开始创作！");
+			if (com.serialState_ == 2)
+			{
+				return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "连载完结了！");
+			}
+			return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "第" + (com.serialNum_ + 1) + "话开始创作！", "截稿日是" + SERIAL_DEAD_LINE + "天后。");
 		}
 
 		/** 漫画パラメータの説明. */
@@ -1619,7 +1740,7 @@ namespace resource
 				case CALL_MENU_REST: ap_.GetPlayerHuman().SetRestDown(true); break;
 				case CALL_MENU_PRIZE:
 					Comic com = ap_.GetComic(ap_.player.serialIndex_);
-					next = CreateAwardRace(-1, ap_.publishData_[ap_.player.myRoad_][com.publisherIndex_], com);
+					next = CreateAwardRace(-1, ap_.publishData_[ap_.player.myRoad_][ap_.player.requestIndex_], com);
 					break;
 				case CALL_MENU_NETRANK: next = CreateNetRank(-1); break;
 				case CALL_MENU_DEBUG: next = new EventWindow(TYPE_DEBUG, -1, 0); break;

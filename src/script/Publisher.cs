@@ -34,7 +34,7 @@ namespace script
 		public int deadLinePlus_;
 		public int visitWait_;
 		public int addExpFirstFlag_ = 1;
-		/// <summary>[0] grand prize, [1] honourable mention, [2] final candidate: 1 open, 0 obtained.</summary>
+		/// <summary>[0] contest grand prize, [1] honourable mention, [2] serial grand prize: 1 open, 0 obtained.</summary>
 		public int[] getTrophyFlag_ = { 1, 1, 1 };
 		/// <summary>[layer] → {fan-layer id, fan count}.</summary>
 		public int[][] fanLayer_ = new int[0][];
@@ -44,12 +44,15 @@ namespace script
 		public int readOneAutoDenial_ = 1;
 		public int serialAutoDenial_ = 1;
 		public int noRequestModeFlag_;
+		/// <summary>Serial award round: 0 open, 1 not nominated, 2 nominated.</summary>
 		public int nominatFlag_;
-		/// <summary>Award and nomination conditions ({kind, value} rows) and their texts.</summary>
-		public int[][] winnigTerm_ = new int[0][];
-		public string[] winnigTermStr_ = new string[0];
-		public int[][] nominatTerm_ = new int[0][];
-		public string[] nominatTermStr_ = new string[0];
+		/// <summary>Award and nomination terms, {kind, value} rows (SerialEvent.TermAnalysis), and their texts.</summary>
+		public int[][] winnigTerm_ = { new int[] { 0, 10 }, new int[] { 1, 3 }, new int[] { 2, 300000 } };
+		public string[] winnigTermStr_ = { "连载10话以上", "读者排名3位以内", "单行本销量30万册以上" };
+		public int[][] nominatTerm_ = { new int[] { 0, 5 }, new int[] { 1, 10 } };
+		public string[] nominatTermStr_ = { "连载5话以上", "读者排名10位以内" };
+		/// <summary>Print run of the magazine (万部).</summary>
+		public int circulation_ = 30;
 
 		/// <summary>The editor's name for talk windows.</summary>
 		public string GetName()
