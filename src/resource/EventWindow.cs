@@ -1238,20 +1238,19 @@ namespace resource
 		}
 
 		/**
-		 * 読者ランキング of the received chapter (by the publisher's judgment of it), shown with its
-		 * fee; a top rank raises the print run and the fee, and the chapter count of the offer
+		 * 読者ランキング of the received chapter (by the grade the publisher's judgment gives it), shown
+		 * with its fee (fee unit × grade); a top rank raises the print run and the fee, and the chapter count of the offer
 		 * brings the merchandising offer.
 		 */
 		private void ChapterRank(Comic com, Publisher pub)
 		{
-			int[] judge = pub.GetPointJudgment(1, pub.ColComicPoint(com, false), com);
-			int g = AppData.Clamp(judge[0], 1, 4) - 1;
-			int rank = rankTop_[g] + AppData.Random(rankWidth_[g]);
+			int g = AppData.Clamp(pub.GetPointJudgment(4, pub.ColComicPoint(com, false), com)[0], 1, 4);
+			int rank = rankTop_[g - 1] + AppData.Random(rankWidth_[g - 1]);
 			com.rankHistory.AddElement(new int[] { rank });
 			List<EventWindow> next = new List<EventWindow>();
-			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + judge[1] + "万円入手", "\n", -1, -1);
-			fee.eventPayPrice_ = judge[1];
-			ap_.eventAfterAddMoney_ += judge[1];
+			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + pub.payDef_ * g + "万円入手", "\n", -1, -1);
+			fee.eventPayPrice_ = pub.payDef_ * g;
+			ap_.eventAfterAddMoney_ += pub.payDef_ * g;
 			next.Add(fee);
 			if (rank <= 3)
 			{
