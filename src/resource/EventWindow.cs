@@ -1239,8 +1239,8 @@ namespace resource
 
 		/**
 		 * 読者ランキング of the received chapter (by the grade the publisher's judgment gives it), shown
-		 * with its fee (fee unit × grade); a top rank raises the print run and the fee, and the chapter count of the offer
-		 * brings the merchandising offer.
+		 * with its fee (fee unit × grade); a top rank raises the print run and the fee unit, and the
+		 * offer's chapter count brings the merchandising offer.
 		 */
 		private void ChapterRank(Comic com, Publisher pub)
 		{
