@@ -54,9 +54,13 @@ namespace Game.Tests
 		public void ReceivedChapterIsRankedAndTheNextStarts()
 		{
 			Comic com = Serial(2, true);
+			com.setting_[3] = 1;
 			long money = ap_.player.haveMoney;
 			List<int> seen = NextDay();
 			Assert.Contains(EventWindow.TYPE_RECIEVE_SERIAL, seen);
+			Assert.Contains(EventWindow.TYPE_KNOW_EVENT, seen);
+			Assert.Equal(0, com.knowEffectHistory_[3]);
+			Assert.Equal(100, com.param_[0]);
 			Assert.Equal(3, com.serialNum_);
 			Assert.Equal(2, com.rankHistory.Size());
 			Assert.Equal(1, com.createEndFlag_);
