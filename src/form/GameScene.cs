@@ -912,6 +912,7 @@ namespace form
 				}
 				if (h.comicAddParamObj_ != null && h.comicAddParamObj_.Process())
 				{
+					AssistantData.AddWork(h);
 					h.comicAddParamObj_ = null;
 				}
 			}
@@ -948,7 +949,7 @@ namespace form
 			}
 		}
 
-		/** 時刻の処理: 15:00 judges the entries; a new day runs the day's events and saves. */
+		/** 時刻の処理: 15:00 judges the entries due today; a new day runs the day's events and saves. */
 		private void ClockHook()
 		{
 			Player p = ap_.player;
@@ -956,11 +957,16 @@ namespace form
 			{
 				SerialEvent.AwardCheck();
 			}
+			AssistantData.ClockProcess();
 			if (p.GetForwardHour() > 0 && p.stateList[5] == 15)
 			{
 				for (int i = 0; i < ap_.comicList_.Size(); i++)
 				{
-					Pro15Hour((Comic)ap_.comicList_.ElementAt(i));
+					Comic com = (Comic)ap_.comicList_.ElementAt(i);
+					if (com.contributeJudgeDay_ == p.stateList[4])
+					{
+						Pro15Hour(com);
+					}
 				}
 			}
 			if (p.GetForwardDay() == 0)
@@ -999,6 +1005,7 @@ namespace form
 					CheckComicAchieve(com);
 				}
 			}
+			p.comicRank_ = RankData.GetRank(p.stateList[13]);
 			PublisherVisit(pubs);
 			ap_.SaveData();
 		}

@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using java.io;
 using java.util;
+using kairo.unity.util;
+using mySystem.io;
 using kairo.unity.surface;
 using kairo.unity.ui;
 using mySystem.graph.scene.base_;
@@ -139,16 +145,16 @@ namespace main
 		public Camera mainCamera_ = new Camera();
 
 		// Data tables.
-		public Publisher[][] publishData_ = new Publisher[SoftConstants.ROAD_NUM][];
+		public Publisher[][] publishData_ = Publisher.CreateTable();
 		public Adopt[] adoptList_;
-		public ComicSetting[] comSetting_;
-		public ComicData[] comTheme_;
-		public ComicData[] comStage_;
-		public PlanData[] planData_;
+		public ComicSetting[] comSetting_ = ComicSetting.CreateList();
+		public ComicData[] comTheme_ = ComicData.CreateList(false);
+		public ComicData[] comStage_ = ComicData.CreateList(true);
+		public PlanData[] planData_ = PlanData.CreateList();
 		public KnowEffect[] knowEffect_ = KnowEffect.CreateTable();
-		public Trophy[] trophyList_;
-		public RankData[] rankData_;
-		public AssistantData[] assiData_;
+		public Trophy[] trophyList_ = Trophy.CreateTable();
+		public RankData[] rankData_ = RankData.CreateTable();
+		public AssistantData[] assiData_ = AssistantData.CreateTable();
 		/// <summary>[defType][objType].</summary>
 		public ObjectData[][] objData_;
 		/// <summary>Effect scripts: [effect id] → rows {code, …} (7 recovery, 8 gain in [a, b]).</summary>
@@ -159,6 +165,7 @@ namespace main
 		/// <summary>Shared sheets; the largest is 175 (the 4×15 text balloons of 90×23).</summary>
 		public ImageManager commonImg = new ImageManager("common", 176, 360, 345);
 		public ImageManager companyImg_ = new ImageManager("company", SoftConstants.PUBLISHER_NUM, 58, 58);
+		public ImageManager trophyImg_ = new ImageManager("trophy", SoftConstants.TROPHY_NUM, 48, 48);
 		/// <summary>Floor and furniture images, one set per house layout.</summary>
 		public ImageManager[] floorImg_ = new ImageManager[4];
 		public SoundManager sndMana_ = new SoundManager();
@@ -172,7 +179,7 @@ namespace main
 					Obj("空位", 0, 0, Row(10)), Obj("书架", 1, 2, Row(20, 21), Row(3, 40, 3)), Obj("电视", 2, 1, Row(22, 23), Row(4, 30, 4)),
 					Obj("盆栽", 3, 1, Row(24)), Obj("游戏机", 4, 1, Row(25, 26), Row(2, 20, 3)), Obj("漫画堆", 5, 2, Row(27, 28)),
 				},
-				new ObjectData[] { Obj("椅子", 0, 1, Row(50, 31)) },
+				new ObjectData[] { Obj("椅子", 0, 1, Row(50, 31), Row(20, 60, 3)) },
 				new ObjectData[] { Obj("空位", 0, 0, Row(10)), Obj("个人剧场", 1, 2, Row(29, 30)), Obj("温泉", 2, 1, Row(32, 33)), Obj("跑步机", 3, 1, Row(34)) },
 				new ObjectData[] { Obj("门", 0, 0, Row(13)) },
 				new ObjectData[0],
@@ -186,6 +193,7 @@ namespace main
 				new int[][] { Row(7, 30) },
 				new int[][] { Row(7, 60) },
 			};
+			adoptList_ = Adopt.CreateTable(publishData_);
 			for (int i = 0; i < floorImg_.Length; i++)
 			{
 				floorImg_[i] = new ImageManager("floor" + i, 16, 360, 240);
@@ -402,28 +410,114 @@ namespace main
 			return null;
 		}
 
-		/// <summary>The finished comic's popularity (param_[4]).</summary>
+		/// <summary>The finished comic's popularity (param_[4]): the mean of its four parameters, +10% per
+		/// setting level and +5% per theme and stage level.</summary>
 		public int GetColPopular(Comic com)
 		{
-			throw new NotImplementedException();
+			int lv = 2 * comSetting_[player.myRoad_].settingLv[com.setting_[0]] + comTheme_[com.setting_[1]].Lv + comStage_[com.setting_[2]].Lv;
+			return (com.param_[0] + com.param_[1] + com.param_[2] + com.param_[3]) / 4 * (100 + 5 * lv) / 100;
 		}
 
-		/// <summary>Whether fixed event id may run now (not run yet, known).</summary>
+		/// <summary>
+		/// Fixed events: id → its windows, one string each: a speaker digit (0 the player, 1 the
+		/// editor, 2 narration) then the talk ("\\@" breaks pages, {0} is the caller's text,
+		/// {c} the comic's name).
+		/// </summary>
+		private static readonly Dictionary<int, string[]> fixedEvent_ = new Dictionary<int, string[]> {
+			{ 3, new[] { "1第2话也拜托了。\\@这部作品题材轻快，\n读者很容易读进去。" } },
+			{ 4, new[] { "1第2话也拜托了。\\@题材分量适中，\n是很稳的连载。" } },
+			{ 5, new[] { "1第2话是关键。\\@题材分量不轻，\n读者需要时间适应。" } },
+			{ 6, new[] { "1第2话是关键。\\@这么厚重的题材，\n要让读者跟上可不容易。" } },
+			{ 9, new[] { "0终于有出版社认可我了！", "2和出版社的关系\n可以在委托中加深。" } },
+			{ 10, new[] { "0这个主题和舞台\n非常相配！\\@一定会受欢迎的。" } },
+			{ 11, new[] { "0主题和舞台挺搭的。" } },
+			{ 12, new[] { "0主题和舞台\n好像不太搭……" } },
+			{ 13, new[] { "0主题和舞台完全不搭……\\@人气会下降吧。" } },
+			{ 14, new[] { "1这一话也请定好计划。" } },
+			{ 16, new[] { "1「{c}」拜读了。\\@老师很有前途，\n今后请多关照。", "0好的！请多关照！" } },
+			{ 17, new[] { "1「{c}」拜读了。\\@今后也请给我们投稿。" } },
+			{ 19, new[] { "1上一话的读者排名\n是第{0}名！\\@太厉害了，继续保持！" } },
+			{ 20, new[] { "1上一话的读者排名\n是第{0}名。\\@很受欢迎，继续加油。" } },
+			{ 21, new[] { "1上一话的读者排名\n是第{0}名。\\@再努力一点吧。" } },
+			{ 22, new[] { "1上一话的读者排名\n是第{0}名。\\@有点危险，要加把劲了。" } },
+			{ 23, new[] { "1上一话的读者排名\n是第{0}名……\\@再这样下去，\n连载会被腰斩的。" } },
+			{ 37, new[] { "1连载定下来了，\n预定{0}话。\\@请开始创作第1话。" } },
+			{ 44, new[] { "0编辑对我的信任\n提高了！" } },
+			{ 48, new[] { "0咦，找到了一件东西！\\@可以拿来用吧。" } },
+			{ 49, new[] { "2被送进了医院。\\@体力不足的时候\n要好好休息。" } },
+			{ 56, new[] { "2作品太多了，\n最旧的作品被整理掉了。" } },
+			{ 64, new[] { "0新家真不错！\\@在这里也要努力画漫画。" } },
+			{ 74, new[] { "1……这次就算休刊一次吧。\\@下次绝对不能再拖了！" } },
+			{ 75, new[] { "0开始画了！\\@先来看看漫画的参数吧。" } },
+			{ 76, new[] { "0画到最后，\n作品就完成了！" } },
+			{ 84, new[] { "1这一话没有用上知识呢。\\@下次试着投入知识吧。" } },
+			{ 85, new[] { "1知识发挥了效果，\n读者反响很好！" } },
+			{ 86, new[] { "1知识发挥了效果，\n作品的评价提高了。" } },
+			{ 87, new[] { "0连载原稿完成了！\\@等编辑来取稿吧。" } },
+			{ 93, new[] { "1连载的准备怎么样了？\\@从菜单选「创作漫画」\n就可以开始了。" } },
+			{ 94, new[] { "1连载的每一话\n都要定好计划。" } },
+			{ 95, new[] { "1读者排名越高，\n单行本就卖得越好。" } },
+			{ 96, new[] { "1累了就休息吧，\n住院就麻烦了。" } },
+			{ 97, new[] { "1投入知识，\n作品会更有深度。" } },
+			{ 98, new[] { "1助手可以帮忙\n提高作品的参数。" } },
+			{ 99, new[] { "1主题和舞台相配的话，\n人气会提高。" } },
+			{ 100, new[] { "1截稿日一定要遵守哦。" } },
+			{ 101, new[] { "1连载到一定话数，\n就能出单行本了。" } },
+		};
+
+		/// <summary>Whether fixed event id may run: it is in the table and has not run yet.</summary>
 		public bool CheckExeEvent(int id)
 		{
-			throw new NotImplementedException();
+			return FixedEventTalk(id) != null && player.fixedEventFlag_[id] == 0;
 		}
 
-		/// <summary>Runs fixed event id into subEvent.</summary>
+		private static string[] FixedEventTalk(int id)
+		{
+			return fixedEvent_.TryGetValue(id, out string[] talk) ? talk : null;
+		}
+
+		/// <summary>Runs fixed event id at the end of subEvent.</summary>
 		public bool ExeFixedEvent(int id)
 		{
-			throw new NotImplementedException();
+			return ExeFixedEvent(subEvent, id, true, string.Empty, null, null);
 		}
 
-		/// <summary>Runs fixed event id into queue, with a text parameter and the comic/publisher it is about.</summary>
+		/// <summary>
+		/// Runs fixed event id into queue (at its end, or in front when flag is false) as a
+		/// TYPE_SERIAL_EVENT window, marks it run and returns true; false for an id not in the table.
+		/// param and com fill the talk; the editor is pub's, else the open request's.
+		/// </summary>
 		public bool ExeFixedEvent(Vector queue, int id, bool flag, string param, Comic com, Publisher pub)
 		{
-			throw new NotImplementedException();
+			string[] talk = FixedEventTalk(id);
+			if (talk == null)
+			{
+				return false;
+			}
+			player.fixedEventFlag_[id] = 1;
+			if (pub == null && player.requestIndex_ != int.MinValue)
+			{
+				pub = publishData_[player.myRoad_][player.requestIndex_];
+			}
+			SerialEvent se = new SerialEvent();
+			foreach (string t in talk)
+			{
+				string text = t.Substring(1).Replace("{0}", param).Replace("{c}", com == null ? string.Empty : com.name_);
+				EventWindow w = t[0] == '0' ? EventWindow.CreateTalkWindow(-1, player.headID_, player.bodyID_, player.GetFullName(), new[] { text })
+					: t[0] == '1' && pub != null ? EventWindow.CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new[] { text })
+					: EventWindow.CreateTalkWindow(-1, int.MinValue, int.MinValue, string.Empty, new[] { text });
+				se.scrWindow_.AddElement(w);
+			}
+			EventWindow ev = new EventWindow(EventWindow.TYPE_SERIAL_EVENT, -1, id) { seEvent_ = se };
+			if (flag)
+			{
+				queue.AddElement(ev);
+			}
+			else
+			{
+				queue.InsertElementAt(ev, 0);
+			}
+			return true;
 		}
 
 		public long GetLocalHighscore(int mode)
@@ -481,26 +575,364 @@ namespace main
 			}
 		}
 
-		/// <summary>Reads the settings file (systemSettingInfo_, highscores, netRankPoint_).</summary>
+		private const string SETTING_FILE = "setting.dat";
+		private const string SAVE_FILE = "game.dat";
+		private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		/// <summary>Field filters of the save: a list of the fields kept, or after "-" the fields left out.</summary>
+		private static readonly string[] ALL = { "-" };
+		private static readonly string[] SAVE_SKIP = { "-", "systemSettingInfo_", "systemLoadDOGEZAFlag_", "localHighscore_", "netHighscore_",
+			"lookHighscore_", "highscoreName_", "netRankPoint_", "subEvent", "popUpMessasge" };
+		/// <summary>The changing fields of the tables of SaveTables (the rest is the fixed data).</summary>
+		private static readonly string[][] TABLE_KEEP = {
+			new string[] { "-", "ID", "name", "magazineName", "editorName_", "headID_", "bodyID_", "payDef_", "maxSerialNum_", "releaseDate_",
+				"winnigTerm_", "winnigTermStr_", "nominatTerm_", "nominatTermStr_" },
+			new string[] { "Lv", "createNum" },
+			new string[] { "Lv", "createNum" },
+			new string[] { "settingLv", "settingCreateNum" },
+			new string[] { "Lv", "materMaxExpCount_", "meterMaxCount_" },
+			new string[] { "getYear_", "getMonth_", "getDate_", "getCompany_" },
+			new string[] { "-", "ID", "name", "introduce", "headID", "bodyID", "gender" },
+		};
+		/// <summary>The value types the save writes; a value's tag is its index + 1 (0 = null).</summary>
+		private static readonly Type[] SAVE_TYPES = { typeof(int), typeof(long), typeof(bool), typeof(string), typeof(int[]), typeof(int[][]),
+			typeof(int[][][]), typeof(long[]), typeof(string[]), typeof(Vector2D), typeof(Vector), typeof(ObjectBase), typeof(Human),
+			typeof(Player), typeof(Comic) };
+		private static readonly object saveLock_ = new object();
+
+		/// <summary>A file in GAME_SAVE_DIR (default save/ under the working folder).</summary>
+		private static string SavePath(string file)
+		{
+			string dir = Environment.GetEnvironmentVariable("GAME_SAVE_DIR");
+			return Path.Combine(string.IsNullOrEmpty(dir) ? "save" : dir, file);
+		}
+
+		private static DataOutputStream CreateFile(string file)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(SavePath(file))));
+			return new DataOutputStream(File.Create(SavePath(file)));
+		}
+
+		/// <summary>Reads the settings file (systemSettingInfo_, highscores, netRankPoint_); a missing or damaged one leaves the defaults.</summary>
 		public void LoadSettingData()
 		{
-			throw new NotImplementedException();
+			if (!File.Exists(SavePath(SETTING_FILE)))
+			{
+				return;
+			}
+			try
+			{
+				DataInputStream i = new DataInputStream(File.ReadAllBytes(SavePath(SETTING_FILE)));
+				int[] info = MyConnection.ReadIntArray(i);
+				long[] score = new long[SoftConstants.ROAD_NUM * 3];
+				string[] name = new string[SoftConstants.ROAD_NUM];
+				for (int m = 0; m < name.Length; m++)
+				{
+					for (int k = 0; k < 3; k++)
+					{
+						score[m * 3 + k] = MyConnection.ReadLong(i);
+					}
+					name[m] = MyConnection.ReadString(i);
+				}
+				int[][] point = MyConnection.ReadIntDoubleArray(i);
+				int dogeza = MyConnection.ReadInt(i);
+				if (info.Length != systemSettingInfo_.Length || point.Length != netRankPoint_.Length)
+				{
+					throw new IOException("设定数据错误");
+				}
+				systemSettingInfo_ = info;
+				for (int m = 0; m < name.Length; m++)
+				{
+					localHighscore_[m] = score[m * 3];
+					netHighscore_[m] = score[m * 3 + 1];
+					lookHighscore_[m] = score[m * 3 + 2];
+				}
+				highscoreName_ = name;
+				netRankPoint_ = point;
+				systemLoadDOGEZAFlag_ = dogeza;
+			}
+			catch (Exception e)
+			{
+				Log.Info("设定读取失败", e);
+			}
 		}
 
+		/// <summary>Writes the settings file; also called from the ranking worker thread.</summary>
 		public void SaveSettingData()
 		{
-			throw new NotImplementedException();
+			lock (saveLock_)
+			{
+				using (DataOutputStream o = CreateFile(SETTING_FILE))
+				{
+					MyConnection.WriteIntArray(o, systemSettingInfo_);
+					for (int m = 0; m < highscoreName_.Length; m++)
+					{
+						MyConnection.WriteLong(o, localHighscore_[m]);
+						MyConnection.WriteLong(o, netHighscore_[m]);
+						MyConnection.WriteLong(o, lookHighscore_[m]);
+						MyConnection.WriteString(o, highscoreName_[m]);
+					}
+					MyConnection.WriteIntDoubleArray(o, netRankPoint_);
+					MyConnection.WriteInt(o, systemLoadDOGEZAFlag_);
+				}
+			}
 		}
 
-		/// <summary>Reads the save into player, comics, publishers, rooms and Humans.</summary>
+		/// <summary>
+		/// Reads the save into player, comics, publishers, tables, rooms and Humans. It is read through
+		/// once before anything is taken, so a missing or damaged save changes nothing but
+		/// systemSettingInfo_[7] (1: no save, a new game). flag: the game goes on from it, so a missed
+		/// deadline that the save does not hold (systemLoadDOGEZAFlag_ 0) is told.
+		/// </summary>
 		public void LoadSaveData(bool flag)
 		{
-			throw new NotImplementedException();
+			try
+			{
+				byte[] data = File.ReadAllBytes(SavePath(SAVE_FILE));
+				ReadSave(new DataInputStream(data), false);
+				ReadSave(new DataInputStream(data), true);
+			}
+			catch (Exception e)
+			{
+				Log.Info("存档读取失败", e);
+				systemSettingInfo_[7] = 1;
+				return;
+			}
+			if (flag && systemLoadDOGEZAFlag_ == 0)
+			{
+				CanvasEx.ShowDialog("读取", "上次截稿失败后没有存档，\n从之前的存档继续。");
+				systemLoadDOGEZAFlag_ = 1;
+				SaveSettingData();
+			}
 		}
 
+		/// <summary>Writes the game to the save, then marks it in the settings ([7] 0, DOGEZA 1).</summary>
 		public void SaveData()
 		{
-			throw new NotImplementedException();
+			lock (saveLock_)
+			{
+				using (DataOutputStream o = CreateFile(SAVE_FILE))
+				{
+					SaveFields(o, this, SAVE_SKIP);
+					Array[] tables = SaveTables();
+					for (int t = 0; t < tables.Length; t++)
+					{
+						SaveTable(o, tables[t], TABLE_KEEP[t]);
+					}
+					MyConnection.WriteInt(o, room_.Length);
+					foreach (Room[] col in room_)
+					{
+						MyConnection.WriteInt(o, col.Length);
+						foreach (Room r in col)
+						{
+							SaveFields(o, r, ALL);
+							SaveTable(o, r.obj_, ALL);
+						}
+					}
+				}
+			}
+			systemSettingInfo_[7] = 0;
+			systemLoadDOGEZAFlag_ = 1;
+			SaveSettingData();
+		}
+
+		/// <summary>The data tables whose changing fields (TABLE_KEEP) are saved.</summary>
+		private Array[] SaveTables()
+		{
+			return new Array[] { publishData_, comTheme_, comStage_, comSetting_, objData_, trophyList_, assiData_ };
+		}
+
+		/// <summary>One pass over the save; apply false only reads it through. The house is rebuilt from its layout, then its rooms and objects are read over it.</summary>
+		private void ReadSave(DataInputStream i, bool apply)
+		{
+			LoadFields(i, apply ? this : null, SAVE_SKIP);
+			Array[] tables = SaveTables();
+			for (int t = 0; t < tables.Length; t++)
+			{
+				ReadTable(i, apply ? tables[t] : null, TABLE_KEEP[t]);
+			}
+			if (apply)
+			{
+				int[][][] set = roomSet[player.stateList[11]];
+				room_ = new Room[set.Length][];
+				for (int ax = 0; ax < set.Length; ax++)
+				{
+					room_[ax] = new Room[set[ax].Length];
+					for (int ay = 0; ay < set[ax].Length; ay++)
+					{
+						room_[ax][ay] = new Room(ax, ay, set[ax][ay]);
+					}
+				}
+			}
+			for (int ax = 0, n = MyConnection.ReadInt(i); ax < n; ax++)
+			{
+				for (int ay = 0, m = MyConnection.ReadInt(i); ay < m; ay++)
+				{
+					Room r = apply ? GetRoom(ax, ay) : null;
+					LoadFields(i, r, ALL);
+					ReadTable(i, r == null ? null : r.obj_, ALL);
+				}
+			}
+		}
+
+		private static bool Keep(string[] keep, string name)
+		{
+			return keep[0] == "-" ? Array.IndexOf(keep, name) < 0 : Array.IndexOf(keep, name) >= 0;
+		}
+
+		/// <summary>The kept fields of obj that hold a saved type, each as its name and value; a null name ends them.</summary>
+		private static void SaveFields(DataOutputStream o, object obj, string[] keep)
+		{
+			foreach (FieldInfo f in obj == null ? new FieldInfo[0] : obj.GetType().GetFields(FIELDS))
+			{
+				object v = f.GetValue(obj);
+				if (!f.IsInitOnly && Keep(keep, f.Name) && (v == null || Array.IndexOf(SAVE_TYPES, v.GetType()) >= 0))
+				{
+					MyConnection.WriteString(o, f.Name);
+					WriteValue(o, v);
+				}
+			}
+			MyConnection.WriteString(o, null);
+		}
+
+		/// <summary>Reads what SaveFields wrote into the kept fields of obj (obj null: reads only).</summary>
+		private static void LoadFields(DataInputStream i, object obj, string[] keep)
+		{
+			for (string name = MyConnection.ReadString(i); name != null; name = MyConnection.ReadString(i))
+			{
+				object v = ReadValue(i);
+				FieldInfo f = obj == null ? null : obj.GetType().GetField(name, FIELDS);
+				if (f != null && !f.IsInitOnly && Keep(keep, name) && (v == null ? !f.FieldType.IsValueType : f.FieldType.IsInstanceOfType(v)))
+				{
+					f.SetValue(obj, v);
+				}
+			}
+		}
+
+		/// <summary>A table of objects (arrays of arrays allowed): the count, then per element its fields.</summary>
+		private static void SaveTable(DataOutputStream o, Array t, string[] keep)
+		{
+			MyConnection.WriteInt(o, t == null ? 0 : t.Length);
+			for (int k = 0; t != null && k < t.Length; k++)
+			{
+				object e = t.GetValue(k);
+				MyConnection.WriteBool(o, e is Array);
+				if (e is Array)
+				{
+					SaveTable(o, (Array)e, keep);
+				}
+				else
+				{
+					SaveFields(o, e, keep);
+				}
+			}
+		}
+
+		private static void ReadTable(DataInputStream i, Array t, string[] keep)
+		{
+			for (int k = 0, n = MyConnection.ReadInt(i); k < n; k++)
+			{
+				object e = t != null && k < t.Length ? t.GetValue(k) : null;
+				if (MyConnection.ReadBool(i))
+				{
+					ReadTable(i, e as Array, keep);
+				}
+				else
+				{
+					LoadFields(i, e, keep);
+				}
+			}
+		}
+
+		/// <summary>A value of SAVE_TYPES (or null): its tag, then its data. A Vector keeps the elements of saved types.</summary>
+		private static void WriteValue(DataOutputStream o, object v)
+		{
+			int tag = v == null ? 0 : Array.IndexOf(SAVE_TYPES, v.GetType()) + 1;
+			MyConnection.WriteInt(o, tag);
+			switch (tag)
+			{
+			case 1: MyConnection.WriteInt(o, (int)v); break;
+			case 2: MyConnection.WriteLong(o, (long)v); break;
+			case 3: MyConnection.WriteBool(o, (bool)v); break;
+			case 4: MyConnection.WriteString(o, (string)v); break;
+			case 5: MyConnection.WriteIntArray(o, (int[])v); break;
+			case 6: MyConnection.WriteIntDoubleArray(o, (int[][])v); break;
+			case 7:
+			case 8:
+			case 9:
+				MyConnection.WriteInt(o, ((Array)v).Length);
+				foreach (object e in (Array)v)
+				{
+					WriteValue(o, e);
+				}
+				break;
+			case 10: ((Vector2D)v).Save(o); break;
+			case 11:
+				Vector list = new Vector();
+				for (int k = 0; k < ((Vector)v).Size(); k++)
+				{
+					object e = ((Vector)v).ElementAt(k);
+					if (e == null || Array.IndexOf(SAVE_TYPES, e.GetType()) >= 0)
+					{
+						list.AddElement(e);
+					}
+				}
+				MyConnection.WriteInt(o, list.Size());
+				for (int k = 0; k < list.Size(); k++)
+				{
+					WriteValue(o, list.ElementAt(k));
+				}
+				break;
+			case 12: ((ObjectBase)v).SaveParamUp(o); break;
+			case 13: ((Human)v).Save(o); break;
+			case 14:
+			case 15: SaveFields(o, v, ALL); break;
+			}
+		}
+
+		private static object ReadValue(DataInputStream i)
+		{
+			int tag = MyConnection.ReadInt(i);
+			switch (tag)
+			{
+			case 0: return null;
+			case 1: return MyConnection.ReadInt(i);
+			case 2: return MyConnection.ReadLong(i);
+			case 3: return MyConnection.ReadBool(i);
+			case 4: return MyConnection.ReadString(i);
+			case 5: return MyConnection.ReadIntArray(i);
+			case 6: return MyConnection.ReadIntDoubleArray(i);
+			case 7:
+			case 8:
+			case 9:
+				Array a = Array.CreateInstance(SAVE_TYPES[tag - 1].GetElementType(), MyConnection.ReadInt(i));
+				for (int k = 0; k < a.Length; k++)
+				{
+					a.SetValue(ReadValue(i), k);
+				}
+				return a;
+			case 10:
+				Vector2D p = new Vector2D();
+				p.Load(i);
+				return p;
+			case 11:
+				Vector list = new Vector();
+				for (int k = 0, n = MyConnection.ReadInt(i); k < n; k++)
+				{
+					list.AddElement(ReadValue(i));
+				}
+				return list;
+			case 12: return ObjectBase.LoadParamUp(i);
+			case 13:
+				Human h = new Human();
+				h.Load(i);
+				return h;
+			case 14:
+			case 15:
+				object r = Activator.CreateInstance(SAVE_TYPES[tag - 1]);
+				LoadFields(i, r, ALL);
+				return r;
+			}
+			throw new IOException("存档数据错误");
 		}
 
 		/// <summary>Fills the screen with color at strength level 0..255.</summary>

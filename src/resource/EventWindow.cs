@@ -825,6 +825,8 @@ namespace resource
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
 		public const int TYPE_COMMODITY = 83;
+		public const int TYPE_ASSISTANT = 85;
+		public const int TYPE_WORK = 11;
 		public const int TYPE_DEBUG_HUMAN_ANIME = 26;
 		public const int TYPE_BIG_EVENT = 27;
 		public const int TYPE_DETAILS = 28;
@@ -1014,8 +1016,10 @@ namespace resource
 				case TYPE_CALL_MENU: return ProCallMenu();
 				case TYPE_NET_RANK: return ProNetRank();
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
+				case TYPE_WORK: return ProWork();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
 				case TYPE_COMMODITY: return ProCommodity();
+				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: return ProAssistant();
 			}
 			return ProInfo();
 		}
@@ -1056,6 +1060,8 @@ namespace resource
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
 				case TYPE_COMMODITY: DrawCommodityDialog(g, winText_, winFocus_[0], eventPayPrice_, winX_); break;
+				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: DrawAssistant(g); break;
+				case TYPE_WORK: DrawWork(g); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
@@ -1309,6 +1315,10 @@ namespace resource
 				}
 				DrawWindowBottom(g, DISP_WINDOW_WITDH, 204, "明白", true, -1, -1, -1);
 			}
+			if ((winType_ == TYPE_EVENT || winType_ == TYPE_TROPHY) && winX_ == 3 && winIdx_[0] >= 0)
+			{
+				GraphicsEx.DrawImageEx(g, ap_.trophyImg_.GetImg(winIdx_[0]), 96, 30);
+			}
 			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
@@ -1390,11 +1400,12 @@ namespace resource
 			return true;
 		}
 
-		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy. */
+		/** 結果表示: kind 0 success, 1 sad, 2 money received (the caller sets eventPayPrice_), 3 happy with a trophy image. */
 		public static EventWindow CreateEventWindow(int after, int kind, string message, string separator, int effect, int imgID)
 		{
 			EventWindow e = Info(TYPE_EVENT, after, eventTitle_[kind], message.Split(separator));
 			e.winX_ = kind;
+			e.winIdx_ = new int[] { imgID };
 			return e;
 		}
 
@@ -1405,37 +1416,52 @@ namespace resource
 				: Info(TYPE_GET_EXP, after, "经验值入手", "经验值 +" + exp, message);
 		}
 
-		/** 入手: the rewards RankData.GetList put into the list. */
+		/** 入手: opens the rewards RankData.GetList put into the list (target 0 settings, 1 themes, 2 stages). */
 		public static EventWindow CreateGetState(int after, int target, Vector list)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[list.Size()];
 			for (int i = 0; i < str.Length; i++)
 			{
-				str[i] = ItemText(list.ElementAt(i));
+				int k = (int)list.ElementAt(i);
+				RankData.GetLock(ap.player, target)[k] = 0;
+				str[i] = new string[] { "设定", "主题", "舞台" }[target] + "「" + (target == 0 ? ap.comSetting_[ap.player.myRoad_].settingName[k]
+					: (target == 1 ? ap.comTheme_ : ap.comStage_)[k].name) + "」";
 			}
-			return Info(TYPE_GET_STATE, after, "入手", str);
-		}
-
-		private static string ItemText(object o)
-		{
-			return o is int[] a ? string.Join(",", a) : o.ToString();
+			return Info(TYPE_GET_STATE, after, "可以使用新的题材了", str);
 		}
 
 		/** トロフィー入手. */
 		public static EventWindow CreateTrophy(int after, int index)
 		{
-			Trophy t = AppData.GetInstance().trophyList_[index];
-			return Info(TYPE_TROPHY, after, "奖杯入手", "获得了奖杯！", t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			AppData ap = AppData.GetInstance();
+			Trophy t = ap.trophyList_[index];
+			string mag = string.Empty;
+			foreach (Publisher[] road in ap.publishData_)
+			{
+				foreach (Publisher p in road)
+				{
+					mag = p.ID == t.getCompany_ ? p.magazineName : mag;
+				}
+			}
+			EventWindow e = Info(TYPE_TROPHY, after, "奖杯入手", mag + " " + new string[] { "新人大奖", "佳作奖", "最终候选奖" }[index % 3],
+				t.getYear_ + "年" + t.getMonth_ + "月" + t.getDate_ + "日");
+			e.winX_ = 3;
+			e.winIdx_ = new int[] { t.imgID_ };
+			return e;
 		}
 
-		/** 新発見: elements are int[]{ effect script id }. */
+		/** 新発見: elements are int[]{ Trophy.effectScr_ }, each the plan it opens. */
 		public static EventWindow CreateNewFind(int after, Vector effects)
 		{
+			AppData ap = AppData.GetInstance();
 			string[] str = new string[effects.Size() + 1];
-			str[0] = "发现了新的效果！";
+			str[0] = "发现了新的计划！";
 			for (int i = 0; i < effects.Size(); i++)
 			{
-				str[i + 1] = "效果 No." + ((int[])effects.ElementAt(i))[0];
+				int k = ((int[])effects.ElementAt(i))[0];
+				ap.player.openPlan_[k] = 0;
+				str[i + 1] = "「" + ap.planData_[k].name + "」";
 			}
 			return Info(TYPE_NEW_FIND, after, "新发现", str);
 		}
@@ -1513,7 +1539,7 @@ namespace resource
 			Publisher pub = e.ap_.publishData_[e.ap_.player.myRoad_][e.ap_.player.requestIndex_];
 			e.deadLinePub_ = pub;
 			e.deliveryFlag_ = delivery;
-			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { "今天是截稿日。\n原稿完成了吗？" });
+			e.dialog_ = CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), new string[] { delivery ? "听说原稿完成了，\n我来取稿了。" : "今天是截稿日。\n原稿完成了吗？" });
 			return e;
 		}
 
@@ -1730,10 +1756,21 @@ namespace resource
 			EventWindow next = null;
 			switch (id)
 			{
+				case CALL_MENU_CREATE:
+					if (ap_.player.actionState[1] == 0 || ap_.player.serialIndex_ != int.MinValue)
+					{
+						next = CreateDialogWindow(-1, ap_.player.actionState[1] == 0 ? "正在创作中。" : "连载中不能创作其他作品。", 0);
+					}
+					else
+					{
+						ap_.workWindow_ = CreateWorkWindow(-1);
+					}
+					break;
 				case CALL_MENU_DELIVERY: next = CreateDelivery(-1); break;
 				case CALL_MENU_BRINGING: next = CreateBringing(-1, pub, StockComic()); break;
 				case CALL_MENU_DENIAL_ONE: next = CreateAutoDenial(-1, pub, 0); break;
 				case CALL_MENU_DENIAL_SERIAL: next = CreateAutoDenial(-1, pub, 1); break;
+				case CALL_MENU_ASSISTANT: next = CreateAssistant(-1, int.MinValue, null); break;
 				case CALL_MENU_MOVE: next = CreateMove(-1); break;
 				case CALL_MENU_SLEEP: ap_.GetPlayerHuman().SetSleepDown(true); break;
 				case CALL_MENU_REST: ap_.GetPlayerHuman().SetRestDown(true); break;
@@ -1743,7 +1780,6 @@ namespace resource
 					break;
 				case CALL_MENU_NETRANK: next = CreateNetRank(-1); break;
 				case CALL_MENU_DEBUG: next = new EventWindow(TYPE_DEBUG, -1, 0); break;
-				default: CallMenuLater(id); break;
 			}
 			if (next != null)
 			{
@@ -1752,10 +1788,198 @@ namespace resource
 			return true;
 		}
 
-		/** Creating a comic (the work window) and the assistant pages come with later features. */
-		private void CallMenuLater(int id)
+		/**
+		 * 助手のページ: mode 0 hire, 1 information (dismiss), 2 growth, 3 discovery, over the ids
+		 * (LEFT/RIGHT page). int.MinValue is the menu's window: newly found assistants are shown
+		 * first, then hire or information is chosen.
+		 */
+		public static EventWindow CreateAssistant(int after, int mode, int[] ids)
 		{
-			throw new NotImplementedException();
+			if (mode == int.MinValue)
+			{
+				int[] found = AssistantData.FindNew();
+				if (found.Length > 0)
+				{
+					AppData.GetInstance().subEvent.AddElement(CreateAssistant(-1, 3, found));
+				}
+			}
+			return new EventWindow(mode == 2 ? TYPE_GROW_ASSI : mode == 3 ? TYPE_FIND_ASSI : TYPE_ASSISTANT, after, mode) { winIdx_ = ids };
+		}
+
+		private bool ProAssistant()
+		{
+			if (winType_ == TYPE_ASSISTANT)
+			{
+				gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			}
+			if (dialog_ != null)
+			{
+				if (!dialog_.Process())
+				{
+					return false;
+				}
+				bool yes = dialog_.winX_ == 1 && dialog_.dialogPushState == 0;
+				dialog_ = null;
+				if (yes)
+				{
+					AssistantData.Dismiss(winIdx_[winFocus_[1]]);
+				}
+				return yes;
+			}
+			if (winX_ == int.MinValue || winIdx_.Length == 0)
+			{
+				int i = ProList(2);
+				if (i >= 0)
+				{
+					winX_ = i;
+					winIdx_ = AssistantData.List(i);
+					winFocus_[1] = 0;
+					if (winIdx_.Length == 0)
+					{
+						dialog_ = CreateDialogWindow(-1, i == 0 ? "现在没有能雇佣的助手。" : "还没有雇佣助手。", 0);
+					}
+				}
+				return i == -2;
+			}
+			if (winType_ == TYPE_ASSISTANT && CanvasEx.GetKeyD(gc_, VPad.VC))
+			{
+				winX_ = int.MinValue;
+				return false;
+			}
+			winFocus_[1] = FocusPro(winFocus_[1], winIdx_.Length, 1);
+			if (!CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			AssistantData ad = ap_.assiData_[winIdx_[winFocus_[1]]];
+			if (winX_ == 0)
+			{
+				string err = AssistantData.Hire(ad.ID);
+				if (err != null)
+				{
+					dialog_ = CreateDialogWindow(-1, err, 0);
+					return false;
+				}
+				ap_.subEvent.AddElement(CreateDialogWindow(-1, ad.name + "成为了助手。\n月薪" + ad.pay_ + "万円", 0));
+				return true;
+			}
+			if (winX_ == 1)
+			{
+				dialog_ = CreateDialogWindow(-1, "要解雇" + ad.name + "吗？", 1);
+				return false;
+			}
+			return true;
+		}
+
+		private void DrawAssistant(Graphics g)
+		{
+			if (winX_ == int.MinValue || winIdx_.Length == 0)
+			{
+				DrawList(g, "助手", new string[] { "雇佣助手", "助手的情报" });
+			}
+			else
+			{
+				DrawAssistantPage(g, winX_, winIdx_[winFocus_[1]], winIdx_.Length, winFocus_[1]);
+			}
+			if (dialog_ != null)
+			{
+				dialog_.Draw(g);
+			}
+		}
+
+		/** 作品制作: setting, theme and stage (the open ones), then the knowledge to put in. */
+		public static EventWindow CreateWorkWindow(int after)
+		{
+			EventWindow e = new EventWindow(TYPE_WORK, after, 0);
+			e.WorkStep(0);
+			return e;
+		}
+
+		private static readonly string[] workTitle_ = { "选择设定", "选择主题", "选择舞台", "投入知识" };
+
+		private void WorkStep(int step)
+		{
+			Player p = ap_.player;
+			int[] flag = step == 0 ? p.comicSetting_ : step == 1 ? p.comicTheme_ : p.comicStage_;
+			List<int> open = new List<int>();
+			for (int i = 0; i < flag.Length; i++)
+			{
+				if (flag[i] == 0)
+				{
+					open.Add(i);
+				}
+			}
+			winExeNum_ = step;
+			winIdx_ = open.ToArray();
+			winFocus_[0] = 0;
+		}
+
+		/** SOFT2 goes back a step (closes at the first); confirm on the knowledge step starts the comic. */
+		private bool ProWork()
+		{
+			gc_.SetSoftLabel(string.Empty, "返回", null, null);
+			if (winExeNum_ == 3)
+			{
+				winFocus_[4] = FocusPro(winFocus_[4], ap_.player.stateList[14] + 1, 1);
+				if (CanvasEx.GetKeyD(gc_, VPad.VC))
+				{
+					WorkStep(2);
+				}
+				else if (CanvasEx.GetKeyD(gc_, VPad.BD))
+				{
+					StartComic(winFocus_[1], winFocus_[2], winFocus_[3], winFocus_[4]);
+					return true;
+				}
+				return false;
+			}
+			int i = ProList(winIdx_.Length);
+			if (i == -2 && winExeNum_ == 0)
+			{
+				return true;
+			}
+			if (i == -2)
+			{
+				WorkStep(winExeNum_ - 1);
+			}
+			else if (i >= 0)
+			{
+				winFocus_[1 + winExeNum_] = winIdx_[i];
+				WorkStep(winExeNum_ + 1);
+			}
+			return false;
+		}
+
+		/** The new comic (state 1) goes to the end of comicList_ and the player starts drawing it. */
+		public static Comic StartComic(int setting, int theme, int stage, int knowledge)
+		{
+			AppData ap = AppData.GetInstance();
+			Comic com = new Comic { setting_ = new int[] { setting, theme, stage, knowledge }, comicState_ = 1 };
+			for (int i = 0; i < ap.comicList_.Size(); i++)
+			{
+				com.createID_ = Math.Max(com.createID_, ((Comic)ap.comicList_.ElementAt(i)).createID_ + 1);
+			}
+			com.name_ = ap.comStage_[stage].name + "的" + ap.comTheme_[theme].name;
+			com.createEndPeriod_ = 80 + (ap.comTheme_[theme].volume + ap.comStage_[stage].volume) / 2;
+			ap.comicList_.AddElement(com);
+			ap.player.createType_ = 0;
+			ap.player.createStep_ = 0;
+			ap.player.actionState[1] = 0;
+			return com;
+		}
+
+		private void DrawWork(Graphics g)
+		{
+			if (winExeNum_ < 3)
+			{
+				int road = ap_.player.myRoad_;
+				DrawList(g, workTitle_[winExeNum_], Array.ConvertAll(winIdx_, i => winExeNum_ == 0 ? ap_.comSetting_[road].settingName[i]
+					: winExeNum_ == 1 ? ap_.comTheme_[i].name : ap_.comStage_[i].name));
+				return;
+			}
+			DrawExDialog(g, workTitle_[3], new string[] {
+				ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[1]] + "・" + ap_.comTheme_[winFocus_[2]].name + "・" + ap_.comStage_[winFocus_[3]].name,
+				"知识 ◀" + winFocus_[4] + "▶  最多" + ap_.player.stateList[14] }, "开始");
+			AddTouchListEx(2, 0, 0, 0, 0, 0, null);
 		}
 
 		/** ランキング画面. */
