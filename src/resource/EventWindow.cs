@@ -1245,8 +1245,8 @@ namespace resource
 
 		/**
 		 * 読者ランキング of the received chapter (by the grade the publisher's judgment gives it), shown
-		 * with its fee (fee unit × grade); a top rank raises the print run and the fee unit, and the
-		 * offer's chapter count brings the merchandising offer.
+		 * with its fee (fee unit × grade, growing with the print run from 30万部); a top rank raises the
+		 * print run, and the offer's chapter count brings the merchandising offer.
 		 */
 		private void ChapterRank(Comic com, Publisher pub)
 		{
@@ -1254,15 +1254,15 @@ namespace resource
 			int rank = rankTop_[g - 1] + AppData.Random(rankWidth_[g - 1]);
 			com.rankHistory.AddElement(new int[] { rank });
 			List<EventWindow> next = new List<EventWindow>();
-			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + pub.payDef_ * g + "万円入手", "\n", -1, -1);
-			fee.eventPayPrice_ = pub.payDef_ * g;
-			ap_.eventAfterAddMoney_ += pub.payDef_ * g;
+			int pay = pub.payDef_ * g * pub.circulation_ / 30;
+			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + pay + "万円入手", "\n", -1, -1);
+			fee.eventPayPrice_ = pay;
+			ap_.eventAfterAddMoney_ += pay;
 			next.Add(fee);
 			if (rank <= 3)
 			{
 				int old = pub.circulation_;
 				pub.circulation_ += (4 - rank) * 5;
-				pub.payDef_ += Math.Max(1, pub.payDef_ / 10);
 				next.Add(CreateCirculation(-1, pub, new int[] { old, pub.circulation_ }));
 			}
 			if (com.rankHistory.Size() == COMMODITY_SERIAL_NUM)

@@ -72,15 +72,7 @@ namespace script
 			if (pub.nominatFlag_ == 2 && TermAnalysis(ap.subEvent, pub.winnigTerm_, pub.winnigTermStr_, com, pub))
 			{
 				pub.getTrophyFlag_[2] = 0;
-				int index = pub.ID * 3 + 2;
-				p.openTrophy_[index] = 0;
-				Trophy t = ap.trophyList_[index];
-				t.getYear_ = p.stateList[2];
-				t.getMonth_ = p.stateList[3];
-				t.getDate_ = p.stateList[4];
-				t.getCompany_ = pub.ID;
 				ap.subEvent.AddElement(EventWindow.CreateWinning(-1, true, com, pub));
-				ap.subEvent.AddElement(EventWindow.CreateTrophy(-1, index));
 			}
 			else if (pub.nominatFlag_ == 2)
 			{
