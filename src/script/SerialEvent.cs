@@ -6,7 +6,7 @@ namespace script
 {
 	/// <summary>
 	/// A scripted event: the windows it shows in turn (the front one is active); also the serial
-	/// award's terms and its yearly round.
+	/// award's terms and its round (nomination and announcement every two months).
 	/// </summary>
 	public class SerialEvent
 	{
