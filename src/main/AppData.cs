@@ -156,7 +156,7 @@ namespace main
 		public ComicData[] comTheme_ = ComicData.CreateList(false);
 		public ComicData[] comStage_ = ComicData.CreateList(true);
 		public PlanData[] planData_ = PlanData.CreateList();
-		public KnowEffect[] knowEffect_;
+		public KnowEffect[] knowEffect_ = KnowEffect.CreateTable();
 		public Trophy[] trophyList_ = Trophy.CreateTable();
 		public RankData[] rankData_ = RankData.CreateTable();
 		public AssistantData[] assiData_ = AssistantData.CreateTable();
@@ -299,10 +299,11 @@ namespace main
 			return rx <= px && px < rx + rw && ry <= py && py < ry + rh;
 		}
 
-		/// <summary>Sets every entry of the array to value.</summary>
+		/// <summary>Puts value at the start of the array and moves the others one on (the last drops out).</summary>
 		public static void IntArrayStartSetData(int[] array, int value)
 		{
-			Array.Fill(array, value);
+			Array.Copy(array, 0, array, 1, array.Length - 1);
+			array[0] = value;
 		}
 
 		/// <summary>The image set of the current house's floors and furniture.</summary>

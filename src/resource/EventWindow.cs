@@ -824,6 +824,7 @@ namespace resource
 		public const int TYPE_CALL_MENU = 8;
 		public const int TYPE_DEBUG = 9;
 		public const int TYPE_NET_RANK = 10;
+		public const int TYPE_COMMODITY = 83;
 		public const int TYPE_ASSISTANT = 85;
 		public const int TYPE_WORK = 11;
 		public const int TYPE_PROBLEM = 12;
@@ -903,6 +904,12 @@ namespace resource
 		private static readonly int[] bringingTime_ = { 62, 40, 20, 30 };
 		private static readonly string[] problemStr_ = { "完成漫画", "积累经验", "增加粉丝", "积攒金钱", "单行本销量", "获得奖杯" };
 		private static readonly int[] problemGoal_ = { 1, 50, 10, 100, 10000, 1 };
+		// Serial: days per chapter, reader-rank bands by judgment grade 1..4, the merchandising offer.
+		private const int SERIAL_DEAD_LINE = 7;
+		private static readonly int[] rankTop_ = { 15, 9, 4, 1 };
+		private static readonly int[] rankWidth_ = { 6, 6, 5, 3 };
+		private const int COMMODITY_SERIAL_NUM = 5;
+		private static readonly string[] commodityStr_ = { "周边商品", "动画化", "游戏化", "电视剧化" };
 		// The Graphics of the draw in progress and the window drawing; the areas it registers are its own.
 		private static Graphics touchG_;
 		private static EventWindow touchOwner_;
@@ -1016,6 +1023,7 @@ namespace resource
 				case TYPE_SERIAL_EVENT: return ProSerialEvent();
 				case TYPE_WORK: return ProWork();
 				case TYPE_DEBUG_HUMAN_ANIME: return ProDebugHumanAnime();
+				case TYPE_COMMODITY: return ProCommodity();
 				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: return ProAssistant();
 			}
 			return ProInfo();
@@ -1059,6 +1067,7 @@ namespace resource
 					if (seEvent_.scrWindow_.Size() > 0) ((EventWindow)seEvent_.scrWindow_.FirstElement()).Draw(g);
 					break;
 				case TYPE_DEBUG_HUMAN_ANIME: DrawDebugHumanAnime(g); break;
+				case TYPE_COMMODITY: DrawCommodityDialog(g, winText_, winFocus_[0], eventPayPrice_, winX_); break;
 				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: DrawAssistant(g); break;
 				case TYPE_WORK: DrawWork(g); break;
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
@@ -1201,19 +1210,116 @@ namespace resource
 			return true;
 		}
 
-		/** 次の話の開始: the serial comic is drawn again as its next chapter, due in a week. */
+		/**
+		 * 次の話の開始: the received chapter gets its reader rank; then the serial ends after its final
+		 * chapter, or the next chapter starts (knowledge effect, drawing again, weekly deadline).
+		 */
 		private void StartNextChapter()
 		{
 			Player p = ap_.player;
 			Comic com = ap_.GetComic(p.serialIndex_);
+			Publisher pub = ap_.publishData_[p.myRoad_][p.requestIndex_];
+			// After a skipped issue the chapter already has its rank.
+			if (com.rankHistory.Size() < com.serialNum_)
+			{
+				ChapterRank(com, pub);
+			}
+			if (com.serialState_ == 2)
+			{
+				com.comicState_ = 14;
+				p.serialIndex_ = int.MinValue;
+				p.createType_ = 0;
+				p.requestState_[p.requestIndex_] = 0;
+				pub.deadLine_ = 0;
+				return;
+			}
+			int eff = KnowEffectOf(com);
+			int[] h = com.knowEffectHistory_;
+			Array.Copy(h, 1, h, 0, h.Length - 1);
+			h[h.Length - 1] = eff;
 			com.serialNum_++;
-			com.createEndFlag_ = 1;
+			for (int i = 0; i < com.param_.Length; i++)
+			{
+				com.param_[i] = eff == int.MinValue ? 0 : ap_.knowEffect_[eff].addParam_[i];
+			}
+			com.serialState_ = com.serialNum_ == pub.maxSerialNum_ ? 2 : 0;
 			com.createNowPeriod_ = 0;
+			com.createEndFlag_ = 1;
 			com.coledRate_ = 0;
 			p.createType_ = 2;
-			Publisher pub = ap_.publishData_[p.myRoad_][p.requestIndex_];
-			pub.deadLine_ = 7;
+			p.actionState[1] = 0;
+			pub.deadLine_ = SERIAL_DEAD_LINE;
 			pub.deadLinePlus_ = 0;
+		}
+
+		/** The first knowledge effect that applies to the comic's new chapter, or int.MinValue. */
+		private static int KnowEffectOf(Comic com)
+		{
+			KnowEffect[] list = AppData.GetInstance().knowEffect_;
+			for (int j = 0; j < list.Length; j++)
+			{
+				if (list[j].CheckExEffect(com))
+				{
+					return j;
+				}
+			}
+			return int.MinValue;
+		}
+
+		/**
+		 * 読者ランキング of the received chapter (by the grade the publisher's judgment gives it), shown
+		 * with its fee (fee unit × grade, growing with the print run from 30万部); a top rank raises the
+		 * print run, and the offer's chapter count brings the merchandising offer.
+		 */
+		private void ChapterRank(Comic com, Publisher pub)
+		{
+			int g = AppData.Clamp(pub.GetPointJudgment(4, pub.ColComicPoint(com, false), com)[0], 1, 4);
+			int rank = rankTop_[g - 1] + AppData.Random(rankWidth_[g - 1]);
+			com.rankHistory.AddElement(new int[] { rank });
+			List<EventWindow> next = new List<EventWindow>();
+			int pay = pub.payDef_ * g * pub.circulation_ / 30;
+			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + pay + "万円入手", "\n", -1, -1);
+			fee.eventPayPrice_ = pay;
+			ap_.eventAfterAddMoney_ += pay;
+			next.Add(fee);
+			if (rank <= 3)
+			{
+				int old = pub.circulation_;
+				pub.circulation_ += (4 - rank) * 5;
+				next.Add(CreateCirculation(-1, pub, new int[] { old, pub.circulation_ }));
+			}
+			if (com.rankHistory.Size() == COMMODITY_SERIAL_NUM)
+			{
+				next.Add(CreateCommodity(-1, com));
+			}
+			for (int i = next.Count - 1; i >= 0; i--)
+			{
+				ap_.subEvent.InsertElementAt(next[i], 0);
+			}
+		}
+
+		/** 商品化: a merchandising offer; accepting pays its fee (credited when the queue is done). */
+		public static EventWindow CreateCommodity(int after, Comic com)
+		{
+			int kind = AppData.Random(commodityStr_.Length);
+			EventWindow e = new EventWindow(TYPE_COMMODITY, after, 11 + kind);
+			e.winText_ = new string[] { "「" + com.name_ + "」的", commodityStr_[kind] + "企划来了！" };
+			e.eventPayPrice_ = (int)Math.Min(9999, 100 + com.comicSaleAllNum_ / 1000);
+			return e;
+		}
+
+		private bool ProCommodity()
+		{
+			winFocus_[0] = FocusPro(winFocus_[0], 2, 0);
+			if (!CanvasEx.GetKeyD(gc_, VPad.BD))
+			{
+				return false;
+			}
+			if (winFocus_[0] == 0)
+			{
+				ap_.eventAfterAddMoney_ += eventPayPrice_;
+			}
+			return true;
 		}
 
 		private void DrawInfo(Graphics g)
@@ -1391,10 +1497,11 @@ namespace resource
 			return e;
 		}
 
-		/** 知識効果の発動; the next chapter starts after it. */
+		/** 知識効果の発動 for the next chapter; the chapter starts after it. */
 		public static EventWindow CreateKnowEvent(int after, Comic com)
 		{
-			return Info(TYPE_KNOW_EVENT, after, "知识效果", "「" + com.name_ + "」", "知识发挥了效果！");
+			KnowEffect k = AppData.GetInstance().knowEffect_[KnowEffectOf(com)];
+			return Info(TYPE_KNOW_EVENT, after, "知识效果", "「" + com.name_ + "」", "「" + k.name_ + "」发挥了效果！", "下一话的起点提升了。");
 		}
 
 		/** 次の話の開始. */
@@ -1402,7 +1509,11 @@ namespace resource
 		{
 			AppData ap = AppData.GetInstance();
 			Comic com = ap.GetComic(ap.player.serialIndex_);
-			return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "第" + (com.serialNum_ + 1) + "话开始创作！");
+			if (com.serialState_ == 2)
+			{
+				return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "连载完结了！");
+			}
+			return Info(TYPE_NEXT_SERIAL, after, "连载", "「" + com.name_ + "」", "第" + (com.serialNum_ + 1) + "话开始创作！", "截稿日是" + SERIAL_DEAD_LINE + "天后。");
 		}
 
 		/** 漫画パラメータの説明. */
@@ -1634,7 +1745,7 @@ namespace resource
 		}
 
 		/**
-		 * 課題: each task's counter (problemList[i][0]) follows its source in the game; reaching
+		 * 課題, once a day: each task's counter (problemList[i][0]) follows its source in the game; reaching
 		 * its goal (doubling with each step done, [i][1]; step n earns 10·n) earns points into the
 		 * last play-point entry, shown with the task's window and the points popping up.
 		 */
@@ -1751,7 +1862,7 @@ namespace resource
 				case CALL_MENU_REST: ap_.GetPlayerHuman().SetRestDown(true); break;
 				case CALL_MENU_PRIZE:
 					Comic com = ap_.GetComic(ap_.player.serialIndex_);
-					next = CreateAwardRace(-1, ap_.publishData_[ap_.player.myRoad_][com.publisherIndex_], com);
+					next = CreateAwardRace(-1, ap_.publishData_[ap_.player.myRoad_][ap_.player.requestIndex_], com);
 					break;
 				case CALL_MENU_NETRANK: next = CreateNetRank(-1); break;
 				case CALL_MENU_DEBUG: next = new EventWindow(TYPE_DEBUG, -1, 0); break;

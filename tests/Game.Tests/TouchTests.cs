@@ -17,7 +17,7 @@ namespace Game.Tests
 			ap.subEvent.AddElement(d);
 			TestGame.Frames(1);
 			Canvas.GetInstance().Tap(160, 155);
-			TestGame.Frames(1);
+			TestGame.Frames(2);
 			Assert.Equal(0, ap.subEvent.Size());
 			Assert.Equal(1, d.dialogPushState);
 		}
