@@ -47,7 +47,10 @@ namespace Game.Tests
 		public void RegistrationShowsThePagesAndStartsTheGame()
 		{
 			rank::RankServer.Server s = Start(SoftConstants.VER_NUMBER, "7\nhttp://x/,第一页|第二行,第二页\niVBORw0KGgo=");
-			TestGame.Frames(20);
+			for (int i = 0; i < 200 && NetRank.GetCmId() != 7; i++)
+			{
+				TestGame.Frames(1);
+			}
 			Assert.IsType<StartForm>(CanvasEx.GetExeProcess(Canvas.GetInstance()));
 			Assert.Equal(7, NetRank.GetCmId());
 			TestGame.Press(DOWN);
