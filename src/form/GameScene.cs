@@ -848,7 +848,7 @@ namespace form
 			{
 				MoveInit(ap_.player.stateList[11]);
 			}
-			reportVal_ = EventWindow.CheckReport(null);
+			reportVal_ = new int[] { ap_.player.stateList[20], ap_.player.stateList[14] };
 		}
 
 		/** 部屋の構築: the house of layout roomSet; an empty house also gets the player's character. */
@@ -1021,7 +1021,7 @@ namespace form
 		/**
 		 * 編集者の訪問: with no request open, the first publisher whose visit wait is over brings a
 		 * serial request (confidence 3 or more, no serial running) or a one-shot request
-		 * (confidence 1 or more), unless that kind is refused automatically.
+		 * (confidence 1 to 3), unless that kind is refused automatically; above 3 it waits for a serial.
 		 */
 		private void PublisherVisit(Publisher[] pubs)
 		{
@@ -1034,8 +1034,8 @@ namespace form
 			{
 				Publisher pub = pubs[i];
 				int state = pub.confidence_ >= 3 && pub.serialAutoDenial_ != 0 && p.serialIndex_ == int.MinValue ? 2
-					: (pub.confidence_ >= 1 && pub.readOneAutoDenial_ != 0 ? 1 : 0);
-				if (pub.confidence_ == 0 || pub.visitWait_ > 0)
+					: (pub.confidence_ >= 1 && pub.confidence_ <= 3 && pub.readOneAutoDenial_ != 0 ? 1 : 0);
+				if (pub.confidence_ == 0 || pub.visitWait_ > 0 || pub.confidence_ > 3 && p.serialIndex_ != int.MinValue)
 				{
 					continue;
 				}

@@ -1146,9 +1146,16 @@ namespace resource
 			AddTouchList(mode, x + GraphicsEx.getDrawOffsetPosX(), y + GraphicsEx.getDrawOffsetPosY(), w, h, value, opt);
 		}
 
-		/** Registers a touch area in screen coordinates; a value without kind bits gets the mode as its kind. */
+		/**
+		 * Registers a touch area in screen coordinates; a value without kind bits gets the mode as its kind.
+		 * While a window's dialog is open only the dialog's areas are registered.
+		 */
 		public static void AddTouchList(int mode, int x, int y, int w, int h, int value, TouchOption opt)
 		{
+			if (touchOwner_?.dialog_ != null)
+			{
+				return;
+			}
 			value = (value >> 16) == 0 ? value | mode << 16 : value;
 			GameView.AddTouch(touchG_, mode, x, y, w, h, value, opt);
 			touchOwner_?.touchValue_.Add(value);
@@ -1594,11 +1601,12 @@ namespace resource
 			return true;
 		}
 
-		/** 原稿完成: contribute it to a magazine (state 2) or keep it in stock (state 4). */
+		/** 原稿完成: the comic is in stock (state 4) from now on; contributing it to a magazine makes it state 2. */
 		public static EventWindow CreateWritingCompleteWindow(int after, Comic com)
 		{
 			EventWindow e = new EventWindow(TYPE_WRITING_COMPLETE, after, 0);
 			e.winCom_ = com ?? (Comic)e.ap_.comicList_.LastElement();
+			e.winCom_.comicState_ = 4;
 			e.dialog_ = CreateDialogWindow(-1, "「" + e.winCom_.name_ + "」完成了！\n要投稿给杂志吗？", 1);
 			return e;
 		}
@@ -1611,7 +1619,6 @@ namespace resource
 				{
 					if (dialog_.dialogPushState != 0)
 					{
-						winCom_.comicState_ = 4;
 						return true;
 					}
 					dialog_ = null;
@@ -1620,11 +1627,7 @@ namespace resource
 			}
 			// Back from the magazine list keeps the comic in stock.
 			int i = ProList(ap_.publishData_[ap_.player.myRoad_].Length);
-			if (i == -2)
-			{
-				winCom_.comicState_ = 4;
-			}
-			else if (i >= 0)
+			if (i >= 0)
 			{
 				Contribute(winCom_, i, 2);
 			}

@@ -17,6 +17,14 @@ namespace Game.Tests
 			return ap;
 		}
 
+		/// <summary>Runs the game over the next midnight.</summary>
+		private static void PassMidnight(AppData ap)
+		{
+			ap.player.stateList[5] = 23;
+			ap.player.stateList[6] = 59;
+			TestGame.Frames(4);
+		}
+
 		private static List<int> Types(AppData ap)
 		{
 			List<int> type = new List<int>();
@@ -59,11 +67,39 @@ namespace Game.Tests
 				p.confidence_ = p == pub ? 1 : 0;
 				p.visitWait_ = 0;
 			}
-			ap.player.stateList[5] = 23;
-			ap.player.stateList[6] = 59;
-			TestGame.Frames(4);
+			PassMidnight(ap);
 			Assert.Equal(int.MinValue, ap.player.requestIndex_);
 			Assert.Contains(EventWindow.TYPE_POPUP, Types(ap));
+		}
+
+		[Fact]
+		public void EditorAboveConfidenceThreeBringsNoOneShotDuringASerial()
+		{
+			AppData ap = Start();
+			foreach (Publisher p in ap.publishData_[ap.player.myRoad_])
+			{
+				p.confidence_ = 0;
+			}
+			ap.publishData_[ap.player.myRoad_][0].confidence_ = 4;
+			ap.publishData_[ap.player.myRoad_][0].visitWait_ = 0;
+			Comic com = new Comic { name_ = "连载", createID_ = 7, comicState_ = 5 };
+			ap.comicList_.AddElement(com);
+			ap.player.serialIndex_ = com.createID_;
+			PassMidnight(ap);
+			Assert.Equal(int.MinValue, ap.player.requestIndex_);
+			Assert.DoesNotContain(EventWindow.TYPE_POPUP, Types(ap));
+		}
+
+		[Fact]
+		public void ReportAfterAReloadShowsTheWholeRiseOfTheCapacity()
+		{
+			AppData ap = Start();
+			ap.player.stateList[13] = 20;
+			kairo.unity.ui.Canvas.GetInstance().SetForm(new form.GameScene());
+			PassMidnight(ap);
+			EventWindow report = (EventWindow)ap.subEvent.FirstElement();
+			Assert.Equal(EventWindow.TYPE_GENERAL_REPORT, report.GetWindowType());
+			Assert.Equal(new[] { 1, 3 }, typeof(EventWindow).GetField("generalReportVal_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(report));
 		}
 
 		[Fact]
@@ -71,10 +107,8 @@ namespace Game.Tests
 		{
 			AppData ap = Start();
 			ap.player.stateList[13] += 100;
-			ap.player.stateList[5] = 23;
-			ap.player.stateList[6] = 59;
 			int points = ap.player.netRank_[ap.player.netRank_.Length - 1];
-			TestGame.Frames(4);
+			PassMidnight(ap);
 			List<int> type = Types(ap);
 			Assert.Contains(EventWindow.TYPE_GENERAL_REPORT, type);
 			Assert.Contains(EventWindow.TYPE_PROBLEM, type);

@@ -38,7 +38,7 @@ namespace Game.Tests
 		{
 			Comic com = EventWindow.StartComic(0, theme, stage, 0);
 			com.createNowPeriod_ = com.createEndPeriod_ - 1;
-			RunUntil(() => com.comicState_ == 4);
+			RunUntil(() => com.comicState_ == 4 && Ap.subEvent.Size() == 0);
 			return com;
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using java.io;
 using main;
@@ -53,6 +54,25 @@ namespace Game.Tests
 			Assert.Equal(ap.human_.Size(), ld.human_.Size());
 			Assert.Equal(Bytes(ap.GetPlayerHuman()), Bytes(ld.GetPlayerHuman()));
 			Assert.Equal(ap.GetRoomAllObj().Size(), ld.GetRoomAllObj().Size());
+		}
+
+		[Fact]
+		public void ComicFinishedUnderItsCompletionWindowIsInStockAfterReload()
+		{
+			TestGame.NewGame();
+			UseDir();
+			AppData ap = AppData.GetInstance();
+			Comic com = EventWindow.StartComic(0, 0, 0, 0);
+			com.createNowPeriod_ = com.createEndPeriod_ - 1;
+			for (int i = 0; i < 20000 && com.createEndFlag_ != 0; i++)
+			{
+				TestGame.Press(ap.subEvent.Size() > 0 ? mySystem.ui.VPad.BD : 0);
+			}
+			Assert.Contains(EventWindow.TYPE_WRITING_COMPLETE, Enumerable.Range(0, ap.subEvent.Size()).Select(i => ((EventWindow)ap.subEvent.ElementAt(i)).GetWindowType()));
+			ap.SaveData();
+			AppData ld = Restart();
+			ld.LoadSaveData(true);
+			Assert.Equal(4, ((Comic)ld.comicList_.LastElement()).comicState_);
 		}
 
 		[Fact]

@@ -21,5 +21,26 @@ namespace Game.Tests
 			Assert.Equal(0, ap.subEvent.Size());
 			Assert.Equal(1, d.dialogPushState);
 		}
+
+		[Fact]
+		public void TapBesideTheDismissalDialogFindsNoArea()
+		{
+			TestGame.NewGame();
+			AppData ap = AppData.GetInstance();
+			Assert.Null(script.AssistantData.Hire(0));
+			AssistantTests.Menu(3);
+			while (ap.subEvent.Size() > 1)
+			{
+				TestGame.Press(mySystem.ui.VPad.BD);	// the discovery page
+			}
+			TestGame.Press(mySystem.ui.VPad.BU);
+			TestGame.Press(mySystem.ui.VPad.BD);	// 助手的情报
+			TestGame.Press(mySystem.ui.VPad.BD);	// 解雇
+			Assert.NotNull(((EventWindow)ap.subEvent.FirstElement()).dialog_);
+			// The page's own 解雇 button lies under the dialog.
+			Canvas.GetInstance().Tap(120, 200);
+			TestGame.Frames(2);
+			Assert.Single(script.AssistantData.List(1));
+		}
 	}
 }
