@@ -3906,6 +3906,10 @@ namespace objects
 			{
 				for (int j = 0; j < this.ap_.room_[i].Length; j++)
 				{
+					if (this.ap_.room_[i][j] == null)
+					{
+						continue;
+					}
 					int attribute_ = (int)this.ap_.room_[i][j].attribute_;
 					if (attribute_ == roomType || (attribute_ == 7 && (roomType == 2 || roomType == 3)))
 					{

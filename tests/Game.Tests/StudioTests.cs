@@ -28,5 +28,16 @@ namespace Game.Tests
 			Assert.True(slept);
 			Assert.True(ap.player.CheckSleepTime());
 		}
+
+		/// <summary>An empty (null) slot of the room grid is passed over when the walk to the bed is set.</summary>
+		[Fact]
+		public void WalkPointSkipsAnEmptySlotOfTheGrid()
+		{
+			TestGame.NewGame();
+			AppData ap = AppData.GetInstance();
+			Room bedroom = ap.GetRoom(2);
+			ap.room_[1][1] = null;
+			Assert.Same(bedroom, ap.GetPlayerHuman().SetWalkPoint(2, 1));
+		}
 	}
 }
