@@ -494,12 +494,13 @@ namespace resource
          {
             int w = EventWindow.DISP_WINDOW_WITDH;
             int h = 218;
-            // Centres a window of this size on the 240x240 screen; the offset is left in place for
-            // the number draw that follows.
+            // Centres a window of this size on the 240x240 screen; the offset holds for the number
+            // draw that follows and is reset after it.
             int[] pos = GraphicsEx.GetAnchorPos(w, h, 0, 0, 240, 240, 2);
             GraphicsEx.SetOffsetPos(pos[0], pos[1]);
 
             AppData.DrawNumImage(g, ap_.commonImg.GetImg(1), "" + problemTransPoint_, 218, 29 - problemTransCount_, 1, 80, 8, 12, 0, 4);
+            GraphicsEx.SetOffsetPos(0, 0);
          }
 
         /// <summary>

@@ -1073,7 +1073,7 @@ namespace resource
 				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
-			// Some draws (DrawProblemTrans) leave the global offset set.
+			// Draws through AppData.DrawWindow leave the global offset at the window's origin.
 			GraphicsEx.SetOffsetPos(0, 0);
 			touchOwner_ = owner;
 		}
