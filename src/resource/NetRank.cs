@@ -227,8 +227,8 @@ namespace resource
 			}
 
 			/// <summary>
-			/// Returns true only when the promotional pages are left. Every other path returns
-			/// false, including the error path after its dialog.
+			/// Returns true when the promotional pages are left or there are none to show. Every
+			/// other path returns false, including the error path after its dialog.
 			/// </summary>
 			public bool Update()
 			{
@@ -300,10 +300,16 @@ namespace resource
 									cmPageMax_++;
 								}
 							}
+							// Entries with no text give no pages to show, so registration finishes too.
+							if( cmPageMax_ == 0 ){
+								Finish();
+								return true;
+							}
 							// Clearing regist_ makes this parse run once, even though state_ stays
 							// FINISH until it is set to CM just below.
 							regist_ = null;
 							cmPage_ = 0;
+							cmImage_ = ImageManager.LoadImage( cmImageData_[ cmPageTable_[ cmPage_ ] ] );
 							state_ = STATE_CM;
 						}
 					}
@@ -528,15 +534,15 @@ namespace resource
 
 				AppData systemData = AppData.GetInstance();
 
-				systemData.UpdateHighPlayPoint();
-				systemData.SetLookHighscore(modeSelectFocus_, systemData.GetLocalHighscore(modeSelectFocus_));
-				systemData.SaveSettingData();
-
 				modeSelectFocus_ = 0;
 				if(systemData.player != null)
 				{
 					modeSelectFocus_ = systemData.player.myRoad_;
 				}
+
+				systemData.UpdateHighPlayPoint();
+				systemData.SetLookHighscore(modeSelectFocus_, systemData.GetLocalHighscore(modeSelectFocus_));
+				systemData.SaveSettingData();
 			}
 
 			public bool Update()
@@ -733,7 +739,7 @@ namespace resource
 
 			/// <summary>
 			/// Runs on the game loop after a request ends. A nonzero error code skips all parsing.
-			/// Code -1 builds an error dialog, and any other code sets the network error state.
+			/// Code -1 shows an error dialog, and any other code sets the network error state.
 			/// </summary>
 			public void Connected()
 			{
@@ -744,6 +750,7 @@ namespace resource
 						Dialog dialog = new Dialog(3, "ｴﾗｰ");
 						string screen = MyConnection.GetHttpErrorText();
 						dialog.SetText(screen);
+						dialog.Show();
 					}else{
 						errState = ERR_STATE_NETWROK_ERR;
 					}
@@ -843,8 +850,8 @@ namespace resource
 						// Each touch area sends TOUCH_TYPE_KEY with a bit number. 16 and 18 become
 						// KeyClick(1 << 16) and KeyClick(1 << 18), the same bits as KEY_LEFT and
 						// KEY_RIGHT.
-						surface.GameView.AddTouch( g, 1, line_offset,line_offset, 120,64, TOUCH_TYPE_KEY | 16, TouchOption.Create().Margin(0, 0, 15, 0) );
-						surface.GameView.AddTouch( g, 1, line_offset+120,line_offset, 120,64, TOUCH_TYPE_KEY | 18, TouchOption.Create().Margin(0, 0, 15, 0) );
+						surface.GameView.AddTouch( g, 1, app_offset,line_offset, 120,64, TOUCH_TYPE_KEY | 16, TouchOption.Create().Margin(0, 0, 15, 0) );
+						surface.GameView.AddTouch( g, 1, app_offset+120,line_offset, 120,64, TOUCH_TYPE_KEY | 18, TouchOption.Create().Margin(0, 0, 15, 0) );
 					}
 					GraphicsEx.SetOffsetPos(0, 0);
 
@@ -916,7 +923,10 @@ namespace resource
 						GraphicsEx.DrawStringEx(g, "通信中", 102, 166+gy_+12);
 					}
 
-					Human.DrawHuman(g, 0, AppData.GetInstance().player.headID_, AppData.GetInstance().player.bodyID_, 10, 189);
+					if(AppData.GetInstance().player != null)
+					{
+						Human.DrawHuman(g, 0, AppData.GetInstance().player.headID_, AppData.GetInstance().player.bodyID_, 10, 189);
+					}
 					Human.DrawHuman(g, 2, 8, 5, 202, 189);
 				}
 				else if(state_ == STATE_HIGH_SCORE_INFO)

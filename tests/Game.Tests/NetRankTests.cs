@@ -2,6 +2,7 @@ extern alias rank;
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using kairo.unity.ui;
 using main;
@@ -51,8 +52,11 @@ namespace Game.Tests
 			{
 				TestGame.Frames(1);
 			}
-			Assert.IsType<StartForm>(CanvasEx.GetExeProcess(Canvas.GetInstance()));
+			StartForm start = Assert.IsType<StartForm>(CanvasEx.GetExeProcess(Canvas.GetInstance()));
 			Assert.Equal(7, NetRank.GetCmId());
+			// The first page shows its entry's picture.
+			object regist = typeof(StartForm).GetField("regist_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(start);
+			Assert.NotNull(regist.GetType().GetField("cmImage_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(regist));
 			TestGame.Press(DOWN);
 			TestGame.Press(SELECT);
 			Assert.True(InGame());
@@ -66,6 +70,10 @@ namespace Game.Tests
 			rank::RankServer.Server s = Start(SoftConstants.VER_NUMBER, null);
 			Assert.True(InGame());
 			Assert.Equal(8, AppData.GetInstance().systemSettingInfo_[6]);
+			s.Stop();
+			// A page-set id with no entries builds no pages either.
+			s = Start(SoftConstants.VER_NUMBER, "7");
+			Assert.True(InGame());
 			s.Stop();
 		}
 
