@@ -1,4 +1,4 @@
-// Stands in for the ranking server (DESIGN §9): HTTP on 127.0.0.1 only; answers the game's CGIs and keeps
+// Stands in for the ranking server: HTTP on 127.0.0.1 only; answers the game's CGIs and keeps
 // the scores it is sent in memory.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the engine's canvas and update loop (DESIGN §3): reads input lines from stdin, runs frames, prints the screen.
+// Stands in for the engine's canvas and update loop: reads input lines from stdin, runs frames, prints the screen.
 using System;
 using System.Text;
 using kairo.unity.surface;

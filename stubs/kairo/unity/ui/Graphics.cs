@@ -64,7 +64,7 @@ namespace kairo.unity.ui
 
 		public void PopMatrix() { matrix_.Pop(); }
 
-		// Shapes are not printed (DESIGN §3).
+		// Shapes are not printed.
 		public void DrawLine(int x1, int y1, int x2, int y2) { }
 
 		public void DrawRect(int x, int y, int w, int h) { }
