@@ -1064,7 +1064,7 @@ namespace objects
 		/// </summary>
 		public void ForwardClockProcess()
 		{
-			bool flag = this.ap_.player.CheckSleepTime();
+			bool isSleepTime = this.ap_.player.CheckSleepTime();
 			// Assistants leave while the player is hospitalised (actionState[3] == 0) or when
 			// actionState[2] == 0.
 			if (this.defType_ == 1 && (this.ap_.player.actionState[3] == 0 || this.ap_.player.actionState[2] == 0))
@@ -1083,32 +1083,32 @@ namespace objects
 					if (this.ap_.player.physicalPoint_ < 20)
 					{
 						Vector vector = this.ap_.GetRoomAllObj();
-						RoomObject roomObject = null;
+						RoomObject recoveryItemObj = null;
 						for (int i = 0; i < vector.Size(); i++)
 						{
-							RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
-							if ((roomObject2.item_ != null) && (roomObject == null))
+							RoomObject roomObj = (RoomObject)vector.ElementAt(i);
+							if ((roomObj.item_ != null) && (recoveryItemObj == null))
 							{
-								foreach (int[] array2 in this.ap_.dataList_[roomObject2.item_.effectNum_])
+								foreach (int[] effect in this.ap_.dataList_[roomObj.item_.effectNum_])
 								{
-									if (array2[0] == 7)
+									if (effect[0] == 7)
 									{
-										roomObject = roomObject2;
+										recoveryItemObj = roomObj;
 										break;
 									}
 								}
 							}
 						}
-						if (roomObject == null)
+						if (recoveryItemObj == null)
 						{
-							RoomObject[] array3 = this.ap_.room_[0][0].obj_;
-							RoomObject roomObject3 = null;
+							RoomObject[] firstRoomObjs = this.ap_.room_[0][0].obj_;
+							RoomObject door = null;
 							// The door object found here is not used further in this branch.
-							for (int j = 0; j < array3.Length; j++)
+							for (int j = 0; j < firstRoomObjs.Length; j++)
 							{
-								if (array3[j].defType == 5)
+								if (firstRoomObjs[j].defType == 5)
 								{
-									roomObject3 = array3[j];
+									door = firstRoomObjs[j];
 								}
 							}
 							for (int k = 0; k < this.ap_.human_.Size(); k++)
@@ -1128,25 +1128,25 @@ namespace objects
 						}
 						else
 						{
-							int num = 0;
+							int useItemWindowCount = 0;
 							// Window type 33 is counted so the "use recovery item" prompt is
 							// queued only once, not on every tick.
 							for (int l = 0; l < this.ap_.subEvent.Size(); l++)
 							{
 								EventWindow eventWindow = (EventWindow)this.ap_.subEvent.ElementAt(l);
-								if (eventWindow.GetWindowType() == 33)
+								if (eventWindow.GetWindowType() == EventWindow.TYPE_USE_ITEM)
 								{
-									num++;
+									useItemWindowCount++;
 								}
 							}
-							if (num == 0)
+							if (useItemWindowCount == 0)
 							{
-								string[] text = new string[]
+								string[] talk = new string[]
 								{
 									"体力快没有了，\n要使用回复道具吗？"
 								};
-								this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, this.ap_.player.GetFullName(), text, string.Empty));
-								this.ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, roomObject, 1));
+								this.ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, this.ap_.player.GetFullName(), talk, string.Empty));
+								this.ap_.subEvent.AddElement(EventWindow.CreateUseItem(-1, recoveryItemObj, 1));
 							}
 						}
 						return;
@@ -1160,17 +1160,17 @@ namespace objects
 					this.moveWait_ = 10;
 					if (this.ap_.player.GetForwardHour() != 0)
 					{
-						int num2 = 6;
-						Vector vector2 = this.ap_.GetRoomAllObj();
-						for (int m = 0; m < vector2.Size(); m++)
+						int recovery = 6;
+						Vector vector = this.ap_.GetRoomAllObj();
+						for (int m = 0; m < vector.Size(); m++)
 						{
-							RoomObject roomObject4 = (RoomObject)vector2.ElementAt(m);
-							if ((roomObject4.defType == 4) && (this.ap_.objData_[roomObject4.defType][roomObject4.objType_].name.Equals("温泉")))
+							RoomObject roomObj = (RoomObject)vector.ElementAt(m);
+							if ((roomObj.defType == 4) && (this.ap_.objData_[roomObj.defType][roomObj.objType_].name.Equals("温泉")))
 							{
-								num2 = 12;
+								recovery = 12;
 							}
 						}
-						this.ap_.player.physicalPoint_ += num2;
+						this.ap_.player.physicalPoint_ += recovery;
 						int[] totalParam = this.ap_.player.GetTotalParam();
 						if (totalParam[0] * 10 < this.ap_.player.physicalPoint_)
 						{
@@ -1189,12 +1189,12 @@ namespace objects
 					return;
 				}
 			}
-			// num3 holds the previous program, so StateInit runs only on a change and in-progress
+			// previous holds the previous program, so StateInit runs only on a change and in-progress
 			// steps are not reset every tick.
-			int num3 = this.proExeNum_;
+			int previous = this.proExeNum_;
 			// The sleep time check overrides everything and clears both the sleep and rest
 			// requests.
-			if (flag)
+			if (isSleepTime)
 			{
 				this.proExeNum_ = 0;
 				this.sleepDown_ = false;
@@ -1220,11 +1220,11 @@ namespace objects
 					this.proExeNum_ = 1;
 				}
 			}
-			if (this.proExeNum_ != num3)
+			if (this.proExeNum_ != previous)
 			{
 				this.StateInit();
 			}
-			num3 = this.commonStep_;
+			previous = this.commonStep_;
 			// Exceptions from the programs are logged and swallowed so one bad tick does not stop
 			// the game loop.
 			try
@@ -1248,7 +1248,7 @@ namespace objects
 			}
 			// actionState only takes nextActionState when the program advanced a step during this
 			// tick.
-			if (this.commonStep_ != num3)
+			if (this.commonStep_ != previous)
 			{
 				this.actionState = this.nextActionState;
 				this.nextActionState = 0;
