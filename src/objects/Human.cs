@@ -1698,8 +1698,8 @@ namespace objects
 					this.assiGoingWorkFlag_ = 0;
 					if (CanvasEx.GetRandInt(this.gc_, 100) <= 30)
 					{
-						int[] array = new int[1];
-						this.SetBalloon(array[CanvasEx.GetRandInt(this.gc_, array.Length)]);
+						int[] balloonTypes = new int[1];
+						this.SetBalloon(balloonTypes[CanvasEx.GetRandInt(this.gc_, balloonTypes.Length)]);
 					}
 				}
 				this.ScrGoDesk(this.ap_.player.CheckMorning());
@@ -1747,7 +1747,7 @@ namespace objects
 				{
 					if (this.AssistantCreatePro())
 					{
-						bool flag = false;
+						bool advancePaper = false;
 						if (this.animState_ == 9 || this.animState_ == 11)
 						{
 							this.animCount.CountTypePassCountLoop(false, Human.animList[this.animState_].Length - 1);
@@ -1759,7 +1759,7 @@ namespace objects
 						// The desk paper animation advances once every 3 animation loops.
 						if (this.animCount.GetFlag() && this.animCount.GetPassCount() % 3 == 0)
 						{
-							flag = true;
+							advancePaper = true;
 						}
 						Vector vector = this.ap_.GetRoomAllObj();
 						for (int i = 0; i < vector.Size(); i++)
@@ -1771,7 +1771,7 @@ namespace objects
 								{
 									roomObject.writingPaperCount_ = 0;
 								}
-								if (flag)
+								if (advancePaper)
 								{
 									roomObject.writingPaperCount_ = (roomObject.writingPaperCount_ + 1) % 5;
 								}
@@ -1825,7 +1825,7 @@ namespace objects
 				}
 				if (this.defType_ == 0 && this.moveScrNum_ == 0)
 				{
-					bool flag2 = false;
+					bool advancePaper = false;
 					if (this.animState_ == 9 || this.animState_ == 11)
 					{
 						this.animCount.CountTypePassCountLoop(false, Human.animList[this.animState_].Length - 1);
@@ -1836,7 +1836,7 @@ namespace objects
 					}
 					if ((this.animState_ == 9 || this.animState_ == 11) && this.animCount.GetFlag() && this.animCount.GetPassCount() % 3 == 0)
 					{
-						flag2 = true;
+						advancePaper = true;
 					}
 					Vector vector2 = this.ap_.GetRoomAllObj();
 					for (int j = 0; j < vector2.Size(); j++)
@@ -1848,7 +1848,7 @@ namespace objects
 							{
 								roomObject2.writingPaperCount_ = 0;
 							}
-							if (flag2)
+							if (advancePaper)
 							{
 								roomObject2.writingPaperCount_ = (roomObject2.writingPaperCount_ + 1) % 5;
 							}
@@ -1865,47 +1865,47 @@ namespace objects
 						}
 						// Progress per hour is capped at 1/8 of the total, so a comic takes at
 						// least 8 hours. For example, endPeriod 400 caps speed at 50.
-						int num3 = 8;
-						if (comic.createEndPeriod_ / num3 < createSpeed)
+						int minHours = 8;
+						if (comic.createEndPeriod_ / minHours < createSpeed)
 						{
-							createSpeed = comic.createEndPeriod_ / num3;
+							createSpeed = comic.createEndPeriod_ / minHours;
 						}
 						comic.createNowPeriod_ += createSpeed;
-						int num4 = comic.createNowPeriod_;
-						int num5 = comic.createEndPeriod_;
+						int nowPeriod = comic.createNowPeriod_;
+						int endPeriod = comic.createEndPeriod_;
 						// Progress percentage. For example, 120 of 400 gives 30.
-						int num6 = num4 * 100 / num5;
-						if (10 <= num6 && this.ap_.CheckExeEvent(75))
+						int progress = nowPeriod * 100 / endPeriod;
+						if (10 <= progress && this.ap_.CheckExeEvent(75))
 						{
 							this.ap_.ExeFixedEvent(75);
 							this.ap_.subEvent.AddElement(EventWindow.CreateComicParamInfo(-1));
 							this.ap_.ExeFixedEvent(76);
 						}
-						int[] array = new int[]
+						int[] milestones = new int[]
 						{
 							30,
 							50,
 							70,
 							90
 						};
-						for (int k = 0; k < array.Length; k++)
+						for (int k = 0; k < milestones.Length; k++)
 						{
 							// planExeHistory_ slot 1 means "not yet run"; each 30/50/70/90% script
 							// runs once, and the slots are re-armed on completion.
-							if (array[k] <= num6 && comic.planExeHistory_[k] == 1)
+							if (milestones[k] <= progress && comic.planExeHistory_[k] == 1)
 							{
 								comic.planExeHistory_[k] = 0;
 								this.ap_.planData_[comic.planHistory_[k]].ExeScript(comic);
 							}
 						}
-						bool flag3 = true;
+						bool planWindowEnabled = true;
 						if (AppData.DEBUG_INFO)
 						{
-							flag3 = (AppData.debugFlag[32] == 1);
+							planWindowEnabled = (AppData.debugFlag[32] == 1);
 						}
 						// A serial at 10% or more opens the plan window once. It returns early so
 						// the rest of this hour waits until the plan is done.
-						if (this.ap_.player.createType_ == 2 && 10 <= num6 && comic.planStep_ == 0 && flag3)
+						if (this.ap_.player.createType_ == 2 && 10 <= progress && comic.planStep_ == 0 && planWindowEnabled)
 						{
 							comic.planStep_++;
 							if (comic.serialNum_ == 2)
@@ -1937,19 +1937,19 @@ namespace objects
 							this.ap_.subEvent.AddElement(EventWindow.CreatePlanWindow(-1, comic));
 							return;
 						}
-						int num8 = ComicData.combiList[comic.setting_[1]][comic.setting_[2]];
-						int[] array2 = comic.ColComicParam(num8);
-						if (array2 != null)
+						int combi = ComicData.combiList[comic.setting_[1]][comic.setting_[2]];
+						int[] paramGain = comic.ColComicParam(combi);
+						if (paramGain != null)
 						{
-							for (int l = 0; l < array2.Length; l++)
+							for (int l = 0; l < paramGain.Length; l++)
 							{
-								this.comicAddParamTmp_[l] += array2[l];
+								this.comicAddParamTmp_[l] += paramGain[l];
 							}
 						}
-						int num9 = this.ap_.player.createStep_;
+						int createStep = this.ap_.player.createStep_;
 						// createStep_ walks through 0→1→2→3→4 at 0/25/50/75%, so each milestone
 						// fires only once per comic.
-						if (0 <= num6 && num9 == 0)
+						if (0 <= progress && createStep == 0)
 						{
 							this.ap_.player.stateList[14] = 0;
 							Room room = this.ap_.GetRoom(3);
@@ -1963,7 +1963,7 @@ namespace objects
 							}
 							this.ap_.player.createStep_ = 1;
 						}
-						if (25 <= num6 && num9 == 1)
+						if (25 <= progress && createStep == 1)
 						{
 							this.ap_.player.createStep_ = 2;
 							if (this.ap_.comTheme_[comic.setting_[1]].Lv == 0 && this.ap_.comTheme_[comic.setting_[1]].createNum == 0)
@@ -1971,7 +1971,7 @@ namespace objects
 								this.ap_.subEvent.AddElement(EventWindow.CreateFirstStageTheme(-1, 2, comic.setting_[1]));
 							}
 						}
-						if (50 <= num6 && num9 == 2)
+						if (50 <= progress && createStep == 2)
 						{
 							this.ap_.player.createStep_ = 3;
 							if (this.ap_.comStage_[comic.setting_[2]].Lv == 0 && this.ap_.comStage_[comic.setting_[2]].createNum == 0)
@@ -1979,7 +1979,7 @@ namespace objects
 								this.ap_.subEvent.AddElement(EventWindow.CreateFirstStageTheme(-1, 1, comic.setting_[2]));
 							}
 						}
-						if (75 <= num6 && num9 == 3)
+						if (75 <= progress && createStep == 3)
 						{
 							this.ap_.player.createStep_ = 4;
 							if (this.ap_.player.createType_ != 2)
@@ -2048,17 +2048,17 @@ namespace objects
 									}
 									// 80% of the queued gain, with a floor of 100 when the result
 									// is below 100.
-									int num12 = this.comicAddParamTmp_[n] * 8 / 10;
-									if (num12 / 100 <= 0)
+									int gain = this.comicAddParamTmp_[n] * 8 / 10;
+									if (gain / 100 <= 0)
 									{
-										num12 = 100;
+										gain = 100;
 									}
-									this.comicAddParamObj_ = ObjectBase.CreateParamUpObj(type, num12, x2, y2, 11);
+									this.comicAddParamObj_ = ObjectBase.CreateParamUpObj(type, gain, x2, y2, 11);
 									this.comicAddParamTmp_[n] = 0;
-									int num13 = this.lotPointComment(type, num12);
-									if (num13 != -1)
+									int commentBalloon = this.lotPointComment(type, gain);
+									if (commentBalloon != -1)
 									{
-										this.SetBalloon(num13, 12, 0);
+										this.SetBalloon(commentBalloon, 12, 0);
 									}
 									break;
 								}
@@ -2069,17 +2069,17 @@ namespace objects
 						{
 							comic.createNowPeriod_ = comic.createEndPeriod_;
 						}
-						bool flag4 = true;
+						bool queueEmpty = true;
 						for (int num14 = 0; num14 < this.comicAddParamTmp_.Length; num14++)
 						{
 							if (this.comicAddParamTmp_[num14] != 0)
 							{
-								flag4 = false;
+								queueEmpty = false;
 							}
 						}
 						// Completion needs 100% progress, no queued or showing popups, and
 						// coledRate_ of at least 100.
-						if (this.comicAddParamObj_ == null && flag4 && 100 <= num6 && 100 <= comic.coledRate_)
+						if (this.comicAddParamObj_ == null && queueEmpty && 100 <= progress && 100 <= comic.coledRate_)
 						{
 							this.ap_.player.createSpeedBoost_[0] = 0;
 							this.ap_.player.createSpeedBoost_[1] = 0;
@@ -2091,36 +2091,36 @@ namespace objects
 							this.ap_.player.createStep_ = 0;
 							comic.ParamMoveReset();
 							comic.param_[4] = this.ap_.GetColPopular(comic);
-							int num16 = ComicData.combiList[comic.setting_[1]][comic.setting_[2]];
-							int num17 = 0;
-							if (num16 == 2)
+							int themeStageCombi = ComicData.combiList[comic.setting_[1]][comic.setting_[2]];
+							int bonusRate = 0;
+							if (themeStageCombi == 2)
 							{
-								num17 = 40;
+								bonusRate = 40;
 							}
-							if (num16 == 1)
+							if (themeStageCombi == 1)
 							{
-								num17 = 20;
+								bonusRate = 20;
 							}
-							if (num16 == -1)
+							if (themeStageCombi == -1)
 							{
-								num17 = -20;
+								bonusRate = -20;
 							}
-							if (num16 == -2)
+							if (themeStageCombi == -2)
 							{
-								num17 = -40;
+								bonusRate = -40;
 							}
 							// The affinity bonus scales popularity by ±20% or ±40%. For example,
 							// popularity 500 with combi 2 gives +200.
-							int num18 = comic.param_[4] * num17 / 100;
+							int popularBonus = comic.param_[4] * bonusRate / 100;
 							if (AppData.DEBUG_INFO)
 							{
 								Log.Info("完成时人气量=" + comic.param_[4], null);
 							}
 							if (AppData.DEBUG_INFO)
 							{
-								Log.Info("相性合算人气量=" + (comic.param_[4] + num18), null);
+								Log.Info("相性合算人气量=" + (comic.param_[4] + popularBonus), null);
 							}
-							comic.param_[4] += num18;
+							comic.param_[4] += popularBonus;
 							comic.planStep_ = 0;
 							if (AppData.DEBUG_INFO)
 							{
@@ -2144,82 +2144,82 @@ namespace objects
 									human.assiMode_ = 0;
 								}
 							}
-							ComicData comicData = this.ap_.comTheme_[comic.setting_[1]];
-							ComicData comicData2 = this.ap_.comStage_[comic.setting_[2]];
-							int num21 = 0;
+							ComicData theme = this.ap_.comTheme_[comic.setting_[1]];
+							ComicData stage = this.ap_.comStage_[comic.setting_[2]];
+							int exp = 0;
 							// Every 5th serial instalment grants experience for theme and stage
 							// even without a level up; a level up already grants it.
-							bool flag5 = comic.serialNum_ > 0 && comic.serialNum_ % 5 == 0;
-							bool flag6 = false;
-							comicData.createNum++;
-							if (comicData.Lv < ComicData.LvUpTable.Length && ComicData.LvUpTable[comicData.Lv] <= comicData.createNum)
+							bool everyFifthSerial = comic.serialNum_ > 0 && comic.serialNum_ % 5 == 0;
+							bool themeLvUp = false;
+							theme.createNum++;
+							if (theme.Lv < ComicData.LvUpTable.Length && ComicData.LvUpTable[theme.Lv] <= theme.createNum)
 							{
-								comicData.Lv++;
-								comicData.createNum = 0;
-								flag6 = true;
-								if (comicData.volume < 50)
+								theme.Lv++;
+								theme.createNum = 0;
+								themeLvUp = true;
+								if (theme.volume < 50)
 								{
-									num21++;
+									exp++;
 								}
 								else
 								{
-									num21 += 2;
+									exp += 2;
 								}
 							}
-							if (flag5 && !flag6)
+							if (everyFifthSerial && !themeLvUp)
 							{
-								if (comicData.volume < 50)
+								if (theme.volume < 50)
 								{
-									num21++;
+									exp++;
 								}
 								else
 								{
-									num21 += 2;
+									exp += 2;
 								}
 							}
-							bool flag7 = false;
-							comicData2.createNum++;
-							if (comicData2.Lv < ComicData.LvUpTable.Length && ComicData.LvUpTable[comicData2.Lv] <= comicData2.createNum)
+							bool stageLvUp = false;
+							stage.createNum++;
+							if (stage.Lv < ComicData.LvUpTable.Length && ComicData.LvUpTable[stage.Lv] <= stage.createNum)
 							{
-								comicData2.Lv++;
-								comicData2.createNum = 0;
-								flag7 = true;
-								if (comicData2.volume < 50)
+								stage.Lv++;
+								stage.createNum = 0;
+								stageLvUp = true;
+								if (stage.volume < 50)
 								{
-									num21++;
+									exp++;
 								}
 								else
 								{
-									num21 += 2;
+									exp += 2;
 								}
 							}
-							if (flag5 && !flag7)
+							if (everyFifthSerial && !stageLvUp)
 							{
-								if (comicData2.volume < 50)
+								if (stage.volume < 50)
 								{
-									num21++;
+									exp++;
 								}
 								else
 								{
-									num21 += 2;
+									exp += 2;
 								}
 							}
-							if (0 < comicData.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
+							if (0 < theme.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
 							{
 								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
 							}
-							if (0 < comicData2.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
+							if (0 < stage.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
 							{
 								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
 							}
-							int num22 = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]];
-							int num23 = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingLv[comic.setting_[0]];
-							if (num23 < ComicData.settingLvUpTable.Length && ComicData.settingLvUpTable[num23] <= num22)
+							int settingCreateNum = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]];
+							int settingLv = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingLv[comic.setting_[0]];
+							if (settingLv < ComicData.settingLvUpTable.Length && ComicData.settingLvUpTable[settingLv] <= settingCreateNum)
 							{
 								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingLv[comic.setting_[0]]++;
 								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] = 0;
-								string text = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingName[comic.setting_[0]];
-								this.ap_.popUpMessasge.AddElement(EventWindow.CreatePopUpMessage(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, "设定｢" + text + "｣的等级\n提升了。", 0, 0));
+								string settingName = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingName[comic.setting_[0]];
+								this.ap_.popUpMessasge.AddElement(EventWindow.CreatePopUpMessage(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, "设定｢" + settingName + "｣的等级\n提升了。", 0, 0));
 							}
 							this.ap_.player.settingFirstFlag_[comic.setting_[0]] = 1;
 							for (int num24 = 0; num24 < this.ap_.publishData_[(int)this.ap_.player.myRoad_].Length; num24++)
@@ -2276,17 +2276,17 @@ namespace objects
 							// Experience: 1 per light and 2 per heavy theme or stage gain, times
 							// 3. For example, two light gains give 6. The bonus scales with
 							// setting_[3] relative to stateList[20].
-							num21 *= 3;
-							if (0 < num21)
+							exp *= 3;
+							if (0 < exp)
 							{
-								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num21, string.Empty));
-								this.ap_.player.stateList[13] += num21;
-								int num25 = (int)((float)(num21 / 2 + 1) * ((float)comic.setting_[3] / (float)this.ap_.player.stateList[20]));
-								if (num25 > 0)
+								this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, exp, string.Empty));
+								this.ap_.player.stateList[13] += exp;
+								int knowledgeBonus = (int)((float)(exp / 2 + 1) * ((float)comic.setting_[3] / (float)this.ap_.player.stateList[20]));
+								if (knowledgeBonus > 0)
 								{
-									int num26 = num21 / 2 + num25;
-									this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, num26, "……\n投入知识" + comic.setting_[3] + " 追加奖励"));
-									this.ap_.player.stateList[13] += num26;
+									int bonusExp = exp / 2 + knowledgeBonus;
+									this.ap_.subEvent.AddElement(EventWindow.CreateGetExp(-1, bonusExp, "……\n投入知识" + comic.setting_[3] + " 追加奖励"));
+									this.ap_.player.stateList[13] += bonusExp;
 								}
 							}
 						}
