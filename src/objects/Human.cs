@@ -737,9 +737,9 @@ namespace objects
 		/// <summary>
 		/// int.MinValue marks "not set yet".
 		/// </summary>
-		private Vector2D drawTmpPos_ = new Vector2D(-2147483648, -2147483648);
+		private Vector2D drawTmpPos_ = new Vector2D(int.MinValue, int.MinValue);
 
-		public Vector2D drawPos_ = new Vector2D(-2147483648, -2147483648);
+		public Vector2D drawPos_ = new Vector2D(int.MinValue, int.MinValue);
 
 		public Vector2D walkGoalPos_ = new Vector2D();
 
@@ -1357,7 +1357,7 @@ namespace objects
 			int num2 = this.pos_.y / 4096;
 			num = this.GetDrawX();
 			num2 = this.GetDrawY();
-			bool b = this.moveWait_ == 0;
+			bool visible = this.moveWait_ == 0;
 			// Non-walking poses (sitting, sleeping, grip) are drawn at the fixed drawPos_ captured
 			// on arrival instead of the smoothed position.
 			if (!this.GetwalkCheck(this.animState_))
@@ -1368,21 +1368,21 @@ namespace objects
 			// Characters are hidden while outside the home or while the player is hospitalised.
 			if (this.actionState == 4 || this.ap_.player.actionState[3] == 0 || this.ap_.player.actionState[2] == 0)
 			{
-				b = false;
+				visible = false;
 			}
-			if (b)
+			if (visible)
 			{
 				// Boost effect, shown only for the player drawing at the desk while a create-speed
 				// boost is active. BlinkCount alternates the source x between 0 and 26 to animate
 				// it.
 				if (0 < this.ap_.player.createSpeedBoost_[1] && 0 < this.ap_.player.createSpeedBoost_[0] && this.defType_ == 0 && this.ap_.player.actionState[1] == 0 && this.animState_ == 9)
 				{
-					int num3 = 0;
+					int boostSrcX = 0;
 					if (this.flameCount_.BlinkCount())
 					{
-						num3 = 26;
+						boostSrcX = 26;
 					}
-					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(32), num + 20 - 2 - 2 - 1, num2 - 40 + 5 - 4 + 3, num3, 0, 26, 46);
+					GraphicsEx.DrawImageEx(g, this.ap_.commonImg.GetImg(32), num + 20 - 2 - 2 - 1, num2 - 40 + 5 - 4 + 3, boostSrcX, 0, 26, 46);
 				}
 				ImageManager imageManager = null;
 				for (int i = 0; i < Human.animList[this.animState_][this.animCount.GetPassCount()].Length; i++)
@@ -1429,7 +1429,7 @@ namespace objects
 					}
 				}
 			}
-			if (b && this.balloonType_ != int.MinValue && this.balloonWait_ <= 0)
+			if (visible && this.balloonType_ != int.MinValue && this.balloonWait_ <= 0)
 			{
 				num = this.GetDrawX();
 				num2 = this.GetDrawY();
@@ -1514,17 +1514,17 @@ namespace objects
 				this.drawTmpPos_.y = obj.pos_.y;
 				if (obj.defType == 3)
 				{
-					bool flag = false;
+					bool drawPose = false;
 					// watchLockFlag_ 0 means the desk is claimed, either by this character
 					// choosing it to watch or by an active create session.
 					if (obj.watchLockFlag_ == 0 || (this.ap_.player.actionState[1] == 0 && this.defType_ == 1 && this.assiMode_ == 4) || (this.ap_.player.actionState[1] == 0 && this.defType_ == 0))
 					{
-						flag = true;
+						drawPose = true;
 					}
 					if (obj.angle_ == 3)
 					{
 						this.nextAnimState = 8;
-						if (flag)
+						if (drawPose)
 						{
 							this.nextAnimState = 9;
 						}
@@ -1532,7 +1532,7 @@ namespace objects
 					if (obj.angle_ == 2)
 					{
 						this.nextAnimState = 10;
-						if (flag)
+						if (drawPose)
 						{
 							this.nextAnimState = 11;
 						}
@@ -1842,7 +1842,7 @@ namespace objects
 					for (int j = 0; j < vector2.Size(); j++)
 					{
 						RoomObject roomObject2 = (RoomObject)vector2.ElementAt(j);
-						if (roomObject2.defType == 0 && roomObject2.deskRegistNum_ == 2147483647)
+						if (roomObject2.defType == 0 && roomObject2.deskRegistNum_ == int.MaxValue)
 						{
 							if (roomObject2.writingPaperCount_ == int.MinValue)
 							{
