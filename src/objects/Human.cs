@@ -1581,7 +1581,7 @@ namespace objects
 		/// always returns forward; otherwise the direction is picked by random parity. The result
 		/// is written into the animation frame index.
 		/// </summary>
-		private void HeadAngleChange(bool flag)
+		private void HeadAngleChange(bool faceForward)
 		{
 			this.headAngleCount_--;
 			if (this.headAngleCount_ <= 0)
@@ -1604,7 +1604,7 @@ namespace objects
 				{
 					this.headAngle = 2;
 				}
-				if (flag)
+				if (faceForward)
 				{
 					this.headAngle = 0;
 				}
