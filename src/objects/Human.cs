@@ -3745,12 +3745,12 @@ namespace objects
 		/// </summary>
 		private bool Move(Vector2D next, bool mode, int speed, bool nearHuman, bool addSpeed)
 		{
-			int num = this.pos_.x / 4096 + 12;
-			int num2 = this.pos_.y / 4096 + 27;
-			int num3 = next.x - num;
-			int num4 = next.y - num2;
-			int num5 = CanvasEx.Sqrt(this.gc_, num3 * num3 + num4 * num4);
-			int num6 = speed;
+			int footX = this.pos_.x / 4096 + 12;
+			int footY = this.pos_.y / 4096 + 27;
+			int dx = next.x - footX;
+			int dy = next.y - footY;
+			int distance = CanvasEx.Sqrt(this.gc_, dx * dx + dy * dy);
+			int moveSpeed = speed;
 			this.moveStartWait_--;
 			if (this.moveStartWait_ < 0)
 			{
@@ -3759,83 +3759,83 @@ namespace objects
 			else
 			{
 				// During the start slowdown the speed is 60%. For example, 4 → 2.
-				num6 = num6 * 6 / 10;
+				moveSpeed = moveSpeed * 6 / 10;
 			}
-			int num7 = 0;
+			int stopMargin = 0;
 			if (nearHuman)
 			{
-				num7 = 15;
+				stopMargin = 15;
 			}
-			if (num6 + num7 <= num5)
+			if (moveSpeed + stopMargin <= distance)
 			{
-				int num8 = num6 * 4096;
-				int num9 = num6 * 4096 / 2;
+				int stepX = moveSpeed * 4096;
+				int stepY = moveSpeed * 4096 / 2;
 				if (mode)
 				{
-					int num10 = next.x - num;
-					int num11 = next.y - num2;
-					num5 = CanvasEx.Sqrt(this.gc_, num10 * num10 + num11 * num11);
-					num6 *= 11;
+					int toNextX = next.x - footX;
+					int toNextY = next.y - footY;
+					distance = CanvasEx.Sqrt(this.gc_, toNextX * toNextX + toNextY * toNextY);
+					moveSpeed *= 11;
 					if (this.speedType_ == 0)
 					{
-						num6 = num6 * 10 / 10;
+						moveSpeed = moveSpeed * 10 / 10;
 					}
 					if (this.speedType_ == 1)
 					{
-						num6 = num6 * 12 / 10;
+						moveSpeed = moveSpeed * 12 / 10;
 					}
 					if (this.speedType_ == 2)
 					{
-						num6 = num6 * 125 / 100;
+						moveSpeed = moveSpeed * 125 / 100;
 					}
 					// Speed ×11 ÷10 after the boost. For example, speed 4 over a distance of 100
 					// with dx 60 gives 60 × 44 / 100 × 4096 / 10 = 10649 units.
-					num8 = num10 * num6 / num5 * 4096 / 10;
-					num9 = num11 * num6 / num5 * 4096 / 10;
+					stepX = toNextX * moveSpeed / distance * 4096 / 10;
+					stepY = toNextY * moveSpeed / distance * 4096 / 10;
 				}
 				else
 				{
-					num8 = num6 * 4096;
-					num9 = num6 / 2 * 4096;
-					if (num3 < 0)
+					stepX = moveSpeed * 4096;
+					stepY = moveSpeed / 2 * 4096;
+					if (dx < 0)
 					{
-						num8 = -num8;
+						stepX = -stepX;
 					}
-					if (num4 < 0)
+					if (dy < 0)
 					{
-						num9 = -num9;
+						stepY = -stepY;
 					}
 				}
 				if (addSpeed)
 				{
-					this.speed_.SetPos(num8, num9);
-					this.pos_.x += num8;
-					this.pos_.y += num9;
+					this.speed_.SetPos(stepX, stepY);
+					this.pos_.x += stepX;
+					this.pos_.y += stepY;
 				}
-				bool flag = false;
-				bool flag2 = false;
-				if (0 < num3)
+				bool movingRight = false;
+				bool movingDown = false;
+				if (0 < dx)
 				{
-					flag = true;
+					movingRight = true;
 				}
-				if (0 < num4)
+				if (0 < dy)
 				{
-					flag2 = true;
+					movingDown = true;
 				}
 				int state = 0;
-				if (flag && flag2)
+				if (movingRight && movingDown)
 				{
 					state = 1;
 				}
-				else if (flag && !flag2)
+				else if (movingRight && !movingDown)
 				{
 					state = 5;
 				}
-				else if (!flag && flag2)
+				else if (!movingRight && movingDown)
 				{
 					state = 3;
 				}
-				else if (!flag && !flag2)
+				else if (!movingRight && !movingDown)
 				{
 					state = 7;
 				}
