@@ -2653,7 +2653,7 @@ namespace objects
 		/// </summary>
 		private RoomObject ScrGoSome(bool flag)
 		{
-			int num = 0;
+			int step = 0;
 			RoomObject roomObject = null;
 			try
 			{
@@ -2663,54 +2663,54 @@ namespace objects
 				{
 					for (int i = 0; i < vector.Size(); i++)
 					{
-						RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
-						if (roomObject2.watchPlayerFlag_ == 0)
+						RoomObject candidate = (RoomObject)vector.ElementAt(i);
+						if (candidate.watchPlayerFlag_ == 0)
 						{
-							roomObject = roomObject2;
+							roomObject = candidate;
 						}
 					}
 				}
-				num = 1;
-				int num2 = 2147483647;
+				step = 1;
+				int minWatchCount = int.MaxValue;
 				if (roomObject == null)
 				{
-					RoomObject roomObject3 = null;
+					RoomObject chosen = null;
 					if (this.deskWatchCount_ < 0)
 					{
 						this.deskWatchCount_ = CanvasEx.GetRand(this.gc_, 3, 6);
 						for (int j = 0; j < vector.Size(); j++)
 						{
-							RoomObject roomObject4 = (RoomObject)vector.ElementAt(j);
-							if (roomObject4.watchLockFlag_ == 1 && roomObject4.watchPlayerFlag_ == 1 && (roomObject4.defType == 2 || roomObject4.defType == 3))
+							RoomObject candidate = (RoomObject)vector.ElementAt(j);
+							if (candidate.watchLockFlag_ == 1 && candidate.watchPlayerFlag_ == 1 && (candidate.defType == 2 || candidate.defType == 3))
 							{
-								int num3 = this.ap_.player.watchItemAllTime[(int)roomObject4.defType][(int)roomObject4.objType_];
-								if (roomObject4.defType == 3)
+								int watchCount = this.ap_.player.watchItemAllTime[candidate.defType][candidate.objType_];
+								if (candidate.defType == 3)
 								{
 									// A desk's watch count is read from the object just before it
 									// in the list.
-									RoomObject roomObject5 = (RoomObject)vector.ElementAt(j - 1);
-									num3 = this.ap_.player.watchItemAllTime[(int)roomObject5.defType][(int)roomObject5.objType_];
+									RoomObject desk = (RoomObject)vector.ElementAt(j - 1);
+									watchCount = this.ap_.player.watchItemAllTime[desk.defType][desk.objType_];
 								}
-								bool flag2 = false;
-								if (roomObject4.defType == 3)
+								bool usable = false;
+								if (candidate.defType == 3)
 								{
 									if (this.defType_ == 0)
 									{
-										flag2 = (roomObject4.deskRegistNum_ == 2147483647);
+										usable = (candidate.deskRegistNum_ == int.MaxValue);
 									}
 									else
 									{
-										flag2 = (roomObject4.deskRegistNum_ == this.assistantID_);
+										usable = (candidate.deskRegistNum_ == this.assistantID_);
 									}
 								}
 								else
 								{
-									flag2 = true;
+									usable = true;
 								}
-								if (num3 < num2 && flag2)
+								if (watchCount < minWatchCount && usable)
 								{
-									num2 = num3;
-									roomObject3 = roomObject4;
+									minWatchCount = watchCount;
+									chosen = candidate;
 								}
 							}
 						}
@@ -2720,49 +2720,49 @@ namespace objects
 						this.deskWatchCount_--;
 						for (int k = 0; k < vector.Size(); k++)
 						{
-							RoomObject roomObject6 = (RoomObject)vector.ElementAt(k);
-							if (roomObject6.defType == 3)
+							RoomObject candidate = (RoomObject)vector.ElementAt(k);
+							if (candidate.defType == 3)
 							{
-								roomObject3 = roomObject6;
+								chosen = candidate;
 								break;
 							}
 						}
 					}
-					num = 2;
-					Vector vector2 = new Vector();
+					step = 2;
+					Vector matches = new Vector();
 					for (int l = 0; l < vector.Size(); l++)
 					{
-						RoomObject roomObject7 = (RoomObject)vector.ElementAt(l);
-						if (roomObject7.watchLockFlag_ == 1 && roomObject7.watchPlayerFlag_ == 1 && roomObject3.defType == roomObject7.defType && roomObject3.objType_ == roomObject7.objType_)
+						RoomObject candidate = (RoomObject)vector.ElementAt(l);
+						if (candidate.watchLockFlag_ == 1 && candidate.watchPlayerFlag_ == 1 && chosen.defType == candidate.defType && chosen.objType_ == candidate.objType_)
 						{
-							bool flag3 = false;
-							if (roomObject7.defType == 3)
+							bool usable = false;
+							if (candidate.defType == 3)
 							{
 								if (this.defType_ == 0)
 								{
-									flag3 = (roomObject7.deskRegistNum_ == 2147483647);
+									usable = (candidate.deskRegistNum_ == int.MaxValue);
 								}
 								else
 								{
-									flag3 = (roomObject7.deskRegistNum_ == this.assistantID_);
+									usable = (candidate.deskRegistNum_ == this.assistantID_);
 								}
 							}
 							else
 							{
-								flag3 = true;
+								usable = true;
 							}
-							if (flag3)
+							if (usable)
 							{
-								vector2.AddElement(roomObject7);
+								matches.AddElement(candidate);
 							}
 						}
 					}
-					// Throws if no object matched, because roomObject3 or the empty list cannot be
+					// Throws if no object matched, because chosen or the empty list cannot be
 					// used; the catch logs the step number.
-					roomObject = (RoomObject)vector2.ElementAt(CanvasEx.GetRandInt(this.gc_, vector2.Size()));
-					num = 3;
+					roomObject = (RoomObject)matches.ElementAt(CanvasEx.GetRandInt(this.gc_, matches.Size()));
+					step = 3;
 				}
-				num = 4;
+				step = 4;
 				if (flag && roomObject != null)
 				{
 					this.SetNextAnime(roomObject, true);
@@ -2774,11 +2774,11 @@ namespace objects
 					this.moveScrNum_ = 1;
 					this.MoveProcess();
 				}
-				num = 5;
+				step = 5;
 			}
 			catch (System.Exception t)
 			{
-				Log.Info("scrGoSome err line=" + num, null);
+				Log.Info("scrGoSome err line=" + step, null);
 				Log.Info(t);
 			}
 			return roomObject;
