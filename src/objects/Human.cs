@@ -2799,29 +2799,29 @@ namespace objects
 				int returnTime = this.ap_.player.GetReturnTime();
 				this.errLine_ = 113;
 				// Watch time as a percentage of one cycle. For example, 128 of 640 gives 20.
-				int num = this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] * 100 / 640;
+				int watchPercent = this.watchItemTime_[roomObj.defType][roomObj.objType_] * 100 / 640;
 				this.errLine_ = 114;
-				if (2 <= returnTime && num <= 20 && 50 <= this.restModeSomeMoveTime_)
+				if (2 <= returnTime && watchPercent <= 20 && 50 <= this.restModeSomeMoveTime_)
 				{
-					bool flag = false;
+					bool requestWaiting = false;
 					if ((this.defType_ == 0 && this.defType_ == 0) && this.ap_.player.requestIndex_ != int.MinValue && this.ap_.player.requestState_[this.ap_.player.requestIndex_] != 0)
 					{
 						if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 1)
 						{
-							flag = true;
+							requestWaiting = true;
 						}
 						if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 2 && this.ap_.player.serialIndex_ == int.MinValue)
 						{
-							flag = true;
+							requestWaiting = true;
 						}
-						if (flag)
+						if (requestWaiting)
 						{
 							for (int i = 0; i < this.ap_.comicList_.Size(); i++)
 							{
 								Comic comic = (Comic)this.ap_.comicList_.ElementAt(i);
 								if (comic.comicState_ == 4)
 								{
-									flag = false;
+									requestWaiting = false;
 								}
 							}
 						}
@@ -2831,7 +2831,7 @@ namespace objects
 						if (CanvasEx.GetRandInt(this.gc_, 100) <= 80)
 						{
 							this.restModeBalloon_ = this.GetBalloonType((int)roomObj.defType, (int)roomObj.objType_);
-							if (!flag)
+							if (!requestWaiting)
 							{
 								this.SetBalloon(this.restModeBalloon_);
 							}
@@ -2855,12 +2855,12 @@ namespace objects
 					if (Human.animList[this.animState_].Length - 1 < this.animCount.GetPassCount())
 					{
 						this.errLine_ = 222;
-						int num2 = 2;
+						int standState = 2;
 						if (this.animState_ == 18)
 						{
-							num2 = 4;
+							standState = 4;
 						}
-						this.ChangeAnimeState(num2);
+						this.ChangeAnimeState(standState);
 					}
 					this.errLine_ = 223;
 					return false;
@@ -2883,12 +2883,12 @@ namespace objects
 				// The clock only runs once the last balloon has been gone for 20 frames.
 				if (this.ap_.player.GetForwardMinute() != 0 && this.balloonLife_ <= -20)
 				{
-					int num3 = 20;
+					int addTime = 20;
 					if (this.restModeBalloon_ == -99)
 					{
-						num3 = 20;
+						addTime = 20;
 					}
-					this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] += num3;
+					this.watchItemTime_[roomObj.defType][roomObj.objType_] += addTime;
 					this.errLine_ = 3;
 					if (this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] % 640 == 0)
 					{
@@ -2899,31 +2899,31 @@ namespace objects
 						this.errLine_ = 555;
 						objectData.materMaxExpCount_++;
 						this.errLine_ = 5;
-						int num4 = 0;
+						int dropBonus = 0;
 						Vector vector = this.ap_.GetRoomAllObj();
 						for (int j = 0; j < vector.Size(); j++)
 						{
 							RoomObject roomObject = (RoomObject)vector.ElementAt(j);
 							if (roomObject.defType == 4 && this.ap_.objData_[(int)roomObject.defType][(int)roomObject.objType_].name.Equals("个人剧场"))
 							{
-								num4 = 20;
+								dropBonus = 20;
 							}
 						}
 						for (int k = 0; k < objectData.eventScript.Length; k++)
 						{
 							this.errLine_ = 11;
 							objectData.meterMaxCount_[k]++;
-							int[] array = objectData.eventScript[k];
+							int[] eventRow = objectData.eventScript[k];
 							this.errLine_ = 12;
-							if (1 < array.Length)
+							if (1 < eventRow.Length)
 							{
 								this.errLine_ = 13;
 								// eventScript rows are {count needed, chance %, item id}.
-								if (array[0] <= objectData.meterMaxCount_[k])
+								if (eventRow[0] <= objectData.meterMaxCount_[k])
 								{
 									this.errLine_ = 14;
 									objectData.meterMaxCount_[k] = 0;
-									if (CanvasEx.GetRandInt(this.gc_, 100) <= array[1] + num4)
+									if (CanvasEx.GetRandInt(this.gc_, 100) <= eventRow[1] + dropBonus)
 									{
 										MySprite mySprite;
 										if (roomObj.defType == 2)
@@ -2939,7 +2939,7 @@ namespace objects
 											mySprite = RoomObject.objList[(int)roomObj.defType][0][0];
 										}
 										this.SetBalloon(77);
-										roomObj.item_ = ObjectBase.CreateItem(array[2], mySprite.x + roomObj.pos_.x + mySprite.w / 2 - 8, mySprite.y + roomObj.pos_.y + mySprite.h / 2 - 8);
+										roomObj.item_ = ObjectBase.CreateItem(eventRow[2], mySprite.x + roomObj.pos_.x + mySprite.w / 2 - 8, mySprite.y + roomObj.pos_.y + mySprite.h / 2 - 8);
 										if (this.ap_.CheckExeEvent(48))
 										{
 											this.ap_.ExeFixedEvent(48);
@@ -2950,33 +2950,33 @@ namespace objects
 							}
 						}
 						this.errLine_ = 6;
-						foreach (int[] array3 in this.ap_.dataList_[objectData.meterMaxEffect_])
+						foreach (int[] effect in this.ap_.dataList_[objectData.meterMaxEffect_])
 						{
-							if (array3[0] == 8)
+							if (effect[0] == 8)
 							{
-								int num5 = CanvasEx.GetRand(this.gc_, array3[1], array3[2]);
-								int num6 = 0;
-								int num7 = 0;
+								int gain = CanvasEx.GetRand(this.gc_, effect[1], effect[2]);
+								int iconX = 0;
+								int iconY = 0;
 								if (roomObj.defType != 0)
 								{
-									num6 = roomObj.pos_.x + 10;
-									num7 = roomObj.pos_.y - 64;
+									iconX = roomObj.pos_.x + 10;
+									iconY = roomObj.pos_.y - 64;
 								}
 								else if (roomObj.angle_ == 2)
 								{
-									num6 = roomObj.pos_.x - 16;
-									num7 = roomObj.pos_.y - 62;
+									iconX = roomObj.pos_.x - 16;
+									iconY = roomObj.pos_.y - 62;
 								}
 								else
 								{
-									num6 = roomObj.pos_.x - 16;
-									num7 = roomObj.pos_.y - 62;
+									iconX = roomObj.pos_.x - 16;
+									iconY = roomObj.pos_.y - 62;
 								}
 								if (this.balloonType_ != 77)
 								{
 									this.SetBalloon(76, 20, 7);
 								}
-								this.ap_.moveIcon_.AddElement(ObjectBase.CreateParamUpObj(2, num5, num6, num7, 0));
+								this.ap_.moveIcon_.AddElement(ObjectBase.CreateParamUpObj(2, gain, iconX, iconY, 0));
 							}
 						}
 						this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] = 0;
