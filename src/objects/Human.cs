@@ -2565,70 +2565,70 @@ namespace objects
 			{
 				this.ChangeAnimeState(10);
 			}
-			bool flag = false;
+			bool faceFront = false;
 			if (this.restModeDeskWaitTime_ <= 50)
 			{
-				flag = true;
+				faceFront = true;
 			}
-			this.HeadAngleChange(flag);
-			bool flag2 = true;
-			int num = this.ap_.player.stateList[9];
+			this.HeadAngleChange(faceFront);
+			bool countDown = true;
+			int lifeRhythm = this.ap_.player.stateList[9];
 			if (this.ap_.player.actionState[1] == 1)
 			{
-				num = this.ap_.lifeRyhthm_;
+				lifeRhythm = this.ap_.lifeRyhthm_;
 			}
 			// Rhythms 2 and 3 stop the countdown from hour 20 on, rhythm 1 from hour 23 on, and
 			// rhythm 0 between 1 and 8.
-			if (num == 2 || num == 3)
+			if (lifeRhythm == 2 || lifeRhythm == 3)
 			{
 				if (21 - this.ap_.player.stateList[5] - 2 < 0)
 				{
-					flag2 = false;
+					countDown = false;
 				}
 			}
-			if (num == 1 && 24 - this.ap_.player.stateList[5] - 2 < 0)
+			if (lifeRhythm == 1 && 24 - this.ap_.player.stateList[5] - 2 < 0)
 			{
-				flag2 = false;
+				countDown = false;
 			}
-			if (num == 0)
+			if (lifeRhythm == 0)
 			{
-				int num2 = this.ap_.player.stateList[5];
-				if (1 <= num2 && num2 < 9)
+				int hour = this.ap_.player.stateList[5];
+				if (1 <= hour && hour < 9)
 				{
-					flag2 = false;
+					countDown = false;
 				}
 			}
-			if (flag2 && this.ap_.player.GetForwardMinute() != 0)
+			if (countDown && this.ap_.player.GetForwardMinute() != 0)
 			{
 				this.restModeDeskWaitTime_ -= 10;
 				// This range is never reached with the 30..60 start, so these balloons do not
 				// appear from the usual start.
 				if (100 <= this.restModeDeskWaitTime_ && this.restModeDeskWaitTime_ < 200)
 				{
-					bool flag3 = false;
+					bool requestWaiting = false;
 					if (this.defType_ == 0 && this.ap_.player.requestIndex_ != int.MinValue && this.ap_.player.requestState_[this.ap_.player.requestIndex_] != 0)
 					{
 						if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 1)
 						{
-							flag3 = true;
+							requestWaiting = true;
 						}
 						if (this.ap_.player.requestState_[this.ap_.player.requestIndex_] == 2 && this.ap_.player.serialIndex_ == int.MinValue)
 						{
-							flag3 = true;
+							requestWaiting = true;
 						}
-						if (flag3)
+						if (requestWaiting)
 						{
 							for (int i = 0; i < this.ap_.comicList_.Size(); i++)
 							{
 								Comic comic = (Comic)this.ap_.comicList_.ElementAt(i);
 								if (comic.comicState_ == 4)
 								{
-									flag3 = false;
+									requestWaiting = false;
 								}
 							}
 						}
 					}
-					if (flag3 && this.balloonType_ == int.MinValue)
+					if (requestWaiting && this.balloonType_ == int.MinValue)
 					{
 						this.SetBalloon(79);
 					}
