@@ -2497,7 +2497,7 @@ namespace objects
 				{
 					if (this.defType_ == 0)
 					{
-						if (roomObject.deskRegistNum_ == 2147483647)
+						if (roomObject.deskRegistNum_ == int.MaxValue)
 						{
 							return roomObject;
 						}
@@ -3021,17 +3021,17 @@ namespace objects
 			if (this.ap_.player.GetForwardHour() != 0)
 			{
 				this.ap_.player.physicalPoint_ += 8;
-				int num = 0;
+				int hotSpringCount = 0;
 				Vector vector = this.ap_.GetRoomAllObj();
 				for (int i = 0; i < vector.Size(); i++)
 				{
 					RoomObject roomObject = (RoomObject)vector.ElementAt(i);
 					if (roomObject.defType == 4 && this.ap_.objData_[(int)roomObject.defType][(int)roomObject.objType_].name.Equals("温泉"))
 					{
-						num++;
+						hotSpringCount++;
 					}
 				}
-				this.ap_.player.physicalPoint_ += 3 * num;
+				this.ap_.player.physicalPoint_ += 3 * hotSpringCount;
 				if (totalParam[0] * 10 <= this.ap_.player.physicalPoint_)
 				{
 					this.ap_.player.physicalPoint_ = totalParam[0] * 10;
@@ -3861,30 +3861,30 @@ namespace objects
 		{
 			Vector2D roomArrayPos = this.ap_.GetRoomArrayPos(px, py);
 			Room room = this.ap_.GetRoom(roomArrayPos.x, roomArrayPos.y);
-			int num = 2147483647;
-			int num2 = 2147483647;
+			int minDistSq = int.MaxValue;
+			int nearestIndex = int.MaxValue;
 			for (int i = 0; i < AppData.roomWalkPos[(int)room.roomType_].Length; i++)
 			{
 				Vector2D vector2D = AppData.roomWalkPos[(int)room.roomType_][i];
-				int num3 = vector2D.x + room.pos_.x - px;
-				int num4 = vector2D.y + room.pos_.y - py;
-				int num5 = num3 * num3 + num4 * num4;
-				if (num5 < num)
+				int dx = vector2D.x + room.pos_.x - px;
+				int dy = vector2D.y + room.pos_.y - py;
+				int distSq = dx * dx + dy * dy;
+				if (distSq < minDistSq)
 				{
-					num = num5;
-					num2 = i;
+					minDistSq = distSq;
+					nearestIndex = i;
 				}
 			}
-			Vector2D vector2D2 = AppData.roomWalkPos[(int)room.roomType_][num2];
+			Vector2D vector2D2 = AppData.roomWalkPos[room.roomType_][nearestIndex];
 			int x = vector2D2.x + room.pos_.x;
 			int y = vector2D2.y + room.pos_.y;
-			this.moveOldArray_ = num2;
+			this.moveOldArray_ = nearestIndex;
 			this.rootHistory_ = new int[AppData.roomWalkPos[(int)room.roomType_].Length];
 			for (int j = 0; j < this.rootHistory_.Length; j++)
 			{
 				this.rootHistory_[j] = 1;
 			}
-			this.rootHistory_[num2] = 0;
+			this.rootHistory_[nearestIndex] = 0;
 			return new Vector2D(x, y);
 		}
 
