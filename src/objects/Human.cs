@@ -3081,15 +3081,15 @@ namespace objects
 					this.moveWait_ = 0;
 					num = 1;
 					Vector2D footPos = this.GetFootPos();
-					Vector2D roomArrayPos = this.ap_.GetRoomArrayPos(this.walkGoalPos_.x, this.walkGoalPos_.y);
-					Vector2D roomArrayPos2 = this.ap_.GetRoomArrayPos(footPos.x, footPos.y);
+					Vector2D goalRoomPos = this.ap_.GetRoomArrayPos(this.walkGoalPos_.x, this.walkGoalPos_.y);
+					Vector2D footRoomPos = this.ap_.GetRoomArrayPos(footPos.x, footPos.y);
 					if (AppData.DEBUG_INFO)
 					{
 						if (footPos == null && AppData.DEBUG_INFO)
 						{
 							Log.Info("foot null", null);
 						}
-						if (roomArrayPos == null)
+						if (goalRoomPos == null)
 						{
 							if (AppData.DEBUG_INFO)
 							{
@@ -3106,21 +3106,21 @@ namespace objects
 								}), null);
 							}
 						}
-						if (roomArrayPos2 == null && AppData.DEBUG_INFO)
+						if (footRoomPos == null && AppData.DEBUG_INFO)
 						{
 							Log.Info("Apos null", null);
 						}
 					}
 					num = 1;
-					int num2 = this.walkGoalPos_.x - footPos.x;
-					int num3 = this.walkGoalPos_.y - footPos.y;
-					int num4 = CanvasEx.Sqrt(this.gc_, num2 * num2 + num3 * num3);
+					int dx = this.walkGoalPos_.x - footPos.x;
+					int dy = this.walkGoalPos_.y - footPos.y;
+					int walkDist = CanvasEx.Sqrt(this.gc_, dx * dx + dy * dy);
 					// Distance picks a speed boost: over 200 pixels ×1.25, over 100 ×1.2.
-					if (200 < num4)
+					if (200 < walkDist)
 					{
 						this.speedType_ = 2;
 					}
-					else if (100 < num4)
+					else if (100 < walkDist)
 					{
 						this.speedType_ = 1;
 					}
@@ -3129,70 +3129,70 @@ namespace objects
 						this.speedType_ = 0;
 					}
 					num = 2;
-					if (roomArrayPos.x == roomArrayPos2.x && roomArrayPos.y == roomArrayPos2.y)
+					if (goalRoomPos.x == footRoomPos.x && goalRoomPos.y == footRoomPos.y)
 					{
 						num = 3;
 						this.rootNextPos_ = this.GetNearPoint(footPos.x, footPos.y);
-						Room room = this.ap_.GetRoom(roomArrayPos2.x, roomArrayPos2.y);
-						int num5 = 2147483647;
-						foreach (Vector2D vector2D in AppData.roomWalkPos[(int)room.roomType_])
+						Room room = this.ap_.GetRoom(footRoomPos.x, footRoomPos.y);
+						int minDist = int.MaxValue;
+						foreach (Vector2D walkPos in AppData.roomWalkPos[room.roomType_])
 						{
-							int num6 = this.walkGoalPos_.x - (vector2D.x + room.pos_.x);
-							int num7 = this.walkGoalPos_.y - (vector2D.y + room.pos_.y);
-							int num8 = CanvasEx.Sqrt(this.gc_, num6 * num6 + num7 * num7);
-							if (num8 < num5)
+							int pointDx = this.walkGoalPos_.x - (walkPos.x + room.pos_.x);
+							int pointDy = this.walkGoalPos_.y - (walkPos.y + room.pos_.y);
+							int pointDist = CanvasEx.Sqrt(this.gc_, pointDx * pointDx + pointDy * pointDy);
+							if (pointDist < minDist)
 							{
-								num5 = num8;
-								this.rootGoalPos_.x = vector2D.x + room.pos_.x;
-								this.rootGoalPos_.y = vector2D.y + room.pos_.y;
+								minDist = pointDist;
+								this.rootGoalPos_.x = walkPos.x + room.pos_.x;
+								this.rootGoalPos_.y = walkPos.y + room.pos_.y;
 							}
 						}
-						num2 = this.walkGoalPos_.x - footPos.x;
-						num3 = this.walkGoalPos_.y - footPos.y;
-						int num9 = CanvasEx.Sqrt(this.gc_, num2 * num2 + num3 * num3);
-						int num10 = 10;
+						dx = this.walkGoalPos_.x - footPos.x;
+						dy = this.walkGoalPos_.y - footPos.y;
+						int goalDist = CanvasEx.Sqrt(this.gc_, dx * dx + dy * dy);
+						int viewScale = 10;
 						if (this.walkTargetType_ == 1)
 						{
-							num10 = 13;
+							viewScale = 13;
 						}
 						// Within view range, or 1.3× view range for a human target, the character
 						// heads straight to the goal once the next waypoint is behind it (negative
 						// dot product).
-						if (num9 <= this.viewArea_ * num10 / 10)
+						if (goalDist <= this.viewArea_ * viewScale / 10)
 						{
-							Vector2D vector2D2 = new Vector2D(this.rootNextPos_.x - footPos.x, this.rootNextPos_.y - footPos.y);
-							Vector2D vector2D3 = new Vector2D(this.walkGoalPos_.x - footPos.x, this.walkGoalPos_.y - footPos.y);
-							int num11 = vector2D2.x * vector2D3.x + vector2D2.y * vector2D3.y;
-							if (num11 < 0)
+							Vector2D toNext = new Vector2D(this.rootNextPos_.x - footPos.x, this.rootNextPos_.y - footPos.y);
+							Vector2D toGoal = new Vector2D(this.walkGoalPos_.x - footPos.x, this.walkGoalPos_.y - footPos.y);
+							int dot = toNext.x * toGoal.x + toNext.y * toGoal.y;
+							if (dot < 0)
 							{
 								this.rootNextPos_ = new Vector2D(this.walkGoalPos_);
 							}
 						}
 						else
 						{
-							num5 = 2147483647;
-							int num12 = 2147483647;
-							int[] array = AppData.roomWalkPosIndex[(int)room.roomType_][this.moveOldArray_];
+							minDist = int.MaxValue;
+							int nearestIndex = int.MaxValue;
+							int[] links = AppData.roomWalkPosIndex[room.roomType_][this.moveOldArray_];
 							int num13 = this.ap_.TransormTopViewX(this.rootGoalPos_.x, this.rootGoalPos_.y);
 							int num14 = this.ap_.TransormTopViewY(this.rootGoalPos_.x, this.rootGoalPos_.y);
-							for (int i = 1; i < array.Length; i++)
+							for (int i = 1; i < links.Length; i++)
 							{
-								if (this.rootHistory_[array[i]] != 0)
+								if (this.rootHistory_[links[i]] != 0)
 								{
-									Vector2D vector2D4 = AppData.roomWalkPos[(int)room.roomType_][array[i]];
+									Vector2D vector2D4 = AppData.roomWalkPos[room.roomType_][links[i]];
 									int num15 = this.ap_.TransormTopViewX(vector2D4.x + room.pos_.x, vector2D4.y + room.pos_.y);
 									int num16 = this.ap_.TransormTopViewY(vector2D4.x + room.pos_.x, vector2D4.y + room.pos_.y);
 									int num17 = num13 - num15;
 									int num18 = num14 - num16;
 									int num19 = CanvasEx.Sqrt(this.gc_, num17 * num17 + num18 * num18);
-									if (num19 < num5)
+									if (num19 < minDist)
 									{
-										num5 = num19;
-										num12 = array[i];
+										minDist = num19;
+										nearestIndex = links[i];
 									}
 								}
 							}
-							Vector2D vector2D5 = AppData.roomWalkPos[(int)room.roomType_][num12];
+							Vector2D vector2D5 = AppData.roomWalkPos[room.roomType_][nearestIndex];
 							int x = vector2D5.x + room.pos_.x;
 							int y = vector2D5.y + room.pos_.y;
 							Vector2D vector2D6 = new Vector2D(this.rootNextPos_.x - footPos.x, this.rootNextPos_.y - footPos.y);
@@ -3201,8 +3201,8 @@ namespace objects
 							if (num20 < 0)
 							{
 								this.rootNextPos_ = new Vector2D(x, y);
-								this.moveOldArray_ = num12;
-								this.rootHistory_[num12] = 0;
+								this.moveOldArray_ = nearestIndex;
+								this.rootHistory_[nearestIndex] = 0;
 							}
 						}
 						this.Move(this.rootNextPos_, true, this.MOVE_DEF_SPEED, false, false);
@@ -3212,104 +3212,104 @@ namespace objects
 					else
 					{
 						num = 5;
-						int num21 = roomArrayPos.x - roomArrayPos2.x;
-						int num22 = roomArrayPos.y - roomArrayPos2.y;
+						int roomDx = goalRoomPos.x - footRoomPos.x;
+						int roomDy = goalRoomPos.y - footRoomPos.y;
 						// Direction order: left, right, up, down. AppData.angleList gives the room
 						// offset for each.
-						int[] array2 = new int[]
+						int[] directions = new int[]
 						{
 							2,
 							3,
 							0,
 							1
 						};
-						for (int j = 0; j < array2.Length; j++)
+						for (int j = 0; j < directions.Length; j++)
 						{
-							bool flag = false;
-							if (array2[j] == 0 && num22 < 0 && this.ap_.GetRoom(roomArrayPos2.x, roomArrayPos2.y - 1) != null)
+							bool hasRoom = false;
+							if (directions[j] == 0 && roomDy < 0 && this.ap_.GetRoom(footRoomPos.x, footRoomPos.y - 1) != null)
 							{
-								flag = true;
+								hasRoom = true;
 							}
-							if (array2[j] == 1 && 0 < num22 && this.ap_.GetRoom(roomArrayPos2.x, roomArrayPos2.y + 1) != null)
+							if (directions[j] == 1 && 0 < roomDy && this.ap_.GetRoom(footRoomPos.x, footRoomPos.y + 1) != null)
 							{
-								flag = true;
+								hasRoom = true;
 							}
-							if (array2[j] == 2 && num21 < 0 && this.ap_.GetRoom(roomArrayPos2.x - 1, roomArrayPos2.y) != null)
+							if (directions[j] == 2 && roomDx < 0 && this.ap_.GetRoom(footRoomPos.x - 1, footRoomPos.y) != null)
 							{
-								flag = true;
+								hasRoom = true;
 							}
-							if (array2[j] == 3 && 0 < num21 && this.ap_.GetRoom(roomArrayPos2.x + 1, roomArrayPos2.y) != null)
+							if (directions[j] == 3 && 0 < roomDx && this.ap_.GetRoom(footRoomPos.x + 1, footRoomPos.y) != null)
 							{
-								flag = true;
+								hasRoom = true;
 							}
-							if (flag)
+							if (hasRoom)
 							{
-								Room[] array3 = new Room[2];
-								array3[0] = this.ap_.GetRoom(roomArrayPos2.x, roomArrayPos2.y);
-								array3[1] = this.ap_.GetRoom(roomArrayPos2.x + AppData.angleList[array2[j]].x, roomArrayPos2.y + AppData.angleList[array2[j]].y);
-								bool[][] array4 = JTool.MakeArray<bool[][]>(new int[]
+								Room[] rooms = new Room[2];
+								rooms[0] = this.ap_.GetRoom(footRoomPos.x, footRoomPos.y);
+								rooms[1] = this.ap_.GetRoom(footRoomPos.x + AppData.angleList[directions[j]].x, footRoomPos.y + AppData.angleList[directions[j]].y);
+								bool[][] hasEdge = JTool.MakeArray<bool[][]>(new int[]
 								{
 									2,
 									4
 								});
-								for (int k = 0; k < array4.Length; k++)
+								for (int k = 0; k < hasEdge.Length; k++)
 								{
-									Vector2D[] array5 = AppData.roomWalkPos[(int)array3[k].roomType_];
-									for (int l = 0; l < array5.Length; l++)
+									Vector2D[] walkPoints = AppData.roomWalkPos[rooms[k].roomType_];
+									for (int l = 0; l < walkPoints.Length; l++)
 									{
-										if (array5[l].walkState == 1)
+										if (walkPoints[l].walkState == 1)
 										{
-											array4[k][0] = true;
+											hasEdge[k][0] = true;
 										}
-										if (array5[l].walkState == 2)
+										if (walkPoints[l].walkState == 2)
 										{
-											array4[k][1] = true;
+											hasEdge[k][1] = true;
 										}
-										if (array5[l].walkState == 3)
+										if (walkPoints[l].walkState == 3)
 										{
-											array4[k][2] = true;
+											hasEdge[k][2] = true;
 										}
-										if (array5[l].walkState == 4)
+										if (walkPoints[l].walkState == 4)
 										{
-											array4[k][3] = true;
+											hasEdge[k][3] = true;
 										}
 									}
 								}
-								Vector2D[] array6 = AppData.roomWalkPos[(int)array3[1].roomType_];
+								Vector2D[] nextWalkPoints = AppData.roomWalkPos[rooms[1].roomType_];
 								this.rootGoalPos_ = null;
-								for (int m = 0; m < array6.Length; m++)
+								for (int m = 0; m < nextWalkPoints.Length; m++)
 								{
-									int num23 = int.MinValue;
+									int entrySide = int.MinValue;
 									// A room can only be crossed when both rooms have matching
 									// edge waypoints, for example up needs state 1 here and state
 									// 2 there.
-									if (array2[j] == 0 && array4[0][0] && array4[1][1] && array6[m].walkState == 2)
+									if (directions[j] == 0 && hasEdge[0][0] && hasEdge[1][1] && nextWalkPoints[m].walkState == 2)
 									{
-										num23 = 1;
+										entrySide = 1;
 									}
-									else if (array2[j] == 1 && array4[0][1] && array4[1][0] && array6[m].walkState == 1)
+									else if (directions[j] == 1 && hasEdge[0][1] && hasEdge[1][0] && nextWalkPoints[m].walkState == 1)
 									{
-										num23 = 0;
+										entrySide = 0;
 									}
-									else if (array2[j] == 2 && array4[0][2] && array4[1][3] && array6[m].walkState == 4)
+									else if (directions[j] == 2 && hasEdge[0][2] && hasEdge[1][3] && nextWalkPoints[m].walkState == 4)
 									{
-										num23 = 3;
+										entrySide = 3;
 									}
-									else if (array2[j] == 3 && array4[0][3] && array4[1][2] && array6[m].walkState == 3)
+									else if (directions[j] == 3 && hasEdge[0][3] && hasEdge[1][2] && nextWalkPoints[m].walkState == 3)
 									{
-										num23 = 2;
+										entrySide = 2;
 									}
-									if (num23 != int.MinValue)
+									if (entrySide != int.MinValue)
 									{
-										int num24 = AppData.roomWalkPosIndex[(int)array3[1].roomType_][m][0];
-										this.rootGoalPos_ = new Vector2D(array6[num24]);
+										int entryIndex = AppData.roomWalkPosIndex[rooms[1].roomType_][m][0];
+										this.rootGoalPos_ = new Vector2D(nextWalkPoints[entryIndex]);
 										break;
 									}
 								}
 								if (this.rootGoalPos_ != null)
 								{
-									this.rootGoalPos_.x += array3[1].pos_.x;
-									this.rootGoalPos_.y += array3[1].pos_.y;
+									this.rootGoalPos_.x += rooms[1].pos_.x;
+									this.rootGoalPos_.y += rooms[1].pos_.y;
 									this.rootNextPos_ = this.GetNearPoint(footPos.x, footPos.y);
 									this.moveScrNum_ = 2;
 									break;
@@ -3318,33 +3318,33 @@ namespace objects
 						}
 						if (!this.rootNextPos_.Equals(this.rootGoalPos_))
 						{
-							Room room2 = this.ap_.GetRoom(roomArrayPos2.x, roomArrayPos2.y);
-							int num25 = 2147483647;
-							int num26 = 2147483647;
-							int[] array7 = AppData.roomWalkPosIndex[(int)room2.roomType_][this.moveOldArray_];
-							int walkState = AppData.roomWalkPos[(int)room2.roomType_][array7[0]].walkState;
+							Room room2 = this.ap_.GetRoom(footRoomPos.x, footRoomPos.y);
+							int minDistSq = int.MaxValue;
+							int nearestIndex = int.MaxValue;
+							int[] links = AppData.roomWalkPosIndex[room2.roomType_][this.moveOldArray_];
+							int walkState = AppData.roomWalkPos[room2.roomType_][links[0]].walkState;
 							if (walkState == 0)
 							{
 								int num27 = this.ap_.TransormTopViewX(this.rootGoalPos_.x, this.rootGoalPos_.y);
 								int num28 = this.ap_.TransormTopViewY(this.rootGoalPos_.x, this.rootGoalPos_.y);
-								for (int n = 1; n < array7.Length; n++)
+								for (int n = 1; n < links.Length; n++)
 								{
-									if (this.rootHistory_[array7[n]] != 0)
+									if (this.rootHistory_[links[n]] != 0)
 									{
-										Vector2D vector2D8 = AppData.roomWalkPos[(int)room2.roomType_][array7[n]];
+										Vector2D vector2D8 = AppData.roomWalkPos[room2.roomType_][links[n]];
 										int num29 = this.ap_.TransormTopViewX(vector2D8.x + room2.pos_.x, vector2D8.y + room2.pos_.y);
 										int num30 = this.ap_.TransormTopViewY(vector2D8.x + room2.pos_.x, vector2D8.y + room2.pos_.y);
 										int num31 = num27 - num29;
 										int num32 = num28 - num30;
 										int num33 = num31 * num31 + num32 * num32;
-										if (num33 < num25)
+										if (num33 < minDistSq)
 										{
-											num25 = num33;
-											num26 = array7[n];
+											minDistSq = num33;
+											nearestIndex = links[n];
 										}
 									}
 								}
-								Vector2D vector2D9 = AppData.roomWalkPos[(int)room2.roomType_][num26];
+								Vector2D vector2D9 = AppData.roomWalkPos[room2.roomType_][nearestIndex];
 								int num34 = vector2D9.x + room2.pos_.x;
 								int num35 = vector2D9.y + room2.pos_.y;
 								Vector2D vector2D10 = new Vector2D(this.rootNextPos_.x - footPos.x, this.rootNextPos_.y - footPos.y);
@@ -3353,8 +3353,8 @@ namespace objects
 								if (num36 < 0)
 								{
 									this.rootNextPos_ = new Vector2D(num34, num35);
-									this.moveOldArray_ = num26;
-									this.rootHistory_[num26] = 0;
+									this.moveOldArray_ = nearestIndex;
+									this.rootHistory_[nearestIndex] = 0;
 								}
 							}
 						}
@@ -3364,8 +3364,8 @@ namespace objects
 				}
 				if (this.moveScrNum_ == 2)
 				{
-					// A loop of at most one pass, used so num37 = 0 can stop further passes.
-					for (int num37 = 1, pass = 0; pass < num37; pass++)
+					// A loop of at most one pass, used so passes = 0 can stop further passes.
+					for (int passes = 1, pass = 0; pass < passes; pass++)
 					{
 						if (this.Move(this.rootNextPos_, true, this.MOVE_DEF_SPEED, false, true))
 						{
@@ -3377,32 +3377,32 @@ namespace objects
 							}
 							num = 1;
 							Vector2D footPos2 = this.GetFootPos();
-							Vector2D roomArrayPos3 = this.ap_.GetRoomArrayPos(footPos2.x, footPos2.y);
-							Room room3 = this.ap_.GetRoom(roomArrayPos3.x, roomArrayPos3.y);
+							Vector2D footRoomPos = this.ap_.GetRoomArrayPos(footPos2.x, footPos2.y);
+							Room room3 = this.ap_.GetRoom(footRoomPos.x, footRoomPos.y);
 							num = 2;
-							int num38 = 2147483647;
-							int num39 = 2147483647;
-							int[] array8 = AppData.roomWalkPosIndex[(int)room3.roomType_][this.moveOldArray_];
-							int walkState2 = AppData.roomWalkPos[(int)room3.roomType_][array8[0]].walkState;
+							int minDistSq = int.MaxValue;
+							int nearestIndex = int.MaxValue;
+							int[] links = AppData.roomWalkPosIndex[room3.roomType_][this.moveOldArray_];
+							int walkState2 = AppData.roomWalkPos[room3.roomType_][links[0]].walkState;
 							if (walkState2 != 0)
 							{
-								Vector2D roomArrayPos4 = this.ap_.GetRoomArrayPos(this.walkGoalPos_.x, this.walkGoalPos_.y);
-								int num40 = roomArrayPos4.x - roomArrayPos3.x;
-								int num41 = roomArrayPos4.y - roomArrayPos3.y;
+								Vector2D goalRoomPos = this.ap_.GetRoomArrayPos(this.walkGoalPos_.x, this.walkGoalPos_.y);
+								int roomDx = goalRoomPos.x - footRoomPos.x;
+								int roomDy = goalRoomPos.y - footRoomPos.y;
 								int angleType = -1;
-								if (num41 < 0 && walkState2 == 1)
+								if (roomDy < 0 && walkState2 == 1)
 								{
 									angleType = 0;
 								}
-								if (num41 > 0 && walkState2 == 2)
+								if (roomDy > 0 && walkState2 == 2)
 								{
 									angleType = 1;
 								}
-								if (num40 < 0 && walkState2 == 3)
+								if (roomDx < 0 && walkState2 == 3)
 								{
 									angleType = 2;
 								}
-								if (num40 > 0 && walkState2 == 4)
+								if (roomDx > 0 && walkState2 == 4)
 								{
 									angleType = 3;
 								}
@@ -3419,27 +3419,27 @@ namespace objects
 							num = 3;
 							int num42 = this.ap_.TransormTopViewX(this.rootGoalPos_.x, this.rootGoalPos_.y);
 							int num43 = this.ap_.TransormTopViewY(this.rootGoalPos_.x, this.rootGoalPos_.y);
-							for (int num44 = 1; num44 < array8.Length; num44++)
+							for (int i = 1; i < links.Length; i++)
 							{
-								if (this.rootHistory_[array8[num44]] == 1)
+								if (this.rootHistory_[links[i]] == 1)
 								{
-									Vector2D vector2D12 = AppData.roomWalkPos[(int)room3.roomType_][array8[num44]];
+									Vector2D vector2D12 = AppData.roomWalkPos[room3.roomType_][links[i]];
 									int num45 = this.ap_.TransormTopViewX(vector2D12.x + room3.pos_.x, vector2D12.y + room3.pos_.y);
 									int num46 = this.ap_.TransormTopViewY(vector2D12.x + room3.pos_.x, vector2D12.y + room3.pos_.y);
 									int num47 = num42 - num45;
 									int num48 = num43 - num46;
 									int num49 = num47 * num47 + num48 * num48;
-									if (num49 < num38)
+									if (num49 < minDistSq)
 									{
-										num38 = num49;
-										num39 = array8[num44];
+										minDistSq = num49;
+										nearestIndex = links[i];
 									}
 								}
 							}
 							num = 4;
 							// int.MaxValue here means every waypoint has been used. The indexing
 							// below then throws into the catch, which calls MoveStateInit.
-							if (num39 == 2147483647)
+							if (nearestIndex == int.MaxValue)
 							{
 								text = text + "out room err" + "\n";
 								if (AppData.DEBUG_INFO)
@@ -3493,12 +3493,12 @@ namespace objects
 									}), null);
 								}
 							}
-							Vector2D vector2D13 = AppData.roomWalkPos[(int)room3.roomType_][num39];
+							Vector2D vector2D13 = AppData.roomWalkPos[room3.roomType_][nearestIndex];
 							int x2 = vector2D13.x + room3.pos_.x;
 							int y2 = vector2D13.y + room3.pos_.y;
 							this.rootNextPos_ = new Vector2D(x2, y2);
-							this.moveOldArray_ = num39;
-							this.rootHistory_[num39] = 0;
+							this.moveOldArray_ = nearestIndex;
+							this.rootHistory_[nearestIndex] = 0;
 							num = 5;
 							if (this.Move(this.rootNextPos_, true, this.MOVE_DEF_SPEED / 2, false, true))
 							{
@@ -3506,7 +3506,7 @@ namespace objects
 								{
 									Log.Info("no move goal", null);
 								}
-								num37 = 0;
+								passes = 0;
 							}
 							num = 6;
 						}
@@ -3515,18 +3515,18 @@ namespace objects
 				if (this.moveScrNum_ == 3)
 				{
 					Vector2D footPos3 = this.GetFootPos();
-					int num51 = this.walkGoalPos_.x - footPos3.x;
-					int num52 = this.walkGoalPos_.y - footPos3.y;
-					int num53 = CanvasEx.Sqrt(this.gc_, num51 * num51 + num52 * num52);
-					int num54 = 10;
+					int dx = this.walkGoalPos_.x - footPos3.x;
+					int dy = this.walkGoalPos_.y - footPos3.y;
+					int goalDist = CanvasEx.Sqrt(this.gc_, dx * dx + dy * dy);
+					int viewScale = 10;
 					if (this.walkTargetType_ == 1)
 					{
-						num54 = 13;
+						viewScale = 13;
 					}
 					num = 1;
 					// On arrival a match of the target takes up to 5 extra ticks, then the pose
 					// changes and the route history is cleared.
-					if (num53 <= this.viewArea_ * num54 / 10)
+					if (goalDist <= this.viewArea_ * viewScale / 10)
 					{
 						num = 2;
 						if (this.Move(this.walkGoalPos_, true, this.MOVE_DEF_SPEED / 2, this.walkTargetType_ == 1, true))
@@ -3555,39 +3555,39 @@ namespace objects
 					else
 					{
 						num = 4;
-						for (int num56 = 1, pass = 0; pass < num56; pass++)
+						for (int passes = 1, pass = 0; pass < passes; pass++)
 						{
 							if (this.Move(this.rootNextPos_, true, this.MOVE_DEF_SPEED, false, true))
 							{
 								footPos3 = this.GetFootPos();
-								Vector2D roomArrayPos5 = this.ap_.GetRoomArrayPos(footPos3.x, footPos3.y);
-								Room room4 = this.ap_.GetRoom(roomArrayPos5.x, roomArrayPos5.y);
+								Vector2D footRoomPos = this.ap_.GetRoomArrayPos(footPos3.x, footPos3.y);
+								Room room4 = this.ap_.GetRoom(footRoomPos.x, footRoomPos.y);
 								num = 5;
-								int num57 = 2147483647;
-								int num58 = 2147483647;
-								int[] array9 = AppData.roomWalkPosIndex[(int)room4.roomType_][this.moveOldArray_];
+								int minDist = int.MaxValue;
+								int nearestIndex = int.MaxValue;
+								int[] links = AppData.roomWalkPosIndex[room4.roomType_][this.moveOldArray_];
 								int num59 = this.ap_.TransormTopViewX(this.rootGoalPos_.x, this.rootGoalPos_.y);
 								int num60 = this.ap_.TransormTopViewY(this.rootGoalPos_.x, this.rootGoalPos_.y);
 								num = 6;
-								for (int num61 = 1; num61 < array9.Length; num61++)
+								for (int i = 1; i < links.Length; i++)
 								{
-									if (this.rootHistory_[array9[num61]] == 1)
+									if (this.rootHistory_[links[i]] == 1)
 									{
-										Vector2D vector2D14 = AppData.roomWalkPos[(int)room4.roomType_][array9[num61]];
+										Vector2D vector2D14 = AppData.roomWalkPos[room4.roomType_][links[i]];
 										int num62 = this.ap_.TransormTopViewX(vector2D14.x + room4.pos_.x, vector2D14.y + room4.pos_.y);
 										int num63 = this.ap_.TransormTopViewY(vector2D14.x + room4.pos_.x, vector2D14.y + room4.pos_.y);
 										int num64 = num59 - num62;
 										int num65 = num60 - num63;
 										int num66 = CanvasEx.Sqrt(this.gc_, num64 * num64 + num65 * num65);
-										if (num66 < num57)
+										if (num66 < minDist)
 										{
-											num57 = num66;
-											num58 = array9[num61];
+											minDist = num66;
+											nearestIndex = links[i];
 										}
 									}
 								}
 								num = 7;
-								if (num58 == 2147483647)
+								if (nearestIndex == int.MaxValue)
 								{
 									if (AppData.DEBUG_INFO)
 									{
@@ -3641,17 +3641,17 @@ namespace objects
 										}), null);
 									}
 								}
-								Vector2D vector2D15 = AppData.roomWalkPos[(int)room4.roomType_][num58];
+								Vector2D vector2D15 = AppData.roomWalkPos[room4.roomType_][nearestIndex];
 								int x3 = vector2D15.x + room4.pos_.x;
 								int y3 = vector2D15.y + room4.pos_.y;
 								this.rootNextPos_ = new Vector2D(x3, y3);
-								this.moveOldArray_ = num58;
-								this.rootHistory_[num58] = 0;
+								this.moveOldArray_ = nearestIndex;
+								this.rootHistory_[nearestIndex] = 0;
 								num = 8;
 								if (this.Move(this.rootNextPos_, true, this.MOVE_DEF_SPEED / 2, false, true))
 								{
 									Log.Info("no move goal 2 ", null);
-									num56 = 0;
+									passes = 0;
 								}
 								num = 9;
 							}
