@@ -54,14 +54,14 @@ namespace resource
 				// フォーカス移動
 				if (mySystem.ui.CanvasEx.GetKeyDtoA(gc_, mySystem.ui.VPad.BL) == true)
 				{
-					// C# % keeps the sign of the left operand, so CALL_MENU_PRIZE is added first
+					// C# % keeps the sign of the left operand, so 15 is added first
 					// to keep the focus non-negative. For example, focus 0 wraps to
-					// CALL_MENU_PRIZE - 1 instead of -1.
-					debugFocus_ = (debugFocus_ - 1 + CALL_MENU_PRIZE) % CALL_MENU_PRIZE;
+					// 14 instead of -1.
+					debugFocus_ = (debugFocus_ - 1 + 15) % 15;
 				}
 				if (mySystem.ui.CanvasEx.GetKeyDtoA(gc_, mySystem.ui.VPad.BU) == true)
 				{
-					debugFocus_ = (debugFocus_ + 1) % CALL_MENU_PRIZE;
+					debugFocus_ = (debugFocus_ + 1) % 15;
 				}
 
 				// The flat menu index combines page and row. For example, page 2 with row 3 gives
@@ -354,7 +354,7 @@ namespace resource
 				if (df == 11 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Writing 0 into every entry is what this menu treats as unlocked; the toggle
-					// at TYPE_SALE_COMIC pairs 1 with the lock message.
+					// at row 43 pairs 1 with the lock message.
 					for (int loop = 0; loop < ap_.player.comicSetting_.Length; loop ++)
 					{
 						ap_.player.comicSetting_[loop] = 0;
@@ -558,18 +558,18 @@ namespace resource
 				}
 
 				//TYPE_DEBUG_HUMAN_MESSAGE
-				if (df == TYPE_DEBUG_HUMAN_ANIME && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 26 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 1, "好悲伤", "\n", 2, -1), 0);
 				}
 
 				//TYPE_BIG_EVENT
-				if (df == TYPE_BIG_EVENT && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 27 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 3, "非常开心", "\n", 4, ap_.trophyList_[main.AppData.Random(24)].imgID_), 0);
 				}
 				//TYPE_DETAILS
-				if (df == TYPE_DETAILS && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 28 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int loop = 0; loop < ap_.player.problemList.Length; loop ++)
 					{
@@ -580,7 +580,7 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "所有的课题解放了");
 				}
 				//TYPE_TITLE
-				if (df == TYPE_TITLE)
+				if (df == 29)
 				{
 					winFocus_[5] = FocusPro(winFocus_[5], 6, 1);
 					if (mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
@@ -594,7 +594,7 @@ namespace resource
 					}
 				}
 				//TYPE_PLAN
-				if (df == TYPE_PLAN && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 30 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int loop = 0; loop < ap_.player.openAssi_.Length; loop ++)
 					{
@@ -603,49 +603,49 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "所有的助手解放了");
 				}
 				//DEBUG_MENU_GO_OUT_HOME
-				if (df == TYPE_GO_OUT_HOME && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 31 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Writes 0 into system setting index 23.
 					ap_.systemSettingInfo_[23] = 0;
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "高速化解放了");
 				}
 				//TYPE_GROW_ASSI
-				if (df == TYPE_GROW_ASSI && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 32 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					if (main.AppData.debugFlag[TYPE_GROW_ASSI] == 0)
+					if (main.AppData.debugFlag[32] == 0)
 					{
-						main.AppData.debugFlag[TYPE_GROW_ASSI] = 1;
+						main.AppData.debugFlag[32] = 1;
 					}
 					else
 					{
-						main.AppData.debugFlag[TYPE_GROW_ASSI] = 0;
+						main.AppData.debugFlag[32] = 0;
 					}
 				}
 				//TYPE_USE_ITEM
-				if (df == TYPE_USE_ITEM)
+				if (df == 33)
 				{
 					// A or BR toggles the flag; BD then opens the winning event with that flag as
 					// its boolean argument.
 					if (mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.A) == true ||
 					    mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BR) == true)
 					{
-						if (main.AppData.debugFlag[TYPE_USE_ITEM] == 0)
+						if (main.AppData.debugFlag[33] == 0)
 						{
-							main.AppData.debugFlag[TYPE_USE_ITEM] = 1;
+							main.AppData.debugFlag[33] = 1;
 						}
 						else
 						{
-							main.AppData.debugFlag[TYPE_USE_ITEM] = 0;
+							main.AppData.debugFlag[33] = 0;
 						}
 					}
 					if (mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 					{
 						// The winning event always uses the first publisher of the current road.
-						ap_.subEvent.InsertElementAt(CreateWinning(-1, (main.AppData.debugFlag[TYPE_USE_ITEM] == 1), null, ap_.publishData_[ap_.player.myRoad_][0]), 0);
+						ap_.subEvent.InsertElementAt(CreateWinning(-1, (main.AppData.debugFlag[33] == 1), null, ap_.publishData_[ap_.player.myRoad_][0]), 0);
 					}
 				}
 				//TYPE_PARAM_UP
-				if (df == TYPE_PARAM_UP && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 34 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Room index advances and wraps at the number of entries in roomSet. For
 					// example, with 4 rooms, index 3 goes to 0.
@@ -669,7 +669,7 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, ap_.player.stateList[11] + "房间搬入");
 				}
 				//TYPE_FAN_LIST
-				if (df == TYPE_FAN_LIST && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 35 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					int[] prm = ap_.player.GetTotalParam();
 					// Physical points are refilled to ten times the first total parameter. For
@@ -678,32 +678,32 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "体力回复了");
 				}
 				//TYPE_TROPHY
-				if (df == TYPE_TROPHY && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 36 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					if (main.AppData.debugFlag[TYPE_TROPHY] == 0)
+					if (main.AppData.debugFlag[36] == 0)
 					{
-						main.AppData.debugFlag[TYPE_TROPHY] = 1;
+						main.AppData.debugFlag[36] = 1;
 					}
 					else
 					{
-						main.AppData.debugFlag[TYPE_TROPHY] = 0;
+						main.AppData.debugFlag[36] = 0;
 					}
 				}
 				//TYPE_REQUEST
-				if (df == TYPE_REQUEST && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 37 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					if (main.AppData.debugFlag[TYPE_REQUEST] == 0)
+					if (main.AppData.debugFlag[37] == 0)
 					{
-						main.AppData.debugFlag[TYPE_REQUEST] = 1;
+						main.AppData.debugFlag[37] = 1;
 					}
 					else
 					{
-						main.AppData.debugFlag[TYPE_REQUEST] = 0;
+						main.AppData.debugFlag[37] = 0;
 					}
 				}
 
 				//TYPE_DEAD_LINE
-				if (df == TYPE_DEAD_LINE)
+				if (df == 38)
 				{
 					if (mySystem.ui.CanvasEx.GetKeyDtoA(gc_, mySystem.ui.VPad.A) == true)
 					{
@@ -725,7 +725,7 @@ namespace resource
 					}
 				}
 				//TYPE_READ_ONE_RESULT
-				if (df == TYPE_READ_ONE_RESULT && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 39 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int losp = 0; losp < ap_.publishData_[ap_.player.myRoad_].Length; losp ++)
 					{
@@ -740,7 +740,7 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "粉丝群达到最大");
 				}
 				//TYPE_MOVE
-				if (df == TYPE_MOVE && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 40 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int losp = 0; losp < ap_.assiData_.Length; losp ++)
 					{
@@ -754,7 +754,7 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "助手的能力达到最大");
 				}
 				//TYPE_NEXT_SERIAL
-				if (df == TYPE_NEXT_SERIAL && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 41 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int losp = 0; losp < ap_.objData_[2].Length; losp ++)
 					{
@@ -776,14 +776,14 @@ namespace resource
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "器材的能力达到最大");
 				}
 				//TYPE_SELIAL_BALLOON
-				if (df == TYPE_SELIAL_BALLOON && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
+				if (df == 42 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Only clears this flag; the message describes the ending that follows.
-					main.AppData.debugFlag[TYPE_SELIAL_BALLOON] = 0;
+					main.AppData.debugFlag[42] = 0;
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "9点就将迎来结局");
 				}
 				//TYPE_SALE_COMIC
-				if (df == TYPE_SALE_COMIC)
+				if (df == 43)
 				{
 					// The focus range follows the length of comicSetting_, so it always indexes a
 					// valid setting.
@@ -2132,7 +2132,7 @@ namespace resource
 		private void DrawDebug(Graphics g)
 		{
 			AppData.DrawWindow(g, -1, "调试 " + (debugPageFocus_ + 1) + "/3", DISP_WINDOW_WITDH, 218, 1, null, true, false);
-			for (int r = 0; r < CALL_MENU_PRIZE && debugPageFocus_ * 15 + r < debugStr_.Length; r++)
+			for (int r = 0; r < 15 && debugPageFocus_ * 15 + r < debugStr_.Length; r++)
 			{
 				int i = debugPageFocus_ * 15 + r;
 				g.SetColor(r == debugFocus_ ? GraphicsEx.DEFAULT_COLOR_BLUE : GraphicsEx.DEFAULT_COLOR_BLACK);
