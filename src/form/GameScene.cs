@@ -583,14 +583,14 @@ namespace form
 							pub.deadLinePlus_ = 0;
 							pub.deadLine_ = 0;
 							Comic comic = ap_.GetComic(ap_.player.serialIndex_);
-							int num = int.MinValue;
+							int effectIndex = int.MinValue;
 							for(int j=0;j<ap_.knowEffect_.Length;j++) {
-								if (num == int.MinValue && ap_.knowEffect_[j].CheckExEffect(comic) == true) {
-									num = j;
+								if (effectIndex == int.MinValue && ap_.knowEffect_[j].CheckExEffect(comic) == true) {
+									effectIndex = j;
 								}
 							}
 							ap_.subEvent.AddElement(EventWindow.CreateRecieveSerial(-1, pub, comic));
-							if (num != int.MinValue && comic.serialState_ != 2) {
+							if (effectIndex != int.MinValue && comic.serialState_ != 2) {
 								ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, comic));
 							} else {
 								ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
@@ -634,14 +634,14 @@ namespace form
 								{
 									pub.deadLinePlus_ = 0;
 									pub.deadLine_ = 0;
-									int num = int.MinValue;
+									int effectIndex = int.MinValue;
 									for(int j=0;j<ap_.knowEffect_.Length;j++) {
-										if (num == int.MinValue && ap_.knowEffect_[j].CheckExEffect(comic) == true) {
-											num = j;
+										if (effectIndex == int.MinValue && ap_.knowEffect_[j].CheckExEffect(comic) == true) {
+											effectIndex = j;
 										}
 									}
 									ap_.player.actionState[1] = 1;
-									if (num != int.MinValue && comic.serialState_ != 2) {
+									if (effectIndex != int.MinValue && comic.serialState_ != 2) {
 										ap_.subEvent.AddElement(EventWindow.CreateKnowEvent(-1, comic));
 									} else {
 										ap_.subEvent.AddElement(EventWindow.CreateNextSerial(-1));
@@ -654,7 +654,7 @@ namespace form
 								pub.deadLine_ = 0;
 								// The confidence is saved so the drop to 1 can be shown. A change
 								// window appears only if it was above 1.
-								int num = pub.confidence_;
+								int oldConfidence = pub.confidence_;
 								pub.confidence_ = 1;
 								pub.visitWait_ = 2;
 								comic.comicState_ = 13;
@@ -670,7 +670,7 @@ namespace form
 									"下次再见吧，虽然不知道还会不会有下次了。\n告辞。",
 								};
 								ap_.subEvent.AddElement(EventWindow.CreateTalkWindow(-1, pub.headID_, pub.bodyID_, pub.GetName(), talkList));
-								if (num > pub.confidence_) {
+								if (oldConfidence > pub.confidence_) {
 									ap_.subEvent.AddElement(EventWindow.CreateConfidenceChange(-1, pub, 2));
 								}
 							}
@@ -698,22 +698,22 @@ namespace form
 								// At deadline 4 of the second issue, the first entry of the first
 								// rank record chooses events 19 to 23. Example: 12 falls in the 11
 								// to 15 band, which gives event 22.
-								int serialNum = (((int[])com.rankHistory.ElementAt (0))[0]);
+								int firstRank = (((int[])com.rankHistory.ElementAt (0))[0]);
 								int exeNum = -1;
-								if (16 <= serialNum) {
+								if (16 <= firstRank) {
 									exeNum = 23;
-								} else if (11 <= serialNum) {
+								} else if (11 <= firstRank) {
 									exeNum = 22;
-								} else if (6 <= serialNum) {
+								} else if (6 <= firstRank) {
 									exeNum = 21;
-								} else if (2 <= serialNum) {
+								} else if (2 <= firstRank) {
 									exeNum = 20;
 								} else {
 									exeNum = 19;
 								}
 								string talkMsg = "你好，我是\n" + pub.name + "的人。";
 								ap_.subEvent.AddElement(EventWindow.CreatePopUpMessage(-1, pub.headID_, pub.bodyID_, talkMsg));
-								ap_.ExeFixedEvent(ap_.subEvent, exeNum, true, string.Empty + serialNum, com, pub);
+								ap_.ExeFixedEvent(ap_.subEvent, exeNum, true, string.Empty + firstRank, com, pub);
 							}
 						}
 					}
