@@ -737,12 +737,12 @@ namespace form
 				return false;
 			}
 
-			int onePataan = 10000000;
-			bool alterTestResult = false;
+			int milestoneStep = 10000000;
+			bool achieved = false;
 			// Up to ten million, the milestone table is scanned in order. The loop stops at the
 			// first entry above the new total, and at the first entry crossed since the last call.
 			// This assumes comicSaleAchieveList_ is in ascending order.
-			if (oldComicSaleAllNum_ <= onePataan) {
+			if (oldComicSaleAllNum_ <= milestoneStep) {
 				for(int i=0;i<comicSaleAchieveList_.Length;i++) {
 					if (com.comicSaleAllNum_ < comicSaleAchieveList_[i]) {
 						break;
@@ -752,7 +752,7 @@ namespace form
 						// comicSaleAchieveCount_ is set to 20 for every milestone, in both
 						// branches.
 						comicSaleAchieveCount_ = 20;
-						alterTestResult = true;
+						achieved = true;
 						break;
 					}
 				}
@@ -761,17 +761,17 @@ namespace form
 				// 23,400,000 gives a check of 30,000,000, reached only if the new total is at
 				// least that. At most one milestone is reported per call, even if the jump crosses
 				// several.
-				long check = oldComicSaleAllNum_ + (onePataan - (oldComicSaleAllNum_%onePataan));
+				long check = oldComicSaleAllNum_ + (milestoneStep - (oldComicSaleAllNum_%milestoneStep));
 				if (check > oldComicSaleAllNum_ && check <= com.comicSaleAllNum_) {
 					comicSaleAchieveValue_ = check;
 					comicSaleAchieveCount_ = 20;
-					alterTestResult = true;
+					achieved = true;
 				}
 			}
 			// The baseline is updated after every change, whether or not a milestone was hit, so
 			// each crossing is reported once.
 			oldComicSaleAllNum_ = com.comicSaleAllNum_;
-			return alterTestResult;
+			return achieved;
 		}
 
 
