@@ -332,10 +332,10 @@ namespace resource
 				{
 					ap_.player.headID_ = FocusPro(ap_.player.headID_, ap_.headImg_.GetImg().Length, 1);
 					{
-						objects.Human p1 = ap_.GetPlayerHuman();
+						objects.Human playerHuman = ap_.GetPlayerHuman();
 						// The new head ID is copied onto the live player Human as well, so the
 						// change shows without reloading.
-						p1.headID_ = ap_.player.headID_;
+						playerHuman.headID_ = ap_.player.headID_;
 					}
 				}
 				// H BODY
@@ -343,10 +343,10 @@ namespace resource
 				{
 					ap_.player.bodyID_ = FocusPro(ap_.player.bodyID_, ap_.bodyImg_.GetImg().Length, 1);
 					{
-						objects.Human p1 = ap_.GetPlayerHuman();
+						objects.Human playerHuman = ap_.GetPlayerHuman();
 						// The body ID is mirrored onto the live player Human in the same way as
 						// the head.
-						p1.bodyID_ = ap_.player.bodyID_;
+						playerHuman.bodyID_ = ap_.player.bodyID_;
 					}
 				}
 
@@ -433,11 +433,11 @@ namespace resource
 						ap_.player.openTrophy_[loop] = 0;
 					}
 					// Only publishers on the player's current myRoad_ are touched.
-					for (int myLvs = 0; myLvs < ap_.publishData_[ap_.player.myRoad_].Length; myLvs ++)
+					for (int pubIndex = 0; pubIndex < ap_.publishData_[ap_.player.myRoad_].Length; pubIndex ++)
 					{
-						for (int loop = 0;loop < ap_.publishData_[ap_.player.myRoad_][myLvs].getTrophyFlag_.Length;loop ++)
+						for (int loop = 0;loop < ap_.publishData_[ap_.player.myRoad_][pubIndex].getTrophyFlag_.Length;loop ++)
 						{
-							ap_.publishData_[ap_.player.myRoad_][myLvs].getTrophyFlag_[loop] = 0;
+							ap_.publishData_[ap_.player.myRoad_][pubIndex].getTrophyFlag_[loop] = 0;
 						}
 					}
 
@@ -658,11 +658,11 @@ namespace resource
 
 						for (int loop = 0; loop < ap_.human_.Size(); loop ++)
 						{
-							objects.Human h1 = (objects.Human) ap_.human_.ElementAt(loop);
-							h1.MoveStateInit();
+							objects.Human human = (objects.Human) ap_.human_.ElementAt(loop);
+							human.MoveStateInit();
 							// Staggered waits of 5, 10, 15, and so on make the characters start
 							// moving one after another instead of together.
-							h1.moveWait_ = (loop + 1) * 5;
+							human.moveWait_ = (loop + 1) * 5;
 						}
 					}
 
@@ -727,9 +727,9 @@ namespace resource
 				//TYPE_READ_ONE_RESULT
 				if (df == 39 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					for (int losp = 0; losp < ap_.publishData_[ap_.player.myRoad_].Length; losp ++)
+					for (int pubIndex = 0; pubIndex < ap_.publishData_[ap_.player.myRoad_].Length; pubIndex ++)
 					{
-						script.Publisher pb = (script.Publisher) ap_.publishData_[ap_.player.myRoad_][losp];
+						script.Publisher pb = ap_.publishData_[ap_.player.myRoad_][pubIndex];
 						for (int loop2 = 0; loop2 < pb.fanLayer_.Length; loop2 ++)
 						{
 							// Slot 1 of every fan layer for each publisher on the current road is
@@ -742,9 +742,9 @@ namespace resource
 				//TYPE_MOVE
 				if (df == 40 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					for (int losp = 0; losp < ap_.assiData_.Length; losp ++)
+					for (int assiIndex = 0; assiIndex < ap_.assiData_.Length; assiIndex ++)
 					{
-						script.AssistantData asd = (script.AssistantData) ap_.assiData_[losp];
+						script.AssistantData asd = ap_.assiData_[assiIndex];
 						for (int loop2 = 0; loop2 < asd.param_.Length; loop2 ++)
 						{
 							// Every assistant parameter is copied from its own maxParam entry.
@@ -756,9 +756,9 @@ namespace resource
 				//TYPE_NEXT_SERIAL
 				if (df == 41 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
-					for (int losp = 0; losp < ap_.objData_[2].Length; losp ++)
+					for (int objIndex = 0; objIndex < ap_.objData_[2].Length; objIndex ++)
 					{
-						script.ObjectData od = (script.ObjectData) ap_.objData_[2][losp];
+						script.ObjectData od = ap_.objData_[2][objIndex];
 						for (int loop2 = 0; loop2 < od.param.Length; loop2 ++)
 						{
 							// Only non-zero parameters are raised, so parameters that are 0 stay
@@ -792,16 +792,16 @@ namespace resource
 					{
 						// The name is looked up before toggling so the dialog can report which
 						// setting changed.
-						string str = ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[6]];
+						string settingName = ap_.comSetting_[ap_.player.myRoad_].settingName[winFocus_[6]];
 						if (ap_.player.comicSetting_[winFocus_[6]] == 0)
 						{
 							ap_.player.comicSetting_[winFocus_[6]] = 1;
-							mySystem.ui.CanvasEx.ShowDialog(string.Empty, "" + str + "封锁了");
+							mySystem.ui.CanvasEx.ShowDialog(string.Empty, "" + settingName + "封锁了");
 						}
 						else
 						{
 							ap_.player.comicSetting_[winFocus_[6]] = 0;
-							mySystem.ui.CanvasEx.ShowDialog(string.Empty, "" + str + "解禁了");
+							mySystem.ui.CanvasEx.ShowDialog(string.Empty, "" + settingName + "解禁了");
 						}
 					}
 				}
