@@ -1241,9 +1241,9 @@ namespace resource
 				return;
 			}
 			int eff = KnowEffectOf(com);
-			int[] h = com.knowEffectHistory_;
-			Array.Copy(h, 1, h, 0, h.Length - 1);
-			h[h.Length - 1] = eff;
+			int[] history = com.knowEffectHistory_;
+			Array.Copy(history, 1, history, 0, history.Length - 1);
+			history[history.Length - 1] = eff;
 			com.serialNum_++;
 			for (int i = 0; i < com.param_.Length; i++)
 			{
@@ -1280,11 +1280,11 @@ namespace resource
 		 */
 		private void ChapterRank(Comic com, Publisher pub)
 		{
-			int g = AppData.Clamp(pub.GetPointJudgment(4, pub.ColComicPoint(com, false), com)[0], 1, 4);
-			int rank = rankTop_[g - 1] + AppData.Random(rankWidth_[g - 1]);
+			int grade = AppData.Clamp(pub.GetPointJudgment(4, pub.ColComicPoint(com, false), com)[0], 1, 4);
+			int rank = rankTop_[grade - 1] + AppData.Random(rankWidth_[grade - 1]);
 			com.rankHistory.AddElement(new int[] { rank });
 			List<EventWindow> next = new List<EventWindow>();
-			int pay = pub.payDef_ * g * pub.circulation_ / 30;
+			int pay = pub.payDef_ * grade * pub.circulation_ / 30;
 			EventWindow fee = CreateEventWindow(-1, 2, "第" + com.serialNum_ + "话 读者排名" + rank + "位\n原稿费" + pay + "万円入手", "\n", -1, -1);
 			fee.eventPayPrice_ = pay;
 			ap_.eventAfterAddMoney_ += pay;
@@ -1450,15 +1450,15 @@ namespace resource
 		public static EventWindow CreateGetState(int after, int target, Vector list)
 		{
 			AppData ap = AppData.GetInstance();
-			string[] str = new string[list.Size()];
-			for (int i = 0; i < str.Length; i++)
+			string[] lines = new string[list.Size()];
+			for (int i = 0; i < lines.Length; i++)
 			{
 				int k = (int)list.ElementAt(i);
 				RankData.GetLock(ap.player, target)[k] = 0;
-				str[i] = new string[] { "设定", "主题", "舞台" }[target] + "「" + (target == 0 ? ap.comSetting_[ap.player.myRoad_].settingName[k]
+				lines[i] = new string[] { "设定", "主题", "舞台" }[target] + "「" + (target == 0 ? ap.comSetting_[ap.player.myRoad_].settingName[k]
 					: (target == 1 ? ap.comTheme_ : ap.comStage_)[k].name) + "」";
 			}
-			return Info(TYPE_GET_STATE, after, "可以使用新的题材了", str);
+			return Info(TYPE_GET_STATE, after, "可以使用新的题材了", lines);
 		}
 
 		/** トロフィー入手. */
@@ -1485,15 +1485,15 @@ namespace resource
 		public static EventWindow CreateNewFind(int after, Vector effects)
 		{
 			AppData ap = AppData.GetInstance();
-			string[] str = new string[effects.Size() + 1];
-			str[0] = "发现了新的计划！";
+			string[] lines = new string[effects.Size() + 1];
+			lines[0] = "发现了新的计划！";
 			for (int i = 0; i < effects.Size(); i++)
 			{
 				int k = ((int[])effects.ElementAt(i))[0];
 				ap.player.openPlan_[k] = 0;
-				str[i + 1] = "「" + ap.planData_[k].name + "」";
+				lines[i + 1] = "「" + ap.planData_[k].name + "」";
 			}
-			return Info(TYPE_NEW_FIND, after, "新发现", str);
+			return Info(TYPE_NEW_FIND, after, "新发现", lines);
 		}
 
 		/** ファン増加: add[0] is the total gained, added to the player's fans on close. */
@@ -1539,15 +1539,15 @@ namespace resource
 		/** プレイポイントの内訳. */
 		public static EventWindow CreatePlayPoint(int after, int[] point, string title)
 		{
-			string[] str = new string[point.Length + 1];
+			string[] lines = new string[point.Length + 1];
 			long sum = 0;
 			for (int i = 0; i < point.Length; i++)
 			{
-				str[i] = "项目" + (i + 1) + "  " + point[i] + "P";
+				lines[i] = "项目" + (i + 1) + "  " + point[i] + "P";
 				sum += point[i];
 			}
-			str[point.Length] = "合计  " + sum + "P";
-			return Info(TYPE_PLAY_POINT, after, title, str);
+			lines[point.Length] = "合计  " + sum + "P";
+			return Info(TYPE_PLAY_POINT, after, title, lines);
 		}
 
 		/** トースト (kind 0/1) with an optional title and text. */
@@ -1989,11 +1989,11 @@ namespace resource
 		private void WorkStep(int step)
 		{
 			Player p = ap_.player;
-			int[] flag = step == 0 ? p.comicSetting_ : step == 1 ? p.comicTheme_ : p.comicStage_;
+			int[] locks = step == 0 ? p.comicSetting_ : step == 1 ? p.comicTheme_ : p.comicStage_;
 			List<int> open = new List<int>();
-			for (int i = 0; i < flag.Length; i++)
+			for (int i = 0; i < locks.Length; i++)
 			{
-				if (flag[i] == 0)
+				if (locks[i] == 0)
 				{
 					open.Add(i);
 				}
