@@ -1529,11 +1529,11 @@ namespace resource
 			return Info(TYPE_COMIC_PARAM_INFO, after, "漫画的参数", "画力・故事・角色・个性", "会在创作中逐渐提升。", "人气在完成时决定。");
 		}
 
-		/** 大賞 (flag) or nomination. */
-		public static EventWindow CreateWinning(int after, bool flag, Comic com, Publisher pub)
+		/** 大賞 (grandPrize) or nomination. */
+		public static EventWindow CreateWinning(int after, bool grandPrize, Comic com, Publisher pub)
 		{
 			return Info(TYPE_WINNING, after, pub.name + " 大奖", com == null ? pub.magazineName : "「" + com.name_ + "」",
-				flag ? "获得了大奖！恭喜您。" : "被提名为候补作品了！");
+				grandPrize ? "获得了大奖！恭喜您。" : "被提名为候补作品了！");
 		}
 
 		/** プレイポイントの内訳. */
