@@ -292,10 +292,10 @@ namespace resource
 								cmImageData_[i] = Base64.Decode( lines[ 3 + i * 2 + 1 ]);
 								// Field 0 of the text line is the link; each later field is one
 								// page, and '|' splits that page into display lines.
-								string[] str = CanvasEx.Split( lines[ 3 + i * 2 ], "," );
-								cmUrl_[i] = str[0];
-								for(int k = 1; k < str.Length; k++){
-									cmTextLines_[ cmPageMax_ ] = CanvasEx.Split( str[k], "|" );
+								string[] fields = CanvasEx.Split( lines[ 3 + i * 2 ], "," );
+								cmUrl_[i] = fields[0];
+								for(int k = 1; k < fields.Length; k++){
+									cmTextLines_[ cmPageMax_ ] = CanvasEx.Split( fields[k], "|" );
 									cmPageTable_[ cmPageMax_ ] = i;
 									cmPageMax_++;
 								}
@@ -368,8 +368,8 @@ namespace resource
 
 					g.SetColor( Graphics.GetColorOfRGB(255, 255, 255) );
 					for(int i = 0; i < cmTextLines_[cmPage_].Length; i++){
-						string str = cmTextLines_[cmPage_][i];
-						GraphicsEx.DrawStringEx(g, str, 120 - font_.StringWidth(str) / 2, 95 + 2 + 15 * i + gy_ + 12);
+						string textLine = cmTextLines_[cmPage_][i];
+						GraphicsEx.DrawStringEx(g, textLine, 120 - font_.StringWidth(textLine) / 2, 95 + 2 + 15 * i + gy_ + 12);
 					}
 
 					GraphicsEx.DrawImageEx( g, imgCM, 2, 168, 0, 197, 90, 52 );
@@ -384,11 +384,11 @@ namespace resource
 
 					g.SetColor( Graphics.GetColorOfRGB(255, 255, 255) );
 
-					string str1 = "去官网";
-					GraphicsEx.DrawStringEx(g, str1, 47 - font_.StringWidth(str1) / 2, 182 - 1 + gy_ + 12);
+					string label = "去官网";
+					GraphicsEx.DrawStringEx(g, label, 47 - font_.StringWidth(label) / 2, 182 - 1 + gy_ + 12);
 
-					str1 = "开始游戏";
-					GraphicsEx.DrawStringEx(g, str1, 47 - font_.StringWidth(str1) / 2, 204 - 1 + gy_ + 12);
+					label = "开始游戏";
+					GraphicsEx.DrawStringEx(g, label, 47 - font_.StringWidth(label) / 2, 204 - 1 + gy_ + 12);
 				}
 			}
 
