@@ -748,8 +748,8 @@ namespace resource
 				{
 					if( MyConnection.errorCode_ == -1){
 						Dialog dialog = new Dialog(3, "ｴﾗｰ");
-						string screen = MyConnection.GetHttpErrorText();
-						dialog.SetText(screen);
+						string errorText = MyConnection.GetHttpErrorText();
+						dialog.SetText(errorText);
 						dialog.Show();
 					}else{
 						errState = ERR_STATE_NETWROK_ERR;
@@ -764,23 +764,23 @@ namespace resource
 						// RANK_MENU. Line 1 holds the score that the server has stored.
 						string[] lines = CanvasEx.Split( JString.New(recv_), "\n" );
 
-						string[] str = CanvasEx.Split(lines[0], ",");
-						this.myRank_ = new string[str.Length];
+						string[] rankPairs = CanvasEx.Split(lines[0], ",");
+						this.myRank_ = new string[rankPairs.Length];
 						int i;
 						for( i = 0; i < myRank_.Length; i++)
 						{
-							string[] ranking = CanvasEx.Split( JString.New(str[i]), "|" );
+							string[] ranking = CanvasEx.Split( JString.New(rankPairs[i]), "|" );
 							myRank_[i] = ranking[0] + "名/" + ranking[1] + "名";
 						}
 
-						long scoreThisTime = JLong.ParseLong(lines[1]);
-						systemData.SetNetHighscore(modeSelectFocus_, scoreThisTime);
+						long serverScore = JLong.ParseLong(lines[1]);
+						systemData.SetNetHighscore(modeSelectFocus_, serverScore);
 						// The local score is raised only when the server's score is higher, and is
 						// never lowered.
-						if(systemData.GetLocalHighscore(modeSelectFocus_) < scoreThisTime)
+						if(systemData.GetLocalHighscore(modeSelectFocus_) < serverScore)
 						{
-							systemData.SetLocalHighscore(modeSelectFocus_, scoreThisTime);
-							systemData.SetLookHighscore(modeSelectFocus_, scoreThisTime);
+							systemData.SetLocalHighscore(modeSelectFocus_, serverScore);
+							systemData.SetLookHighscore(modeSelectFocus_, serverScore);
 							systemData.SetHighscoreName(modeSelectFocus_, "[以前的分数]");
 						}
 
@@ -791,11 +791,11 @@ namespace resource
 					else if(state_ == STATE_RANK_MENU || state_ == STATE_RANK)
 					{
 						string[] lines = CanvasEx.Split( JString.New(recv_), "\n" );
-						string[] str = CanvasEx.Split(lines[0], ",");
+						string[] pages = CanvasEx.Split(lines[0], ",");
 						// Line 0 holds "current page,next page". Line 1 holds comma-separated
 						// "rank|score|Base64 name" entries.
-						this.rankPage_ = JInteger.ParseInt(str[0]);
-						this.rankPageNext_ = JInteger.ParseInt(str[1]);
+						this.rankPage_ = JInteger.ParseInt(pages[0]);
+						this.rankPageNext_ = JInteger.ParseInt(pages[1]);
 
 						lines = CanvasEx.Split(lines[1], ",");
 						this.rankData_ = new string[lines.Length][];
