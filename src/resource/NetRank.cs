@@ -842,34 +842,34 @@ namespace resource
 					AppData.DrawMoveArrow(g, 1, 2, 18, 28, width - 40);
 
 					// タッチペン.
-					int app_offset;
-					int line_offset;
+					int offsetX;
+					int offsetY;
 					{
-						app_offset = GraphicsEx.getDrawOffsetPosX();
-						line_offset = GraphicsEx.getDrawOffsetPosY();
+						offsetX = GraphicsEx.getDrawOffsetPosX();
+						offsetY = GraphicsEx.getDrawOffsetPosY();
 						// Each touch area sends TOUCH_TYPE_KEY with a bit number. 16 and 18 become
 						// KeyClick(1 << 16) and KeyClick(1 << 18), the same bits as KEY_LEFT and
 						// KEY_RIGHT.
-						surface.GameView.AddTouch( g, 1, app_offset,line_offset, 120,64, TOUCH_TYPE_KEY | 16, TouchOption.Create().Margin(0, 0, 15, 0) );
-						surface.GameView.AddTouch( g, 1, app_offset+120,line_offset, 120,64, TOUCH_TYPE_KEY | 18, TouchOption.Create().Margin(0, 0, 15, 0) );
+						surface.GameView.AddTouch( g, 1, offsetX,offsetY, 120,64, TOUCH_TYPE_KEY | 16, TouchOption.Create().Margin(0, 0, 15, 0) );
+						surface.GameView.AddTouch( g, 1, offsetX+120,offsetY, 120,64, TOUCH_TYPE_KEY | 18, TouchOption.Create().Margin(0, 0, 15, 0) );
 					}
 					GraphicsEx.SetOffsetPos(0, 0);
 
 					//游戏结果记录.
-					string str1 = "游戏分数记录";
+					string recordLabel = "游戏分数记录";
 
 					// The asterisk marks a local score higher than the one last received from the
 					// server.
 					if( scoreNet < localScore ){
-						str1 += "*";
+						recordLabel += "*";
 					}
 					g.SetColor( Graphics.GetColorOfRGB(60, 100, 200) );
-					GraphicsEx.DrawStringEx(g, str1, 120 - font_.StringWidth(str1) / 2, gy_ + 160 - 2);
+					GraphicsEx.DrawStringEx(g, recordLabel, 120 - font_.StringWidth(recordLabel) / 2, gy_ + 160 - 2);
 
 					// 点数.
-					string poin = systemData.GetHighscoreName(modeSelectFocus_);
+					string highscoreName = systemData.GetHighscoreName(modeSelectFocus_);
 					g.SetColor( Graphics.GetColorOfRGB(0, 0, 60) );
-					GraphicsEx.DrawStringEx(g, poin, 72 - font_.StringWidth(poin) / 2, gy_ + 160 + 3 + 16);
+					GraphicsEx.DrawStringEx(g, highscoreName, 72 - font_.StringWidth(highscoreName) / 2, gy_ + 160 + 3 + 16);
 
 					// 分数.
 					g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
@@ -912,7 +912,7 @@ namespace resource
 							}
 
 							// Value 20 becomes KeyClick(1 << 20), the same bit as KEY_SELECT.
-							surface.GameView.AddTouch( g, 4, 120 - font_.StringWidth(TOP_MENU[i]) / 2 - 10 + app_offset,gy_+170+3+32 - 32 + line_offset,80,32, TOUCH_TYPE_KEY | 20, TouchOption.Create().Margin(5, 5, 5, 5) );
+							surface.GameView.AddTouch( g, 4, 120 - font_.StringWidth(TOP_MENU[i]) / 2 - 10 + offsetX,gy_+170+3+32 - 32 + offsetY,80,32, TOUCH_TYPE_KEY | 20, TouchOption.Create().Margin(5, 5, 5, 5) );
 
 							GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg( 110 ), 120 - font_.StringWidth(TOP_MENU[i]) / 2 - 10, gy_+170+3+32 - 16 );
 
@@ -1002,17 +1002,17 @@ namespace resource
 						for(int i = 0; i < rankData_.Length; i++)
 						{
 							g.SetColor(Graphics.GetColorOfRGB(255, 0, 0));
-							string str = rankData_[i][0] + "名";
-							GraphicsEx.DrawStringEx(g, str , 50, 52+offsetLine + gy_+12);
+							string entryText = rankData_[i][0] + "名";
+							GraphicsEx.DrawStringEx(g, entryText , 50, 52+offsetLine + gy_+12);
 							g.SetColor(Graphics.GetColorOfRGB(0, 90, 255));
-							GraphicsEx.DrawStringEx(g, rankData_[i][2], 50 + font_.StringWidth(str), 52+offsetLine + gy_+12);
+							GraphicsEx.DrawStringEx(g, rankData_[i][2], 50 + font_.StringWidth(entryText), 52+offsetLine + gy_+12);
 							// Each entry uses two 13-pixel rows: rank and name on the first, score
 							// on the second.
 							offsetLine += 13;
 
 							g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
-							str = rankData_[i][1] + "P";
-							GraphicsEx.DrawStringEx(g, str, 190 - font_.StringWidth(str), 52+offsetLine + gy_+12);
+							entryText = rankData_[i][1] + "P";
+							GraphicsEx.DrawStringEx(g, entryText, 190 - font_.StringWidth(entryText), 52+offsetLine + gy_+12);
 							offsetLine += 13;
 						}
 					}else{
