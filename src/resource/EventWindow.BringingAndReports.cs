@@ -18,26 +18,26 @@ namespace resource
 		int h=DISP_DIALOG_HEIGHT;
 		AppData.DrawWindow(g,0,"自荐",w,h,1,null,true,false);
 		//クリッピング設定
-		int headerImgX=TYPE_PLAN,headerImgY=TYPE_DETAILS;
-		int headerWid=166,headerHei=TYPE_PROBLEM_TRANS;
+		int headerImgX=30,headerImgY=28;
+		int headerWid=166,headerHei=68;
 		//ヘッダ絵描画
 		if(bringingStep_==0){
 			int font=bringingCount_*2+headerImgX;
 			GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(162),headerImgX,headerImgY);
 				GraphicsEx.SetClipEx(g,headerImgX+1,headerImgY+1,headerWid,headerHei);
 			//吹き出し
-			if(bringingCount_<TYPE_PLAN){
-				DrawFukidashi(g,font,headerImgY+TYPE_COMIC_PARAM_INFO,bringingComment_[0]);
+			if(bringingCount_<30){
+				DrawFukidashi(g,font,headerImgY+54,bringingComment_[0]);
 			}
 				//描画
-				Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+TYPE_GET_STATE);
-				int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+TYPE_GET_STATE);
+				Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
+				int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+50);
 				if(pos!=null){
 					GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(163),pos[0],pos[1]);
 				}
 			//暗転
-			if(bringingCount_>TYPE_MOVE){
-				int fillCol=(bringingCount_-TYPE_MOVE)*12;
+			if(bringingCount_>40){
+				int fillCol=(bringingCount_-40)*12;
 				fillCol=AppData.Clamp(fillCol,0,255);
 				ap_.FillScreen2(g,GraphicsEx.DEFAULT_COLOR_BLACK,fillCol);
 			}
@@ -50,47 +50,47 @@ namespace resource
 			int font=bringingCount_*2+headerImgX;
 			//ヘッダキャラ描画
 			if(bringingStep_==1){
-					Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+TYPE_GET_STATE);
-					int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+TYPE_GET_STATE);
+					Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
+					int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(163),pos[0],pos[1]);
 					}
 			}
 			if(bringingStep_==2){
-				font=GROW_UP_COUNT_MAX+headerImgX;
-					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+TYPE_GET_STATE);
-					int[] pos=GetEnvelopePos(0,Human.counter_.GetPassCount(),font,headerImgY+TYPE_GET_STATE);
+				font=80+headerImgX;
+					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
+					int[] pos=GetEnvelopePos(0,Human.counter_.GetPassCount(),font,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 			}
 			if(bringingStep_==3){
-				font=GROW_UP_COUNT_MAX+headerImgX+2;
+				font=80+headerImgX+2;
 				//吹き出し
-				if(bringingCount_<TYPE_PLAN){
-					DrawFukidashi(g,font,headerImgY+TYPE_GET_STATE,bringingComment_[1]);
+				if(bringingCount_<30){
+					DrawFukidashi(g,font,headerImgY+50,bringingComment_[1]);
 				}
 					//描画
-					Human.DrawHuman(g,CALL_MENU_PRIZE,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+TYPE_GET_STATE+8);
-					int[] pos=GetEnvelopePos(CALL_MENU_PRIZE,Human.counter_.GetPassCount(),font,headerImgY+TYPE_GET_STATE);
+					Human.DrawHuman(g,15,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50+8);
+					int[] pos=GetEnvelopePos(15,Human.counter_.GetPassCount(),font,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 			}
 			if(bringingStep_==4){
-				font=GROW_UP_COUNT_MAX+headerImgX;
-					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+TYPE_GET_STATE);
+				font=80+headerImgX;
+					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
 			}
 			if(bringingStep_==4){
 				font=bringingCount_*2+headerImgX;
 				//吹き出し
-				if(bringingCount_<TYPE_PLAN){
-					DrawFukidashi(g,148,headerImgY+TYPE_GET_STATE,bringingComment_[2]);
+				if(bringingCount_<30){
+					DrawFukidashi(g,148,headerImgY+50,bringingComment_[2]);
 				}
 			}
 			//自分の描画
 			int nowFrame=bringingCount_/6%Human.animList[2].Length;
-			Human.DrawHuman(g,2,nowFrame,winPub_.headID_,winPub_.bodyID_,146,headerImgY+TYPE_GET_STATE);
+			Human.DrawHuman(g,2,nowFrame,winPub_.headID_,winPub_.bodyID_,146,headerImgY+50);
 			//暗転
 			if(bringingStep_==1&&bringingCount_<20){
 				int fillCol=255-bringingCount_*12;
@@ -113,7 +113,7 @@ namespace resource
 			int balloonTopLeftY=y-20-20;
 		//上下左右
 		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),balloonTopLeftX,balloonTopLeftY, 2,130, 72,18);
-		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),balloonTopLeftX+TYPE_GROW_ASSI,balloonTopLeftY+CALL_MENU_NETRANK,74,130, 5,5);
+		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),balloonTopLeftX+32,balloonTopLeftY+16,74,130, 5,5);
 		//内容描画
 		MySprite sp=ObjectBase.balloonList[type];
 		int[] anc=GraphicsEx.GetAnchorPos(sp.w,sp.h,
@@ -142,7 +142,7 @@ namespace resource
 					new int[]{-3,10},
 					new int[]{-3,10},
 				};
-			}else if(state==CALL_MENU_PRIZE){
+			}else if(state==15){
 				v=new int[][]{
 					new int[]{21,0},
 					new int[]{21,0},
@@ -186,45 +186,45 @@ namespace resource
 		if(winExeNum_==3)str="是一部会有反响的\n作品";
 		if(winExeNum_==4)str="很棒的内容！！";
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		GraphicsEx.DrawStringEx(g,str,20,TYPE_READ_ONE_RESULT);
+		GraphicsEx.DrawStringEx(g,str,20,39);
 		//絵を変更した場合
 		int top=0;
 		if(winPub_.headID_==winPub_.bodyID_){
-			if(winPub_.headID_==TYPE_REQUEST||winPub_.headID_==TYPE_DEAD_LINE||winPub_.headID_==TYPE_READ_ONE_RESULT){
+			if(winPub_.headID_==37||winPub_.headID_==38||winPub_.headID_==39){
 				top=-15;
 			}
 		}
 		//クリッピング設定
-		GraphicsEx.SetClipEx(g,196,24,TYPE_PLAN,TYPE_PARAM_UP);
+		GraphicsEx.SetClipEx(g,196,24,30,34);
 		//キャラ描画
-		Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,TYPE_SERIAL_EVENT+top);
+		Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,46+top);
 		//クリッピング解除
 		GraphicsEx.ClearClipEx(g);
 		//評価状況
 		//評価文字右寄せ
-		int evAncX=TYPE_TITLE;
-		int evAncY=TYPE_CONFIDENCE_CHANGE;
-		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(148),evAncX-CALL_MENU_PRIZE,evAncY);
+		int evAncX=29;
+		int evAncY=61;
+		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(148),evAncX-15,evAncY);
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		GraphicsEx.DrawStringEx(g,"综合评价",evAncX+5+2,evAncY+CALL_MENU_PRIZE);
+		GraphicsEx.DrawStringEx(g,"综合评价",evAncX+5+2,evAncY+15);
 		//評価項目
-		GraphicsEx.DrawStringEx(g,"画力",evAncX+5+CALL_MENU_NETRANK,evAncY+CALL_MENU_PRIZE+CALL_MENU_NETRANK+1);
-		GraphicsEx.DrawStringEx(g,"故事",evAncX+5+CALL_MENU_NETRANK,evAncY+CALL_MENU_PRIZE+CALL_MENU_NETRANK+CALL_MENU_NETRANK+2+1);
-		GraphicsEx.DrawStringEx(g,"角色",evAncX+104+CALL_MENU_NETRANK-4-4,evAncY+CALL_MENU_PRIZE+CALL_MENU_NETRANK+1);
-		GraphicsEx.DrawStringEx(g,"个性",evAncX+92+CALL_MENU_NETRANK-4-1+10,evAncY+CALL_MENU_PRIZE+CALL_MENU_NETRANK+CALL_MENU_NETRANK+2+1);
+		GraphicsEx.DrawStringEx(g,"画力",evAncX+5+16,evAncY+15+16+1);
+		GraphicsEx.DrawStringEx(g,"故事",evAncX+5+16,evAncY+15+16+16+2+1);
+		GraphicsEx.DrawStringEx(g,"角色",evAncX+104+16-4-4,evAncY+15+16+1);
+		GraphicsEx.DrawStringEx(g,"个性",evAncX+92+16-4-1+10,evAncY+15+16+16+2+1);
 		//評価項目の文字とゲージの描画位置
 		int[][] drawPos=new int[][]{
 			new int[]{evAncX+118,evAncY+4-1},
-			new int[]{evAncX+TYPE_CHANGE_RHYTHM+8,evAncY+20},
-			new int[]{evAncX+TYPE_CHANGE_RHYTHM+8,evAncY+TYPE_REQUEST+1},
+			new int[]{evAncX+57+8,evAncY+20},
+			new int[]{evAncX+57+8,evAncY+37+1},
 			new int[]{evAncX+165,evAncY+20},
-			new int[]{evAncX+165,evAncY+TYPE_REQUEST+1},
+			new int[]{evAncX+165,evAncY+37+1},
 		};
 		//ゲージ系列描画
 		for(int i=0;i<2;i++){
 			for(int j=0;j<2;j++){
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(TYPE_READ_ONE_RESULT),evAncX-3+j*94+2,evAncY+19+i*18,
-					0,CALL_MENU_PRIZE*(i*2+j),CALL_MENU_PRIZE,CALL_MENU_PRIZE);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(39),evAncX-3+j*94+2,evAncY+19+i*18,
+					0,15*(i*2+j),15,15);
 			}
 		}
 		//ゲージ星描画
@@ -232,11 +232,11 @@ namespace resource
 			//星が-1=get_no_point2枚
 			if(winCom_.gradePoint_[i]<0){
 					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(23),
-						drawPos[i][0]+1,drawPos[i][1]-1+1,0,TYPE_DETAILS,14,14);
+						drawPos[i][0]+1,drawPos[i][1]-1+1,0,28,14,14);
 			}else{	//0~4の星計14pixel
 					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(23),
 						drawPos[i][0]+1,drawPos[i][1]-1+1,
-						(winCom_.gradePoint_[i]+1)*14,TYPE_DETAILS,14,14);
+						(winCom_.gradePoint_[i]+1)*14,28,14,14);
 			}
 		}
 		//タッチリスト追加
@@ -284,13 +284,13 @@ namespace resource
 		AppData.DrawWindow(g,0,str1+"委托的应对",w,h,1,null,true,true);
 		//文字
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		GraphicsEx.DrawAnchorString(g,winPub_.name+"的",120, TYPE_FIND_ASSI,2);
-		GraphicsEx.DrawAnchorString(g,str1+"委托要始终拒绝吗？",120,TYPE_FIRST_STAGE_THEME,2);
+		GraphicsEx.DrawAnchorString(g,winPub_.name+"的",120, 47,2);
+		GraphicsEx.DrawAnchorString(g,str1+"委托要始终拒绝吗？",120,63,2);
 		//下タブ
-		DrawGeneralBottom(g,DISP_DIALOG_HEIGHT,h-17,"手动判断",winFocus_[0]==0);
-		AddTouchListEx(3,DISP_DIALOG_HEIGHT,90,GROW_UP_COUNT_MAX,24, 3<<16,null);
+		DrawGeneralBottom(g,128,h-17,"手动判断",winFocus_[0]==0);
+		AddTouchListEx(3,128,90,80,24, 3<<16,null);
 		DrawGeneralBottom(g,24,h-17,"始终拒绝",winFocus_[0]==1);
-		AddTouchListEx(3,24,90, GROW_UP_COUNT_MAX,24, 3<<16|1,null);
+		AddTouchListEx(3,24,90, 80,24, 3<<16|1,null);
 	}
 
 	//信頼度変化のイベント
@@ -302,12 +302,12 @@ namespace resource
 		//星エフェクト
 		ObjectBase[] tmp=new ObjectBase[6];
 		int d=1;
-		tmp[0]=ObjectBase.CreateGrowStar(TYPE_DETAILS,TYPE_SALE_COMIC,-d,-d,3);
-		tmp[1]=ObjectBase.CreateGrowStar(TYPE_KNOW_EVENT,TYPE_EXE_PLAN,d,-d,3);
-		tmp[2]=ObjectBase.CreateGrowStar(TYPE_BRINGING,TYPE_COMIC_PARAM_INFO,d,0,3);
-		tmp[3]=ObjectBase.CreateGrowStar(TYPE_PLAY_POINT,71,d,d,3);
-		tmp[4]=ObjectBase.CreateGrowStar(TYPE_USE_ITEM,76,-d,d,3);
-		tmp[5]=ObjectBase.CreateGrowStar(25,TYPE_CHANGE_RHYTHM,-d,0,3);
+		tmp[0]=ObjectBase.CreateGrowStar(28,43,-d,-d,3);
+		tmp[1]=ObjectBase.CreateGrowStar(52,44,d,-d,3);
+		tmp[2]=ObjectBase.CreateGrowStar(58,54,d,0,3);
+		tmp[3]=ObjectBase.CreateGrowStar(53,71,d,d,3);
+		tmp[4]=ObjectBase.CreateGrowStar(33,76,-d,d,3);
+		tmp[5]=ObjectBase.CreateGrowStar(25,57,-d,0,3);
 		e.growUpStar_=new Vector();
 		for(int i=0;i<tmp.Length;i++){
 			((Vector<object>)e.growUpStar_).AddElement(tmp[i]);
@@ -345,28 +345,28 @@ namespace resource
 		string str1="亲密度"+((confidenceChangeType==1)?"提升":"降低");
 		AppData.DrawWindow(g,0,str1,w,h,1,null,true,false);
 		//登場人物名
-		GraphicsEx.DrawStringBoldEx(g,winPub_.name,140,TYPE_SALE_COMIC,
+		GraphicsEx.DrawStringBoldEx(g,winPub_.name,140,43,
 			GraphicsEx.DEFAULT_COLOR_WHITE,GraphicsEx.DEFAULT_COLOR_BLACK,2);
 		//会話
 		//信頼度変化表示メッセージ
 		int limitFrame=confidenceChangeCount_*2;
-		if(limitFrame>TYPE_GET_STATE){	//文字だけ先に描画
-			limitFrame=TYPE_GET_STATE;
+		if(limitFrame>50){	//文字だけ先に描画
+			limitFrame=50;
 		}
-		GraphicsEx.SetClipEx(g,74,TYPE_EXE_PLAN,144,limitFrame);
+		GraphicsEx.SetClipEx(g,74,44,144,limitFrame);
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 		string str2=(confidenceChangeType==1)?"关系加深了！":"气氛尴尬了……";
-		GraphicsEx.DrawAnchorString(g,str2,140,TYPE_CONFIDENCE_CHANGE,2);
+		GraphicsEx.DrawAnchorString(g,str2,140,61,2);
 		//表示メッセージの後に規定値表示
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLUE);
 		GraphicsEx.DrawAnchorString(g,"亲密度",92,79,1);
 		if(winPub_.confidence_!=0){
 			for(int i=0;i<5;i++){
-				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),130+i*14,TYPE_FIRST_STAGE_THEME,18,150,13,13);
+				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),130+i*14,63,18,150,13,13);
 			}
 			if(winPub_.noRequestModeFlag_==1){
 				for(int i=0;i<winPub_.confidence_;i++){
-					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),130+i*14,TYPE_FIRST_STAGE_THEME,4,150,13,13);
+					GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(7),130+i*14,63,4,150,13,13);
 				}
 			}
 		}else{
@@ -376,7 +376,7 @@ namespace resource
 		//クリッピング解除
 		GraphicsEx.ClearClipEx(g);
 		//相手の絵
-		winPub_.Draw(g,14,TYPE_DETAILS);
+		winPub_.Draw(g,14,28);
 		//信頼度変化演出
 		if(confidenceChangeType==1){
 			//星演出
@@ -391,7 +391,7 @@ namespace resource
 			}
 			g.SetRenderMode(1,limitFrame2,255-limitFrame2);
 			g.SetColor(0,0,0);
-			GraphicsEx.FillRectEx(g,14,TYPE_DETAILS,TYPE_BRINGING,TYPE_BRINGING);
+			GraphicsEx.FillRectEx(g,14,28,58,58);
 			g.SetRenderMode();
 		}
 		//一声メッセージ
@@ -403,23 +403,23 @@ namespace resource
 		if(winPub_.confidence_==4)comment1="下次请务必要画连载";
 		//一声描画
 		g.SetColor(222,222,222);
-		GraphicsEx.FillRectEx(g,12,h-TYPE_MOVE,206,24);
+		GraphicsEx.FillRectEx(g,12,h-40,206,24);
 		//クリッピング設定
-		GraphicsEx.SetClipEx(g, 10,h-TYPE_MOVE,TYPE_PARAM_UP,24);
+		GraphicsEx.SetClipEx(g, 10,h-40,34,24);
 		//絵を変更した場合
 		int top=0;
 		if(winPub_.headID_==winPub_.bodyID_){
-			if(winPub_.headID_==TYPE_REQUEST||winPub_.headID_==TYPE_DEAD_LINE||winPub_.headID_==TYPE_READ_ONE_RESULT){
+			if(winPub_.headID_==37||winPub_.headID_==38||winPub_.headID_==39){
 				top=-10;
 			}
 		}
 		//立ち絵表示
-		Human.DrawHuman(g,0,winPub_.headID_,winPub_.bodyID_,CALL_MENU_PRIZE,h-TYPE_WINNING+25+top);
+		Human.DrawHuman(g,0,winPub_.headID_,winPub_.bodyID_,15,h-48+25+top);
 		//クリッピング解除
 		GraphicsEx.ClearClipEx(g);
 		//一声コメント描画
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		GraphicsEx.DrawAnchorString(g,comment1,TYPE_DEAD_LINE,h-TYPE_MOVE+11+6,1);
+		GraphicsEx.DrawAnchorString(g,comment1,38,h-40+11+6,1);
 		//touch描画
 		AddTouchListEx(2,0,0, 0,0, 0, null);
 	}
@@ -466,18 +466,18 @@ namespace resource
 		
 		AppData.DrawWindow(g,0,title,w,h,1,null,true,false);
 		//評価項目描画
-		int evAncX=TYPE_EVALUATION;
+		int evAncX=59;
 		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(146),17,evAncX);
 		for(int i=0;i<winCom_.param_.Length-1;i++){
 			int x=112+i%2*99;
-			int y=evAncX+6+i/2*TYPE_TITLE;
+			int y=evAncX+6+i/2*29;
 			//増減値があったら描画
 			if(oldSerialParam_!=null){
 				AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+oldSerialParam_[i]/100,
-					x,y+10,1,TYPE_COMIC_PARAM_INFO,10,12,0, 4);
+					x,y+10,1,54,10,12,0, 4);
 			}else if(winCom_.param_!=null){
 				AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+winCom_.param_[i]/100,
-					x,y+10,1,TYPE_COMIC_PARAM_INFO,10,12,0,4);
+					x,y+10,1,54,10,12,0,4);
 			}
 			//新記録があり強調フラグで描画
 			if(winCom_.createID_!=1	//ネーム持ちこみじゃない
@@ -485,7 +485,7 @@ namespace resource
 			&&winBlinkCount_.GetFlag()	//表裏で点滅
 			){
 				GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(14),
-					x-TYPE_DEAD_LINE,y-5, 111,147,TYPE_DEAD_LINE,14);
+					x-38,y-5, 111,147,38,14);
 			}
 		}
 		//人物絵描画
@@ -497,19 +497,19 @@ namespace resource
 		if(winExeNum_==2)str2="这个展开不错。";
 		if(winCom_.serialState_==2)str2="辛苦您连载了！！";
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		GraphicsEx.DrawStringEx(g,str1,22,TYPE_DEAD_LINE);
-		if(0<str2.Length)GraphicsEx.DrawStringEx(g,str2,22,TYPE_COMIC_PARAM_INFO);
+		GraphicsEx.DrawStringEx(g,str1,22,38);
+		if(0<str2.Length)GraphicsEx.DrawStringEx(g,str2,22,54);
 		//絵を変更した場合
 		int top=0;
 		if(winPub_.headID_==winPub_.bodyID_){
-			if(winPub_.headID_==TYPE_REQUEST||winPub_.headID_==TYPE_DEAD_LINE||winPub_.headID_==TYPE_READ_ONE_RESULT){
+			if(winPub_.headID_==37||winPub_.headID_==38||winPub_.headID_==39){
 				top=-10;
 			}
 		}
 		//クリッピング設定
-		GraphicsEx.SetClipEx(g,196,24,TYPE_PLAN,TYPE_PARAM_UP);
+		GraphicsEx.SetClipEx(g,196,24,30,34);
 		//キャラ描画
-		Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,TYPE_SERIAL_EVENT+top);
+		Human.DrawHuman(g,2,winPub_.headID_,winPub_.bodyID_,196,46+top);
 		//クリッピング解除
 		GraphicsEx.ClearClipEx(g);
 		//touch描画
@@ -536,7 +536,7 @@ namespace resource
 	private bool ProFirstStageTheme(){
 		stageThemeCount_++;
 		if(stageThemeCount_==2)ap_.sndMana_.PlaySe(7);
-		if(CanvasEx.GetKeyD(gc_,1048576)&&TYPE_PLAN<stageThemeCount_){
+		if(CanvasEx.GetKeyD(gc_,1048576)&&30<stageThemeCount_){
 			AppData.GetInstance().player.stateList[13]+=stageThemePoint;
 			return true;
 		}
@@ -560,28 +560,28 @@ namespace resource
 			+"</co>」 \n这个是"+Publisher.fanLisrStr[ap_.comTheme_[stageThemeIndex].goodFan_]+"向啊";
 		}
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-		g.DrawString2(str,22+GraphicsEx.getDrawOffsetPosX(),TYPE_SELIAL_BALLOON+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g));
+		g.DrawString2(str,22+GraphicsEx.getDrawOffsetPosX(),42+GraphicsEx.getDrawOffsetPosY()+GraphicsEx.GetFontOffset(g));
 		//クリッピング設定
-		GraphicsEx.SetClipEx(g,196,24,TYPE_PLAN,TYPE_PARAM_UP);
+		GraphicsEx.SetClipEx(g,196,24,30,34);
 		//キャラ描画
-		Human.DrawHuman(g,2,ap_.player.headID_,ap_.player.bodyID_,196,TYPE_SERIAL_EVENT);
+		Human.DrawHuman(g,2,ap_.player.headID_,ap_.player.bodyID_,196,46);
 		//クリッピング解除
 		GraphicsEx.ClearClipEx(g);
 		//touch描画
 		AddTouchListEx(2,0,0, 0,0, 0, null);
 		//獲得ポイント描画
 		int limitFrame=stageThemeCount_*2;
-		if(limitFrame>TYPE_AUTO_DENIAL){
-			limitFrame=TYPE_AUTO_DENIAL;
+		if(limitFrame>60){
+			limitFrame=60;
 		}
-		GraphicsEx.SetClipEx(g,20,TYPE_AUTO_DENIAL,200,limitFrame);
-		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(TYPE_PROBLEM_TRANS),TYPE_REQUEST,76,0,0,19,20);
-		AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+stageThemePoint,TYPE_AWARD_RACE,79,1,
-			TYPE_COMIC_PARAM_INFO,10,12,0,2);
+		GraphicsEx.SetClipEx(g,20,60,200,limitFrame);
+		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(68),37,76,0,0,19,20);
+		AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+stageThemePoint,67,79,1,
+			54,10,12,0,2);
 		g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 		GraphicsEx.DrawStringEx(g,"入手",83,91);
 		GraphicsEx.ClearClipEx(g);
-		if(stageThemeCount_>TYPE_PLAN&&blinkCount_.BlinkCount()){
+		if(stageThemeCount_>30&&blinkCount_.BlinkCount()){
 			//下向きボタン
 			GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(1),185,110,86,21,7,5);
 		}
@@ -599,7 +599,7 @@ namespace resource
 	private bool ProGeneralReport(){
 		generalReportCount_++;
 		if(generalReportCount_==2)ap_.sndMana_.PlaySe(7);
-		if(CanvasEx.GetKeyD(gc_,1048576)&&TYPE_PLAN<generalReportCount_){
+		if(CanvasEx.GetKeyD(gc_,1048576)&&30<generalReportCount_){
 			return true;
 		}
 		return false;
