@@ -21,11 +21,11 @@ namespace resource
             AppData.DrawWindow(g, 0, "报告", winWidth, winHieght, 1, (string[])null, true, true);
 
             // The message is revealed by a clip rectangle that grows 2 pixels each frame and stops
-            // at the TYPE_AUTO_DENIAL height; at count 10 it is 20 pixels tall.
+            // at a height of 60; at count 10 it is 20 pixels tall.
             int stringH = generalReportCount_ * 2;
-            if (stringH > EventWindow.TYPE_AUTO_DENIAL)
+            if (stringH > 60)
             {
-                stringH = EventWindow.TYPE_AUTO_DENIAL;
+                stringH = 60;
             }
 
             string[] str = null;
@@ -160,9 +160,9 @@ namespace resource
                 stringH = 50;
             }
             
-            // Before TYPE_MOVE frames, the old run and a blinking "+diff" are shown; the gain is
+            // Before frame 40, the old run and a blinking "+diff" are shown; the gain is
             // visible during frames 0 to 10 of every 20.
-            if (circulationCount_ < EventWindow.TYPE_MOVE)
+            if (circulationCount_ < 40)
             {
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
                 GraphicsEx.DrawStringEx(g, circulationValue_[0] + "万部", 140, 79, 2);
@@ -175,9 +175,9 @@ namespace resource
                     GraphicsEx.DrawStringEx(g, "+" + (circulationValue_[1] - circulationValue_[0]) + "万部", w, 79);
                 }
             } else {
-                // After TYPE_MOVE, the new run slides from y 100 to 79 over 10 frames inside a
+                // From frame 40, the new run slides from y 100 to 79 over 10 frames inside a
                 // clip strip 14 pixels tall, so it appears to roll up into place.
-                int diff = circulationCount_ - EventWindow.TYPE_MOVE;
+                int diff = circulationCount_ - 40;
                 int y = Graph.Easing(100, 79, 10, diff, 0);
                 GraphicsEx.SetClipEx(g, 60, 68, 160, 14);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -551,11 +551,11 @@ namespace resource
                 // active, and the block is moved up 6 pixels for each extra line to keep it
                 // centred.
                 GraphicsEx.DrawAnchorString(g, text[i],
-                        EventWindow.TYPE_BIG_EVENT - pos[0],
+                        27 - pos[0],
                         87 + i * 15
                                 + g.GetFont(null).GetHeight() - 6
                                 * (text.Length - 1) - pos[1] - 4,
-                        187, EventWindow.TYPE_BRINGING,
+                        187, 58,
                         2);
             }
             // Resets the global draw offset so later drawing is not shifted.
@@ -579,11 +579,11 @@ namespace resource
             for (int i = 0; i < text.Length; i++)
             {
                 GraphicsEx.DrawAnchorString(g, text[i],
-                        EventWindow.TYPE_BIG_EVENT - pos[0],
+                        27 - pos[0],
                         84 + i * 15
                                 + g.GetFont(null).GetHeight() - 6
                                 * (text.Length - 1) - pos[1],
-                        187, EventWindow.TYPE_BRINGING,
+                        187, 58,
                         2);
             }
 
@@ -638,9 +638,9 @@ namespace resource
             // 196609 for decline.
             AddTouchListEx(3, 24, 120 + 60, 80, 24, 196608, null);
 
-            DrawGeneralBottom(g, EventWindow.DISP_DIALOG_HEIGHT, h - 17, "拒绝",
+            DrawGeneralBottom(g, 128, h - 17, "拒绝",
                     focus == 1);
-            AddTouchListEx(3, EventWindow.DISP_DIALOG_HEIGHT, 120 + 60, 80, 24, 196609, null);
+            AddTouchListEx(3, 128, 120 + 60, 80, 24, 196609, null);
 
         }
 
