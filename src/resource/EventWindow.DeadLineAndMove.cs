@@ -379,7 +379,7 @@ namespace resource
         /// </summary>
         public static EventWindow CreateReadOneResult(int after, Comic com)
         {
-            EventWindow eventWindow = new EventWindow(39, after, 0);
+            EventWindow eventWindow = new EventWindow(TYPE_READ_ONE_RESULT, after, 0);
             int publisherIndex_ = com.publisherIndex_;
             Publisher publisher = eventWindow.ap_.publishData_[eventWindow.ap_.player.myRoad_][publisherIndex_];
             eventWindow.resultPub_ = publisher;
