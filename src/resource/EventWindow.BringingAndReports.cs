@@ -22,16 +22,16 @@ namespace resource
 		int headerWid=166,headerHei=68;
 		//ヘッダ絵描画
 		if(bringingStep_==0){
-			int font=bringingCount_*2+headerImgX;
+			int playerX=bringingCount_*2+headerImgX;
 			GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(162),headerImgX,headerImgY);
 				GraphicsEx.SetClipEx(g,headerImgX+1,headerImgY+1,headerWid,headerHei);
 			//吹き出し
 			if(bringingCount_<30){
-				DrawFukidashi(g,font,headerImgY+54,bringingComment_[0]);
+				DrawFukidashi(g,playerX,headerImgY+54,bringingComment_[0]);
 			}
 				//描画
-				Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
-				int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+50);
+				Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,playerX,headerImgY+50);
+				int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),playerX,headerImgY+50);
 				if(pos!=null){
 					GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(163),pos[0],pos[1]);
 				}
@@ -47,42 +47,42 @@ namespace resource
 		if(bringingStep_>=1){
 			GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(161), headerImgX, headerImgY);
 				GraphicsEx.SetClipEx(g,headerImgX+1,headerImgY+1,headerWid,headerHei);
-			int font=bringingCount_*2+headerImgX;
+			int playerX=bringingCount_*2+headerImgX;
 			//ヘッダキャラ描画
 			if(bringingStep_==1){
-					Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
-					int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),font,headerImgY+50);
+					Human.DrawHuman(g,1,ap_.player.headID_,ap_.player.bodyID_,playerX,headerImgY+50);
+					int[] pos=GetEnvelopePos(1,Human.counter_.GetPassCount(),playerX,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g,AppData.GetInstance().commonImg.GetImg(163),pos[0],pos[1]);
 					}
 			}
 			if(bringingStep_==2){
-				font=80+headerImgX;
-					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
-					int[] pos=GetEnvelopePos(0,Human.counter_.GetPassCount(),font,headerImgY+50);
+				playerX=80+headerImgX;
+					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,playerX,headerImgY+50);
+					int[] pos=GetEnvelopePos(0,Human.counter_.GetPassCount(),playerX,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 			}
 			if(bringingStep_==3){
-				font=80+headerImgX+2;
+				playerX=80+headerImgX+2;
 				//吹き出し
 				if(bringingCount_<30){
-					DrawFukidashi(g,font,headerImgY+50,bringingComment_[1]);
+					DrawFukidashi(g,playerX,headerImgY+50,bringingComment_[1]);
 				}
 					//描画
-					Human.DrawHuman(g,15,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50+8);
-					int[] pos=GetEnvelopePos(15,Human.counter_.GetPassCount(),font,headerImgY+50);
+					Human.DrawHuman(g,15,ap_.player.headID_,ap_.player.bodyID_,playerX,headerImgY+50+8);
+					int[] pos=GetEnvelopePos(15,Human.counter_.GetPassCount(),playerX,headerImgY+50);
 					if(pos!=null){
 						GraphicsEx.DrawImageEx(g, AppData.GetInstance().commonImg.GetImg(163), pos[0], pos[1]);
 					}
 			}
 			if(bringingStep_==4){
-				font=80+headerImgX;
-					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,font,headerImgY+50);
+				playerX=80+headerImgX;
+					Human.DrawHuman(g,0,ap_.player.headID_,ap_.player.bodyID_,playerX,headerImgY+50);
 			}
 			if(bringingStep_==4){
-				font=bringingCount_*2+headerImgX;
+				playerX=bringingCount_*2+headerImgX;
 				//吹き出し
 				if(bringingCount_<30){
 					DrawFukidashi(g,148,headerImgY+50,bringingComment_[2]);
@@ -466,11 +466,11 @@ namespace resource
 		
 		AppData.DrawWindow(g,0,title,w,h,1,null,true,false);
 		//評価項目描画
-		int evAncX=59;
-		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(146),17,evAncX);
+		int evAncY=59;
+		GraphicsEx.DrawImageEx(g,ap_.commonImg.GetImg(146),17,evAncY);
 		for(int i=0;i<winCom_.param_.Length-1;i++){
 			int x=112+i%2*99;
-			int y=evAncX+6+i/2*29;
+			int y=evAncY+6+i/2*29;
 			//増減値があったら描画
 			if(oldSerialParam_!=null){
 				AppData.DrawNumImage(g,ap_.commonImg.GetImg(1),""+oldSerialParam_[i]/100,
