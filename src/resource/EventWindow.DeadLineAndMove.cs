@@ -23,7 +23,7 @@ namespace resource
         /// </summary>
         private bool ProDeadLine()
         {
-            int num = winExeNum_;
+            int prevExeNum = winExeNum_;
             if (winExeNum_ == 0)
             {
                 if (dialog_.Process())
@@ -236,12 +236,12 @@ namespace resource
                 {
                     // Confidence drops to 1 and the request is cleared. The previous value decides
                     // whether a change notice is shown.
-                    int confidence_ = deadLinePub_.confidence_;
+                    int oldConfidence = deadLinePub_.confidence_;
                     deadLinePub_.confidence_ = 1;
                     deadLinePub_.visitWait_ = 2;
                     ap_.player.requestState_[ap_.player.requestIndex_] = 0;
                     ap_.player.serialIndex_ = int.MinValue;
-                    if (confidence_ > deadLinePub_.confidence_)
+                    if (oldConfidence > deadLinePub_.confidence_)
                     {
                         ap_.subEvent.AddElement(CreateConfidenceChange(-1, deadLinePub_, 2));
                     }
@@ -249,7 +249,7 @@ namespace resource
                 }
             }
             // Any state change forces a background redraw for the next frame.
-            if (num != winExeNum_)
+            if (prevExeNum != winExeNum_)
             {
                 refreshBackImgFlag_ = true;
             }
@@ -279,8 +279,8 @@ namespace resource
                 {
                     // Index 0 in the icon sheet is the focused frame and index 1 the unfocused
                     // one.
-                    int num3 = (i == winFocus_[0]) ? 0 : 1;
-                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15 + 69 * i, 29, 64 * num3, 0, 64, 64);
+                    int iconFrame = (i == winFocus_[0]) ? 0 : 1;
+                    GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(129), 15 + 69 * i, 29, 64 * iconFrame, 0, 64, 64);
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(130), 15 + 69 * i + 14, 35, 0 + 32 * i, 0, 32, 32);
 
                     g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
@@ -587,38 +587,38 @@ namespace resource
                     {
                         Log.Info("type" + readOneResultType_, null);
                     }
-                    int num = resultPub_.confidence_;
+                    int rateRow = resultPub_.confidence_;
                     // Confidence above the last row of the rate table is clamped to that row.
-                    if (Publisher.readOneAddFanRate.Length - 1 < num)
+                    if (Publisher.readOneAddFanRate.Length - 1 < rateRow)
                     {
-                        num = Publisher.readOneAddFanRate.Length - 1;
+                        rateRow = Publisher.readOneAddFanRate.Length - 1;
                     }
-                    int num2 = Publisher.readOneAddFanRate[num][readOneResultType_];
+                    int fanRate = Publisher.readOneAddFanRate[rateRow][readOneResultType_];
                     if (AppData.DEBUG_INFO)
                     {
-                        Log.Info("rate" + num2, null);
+                        Log.Info("rate" + fanRate, null);
                     }
-                    int num3 = 0;
+                    int fanAdd = 0;
                     for (int i = 0; i < resultPub_.fanLayer_.Length; i++)
                     {
                         // Integer division runs per layer, so each layer rounds down on its own. A
                         // layer of 150 at rate 20 gives 30, while one of 4 at rate 20 gives 0.
-                        num3 += resultPub_.fanLayer_[i][1] * num2 / 100;
+                        fanAdd += resultPub_.fanLayer_[i][1] * fanRate / 100;
                     }
                     // At least one fan is always added, even when every layer rounds to zero.
-                    if (num3 <= 0)
+                    if (fanAdd <= 0)
                     {
-                        num3 = 1;
+                        fanAdd = 1;
                     }
                     if (AppData.DEBUG_INFO)
                     {
-                        Log.Info("pop add=" + num3, null);
+                        Log.Info("pop add=" + fanAdd, null);
                     }
                     // One slot per fan layer plus a leading total; only the total in slot 0 is set
                     // here.
-                    int[] array = new int[resultPub_.fanLayer_.Length + 1];
-                    array[0] = num3;
-                    ap_.subEvent.AddElement(CreateFunList(-1, resultPub_, array));
+                    int[] fanAddList = new int[resultPub_.fanLayer_.Length + 1];
+                    fanAddList[0] = fanAdd;
+                    ap_.subEvent.AddElement(CreateFunList(-1, resultPub_, fanAddList));
                 }
                 Adopt adopt = null;
                 for (int j = 0; j < ap_.adoptList_.Length; j++)
@@ -676,7 +676,7 @@ namespace resource
                 }
                 ap_.subEvent.AddElement(CreateGetExp(-1, readOneResultExp_, string.Empty));
                 ap_.player.stateList[13] += readOneResultExp_;
-                int confidence_ = resultPub_.confidence_;
+                int oldConfidence = resultPub_.confidence_;
                 resultPub_.confidence_++;
                 if (ap_.CheckExeEvent(44))
                 {
@@ -687,7 +687,7 @@ namespace resource
                 AppData.GetInstance().subEvent.InsertElementAt(CreateEvaluation(-1, winCom_, resultPub_, pointJudgment[0]), 0);
                 // The old confidence is kept so that the change notice is queued only when the
                 // value really rose.
-                if (confidence_ < resultPub_.confidence_)
+                if (oldConfidence < resultPub_.confidence_)
                 {
                     ap_.subEvent.AddElement(CreateConfidenceChange(-1, resultPub_, 1));
                 }
