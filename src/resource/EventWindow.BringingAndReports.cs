@@ -166,7 +166,7 @@ namespace resource
 	}
 	//評価操作処理
 	private bool ProEvaluation(){
-		if(CanvasEx.GetKeyD(gc_,1048576)){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)){
 			return true;
 		}
 		return false;
@@ -253,11 +253,11 @@ namespace resource
 	//自動拒否状態の操作処理
 	private bool ProAutoDenial(){
 		gc_.SetSoftLabel("","返回",null,null);
-		if(CanvasEx.GetKeyD(gc_,4194304)){
+		if(CanvasEx.GetKeyD(gc_,VPad.VC)){
 			return true;
 		}
 		winFocus_[0]=FocusPro(winFocus_[0],2,1);
-		if(CanvasEx.GetKeyD(gc_,1048576)){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)){
 			if(denialType==0){
 				if(winFocus_[0]==1){
 					winPub_.readOneAutoDenial_=0;
@@ -332,7 +332,7 @@ namespace resource
 				}
 			}
 		}
-		if(CanvasEx.GetKeyD(gc_,1048576)&&confidenceChangeCount_>20){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)&&confidenceChangeCount_>20){
 			return true;
 		}
 		return false;
@@ -441,7 +441,7 @@ namespace resource
 	//読切結果到着の操作処理
 	private bool ProRecieveSerial(){
 		winBlinkCount_.BlinkCount();	//強調点滅
-		if(CanvasEx.GetKeyD(gc_,1048576)){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)){
 			//最高値を反映
 			for(int i=0;i<oldSerialParam_.Length;i++){
 				if(ap_.player.comicMaxParam_[i]<oldSerialParam_[i]){
@@ -536,7 +536,7 @@ namespace resource
 	private bool ProFirstStageTheme(){
 		stageThemeCount_++;
 		if(stageThemeCount_==2)ap_.sndMana_.PlaySe(7);
-		if(CanvasEx.GetKeyD(gc_,1048576)&&30<stageThemeCount_){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)&&30<stageThemeCount_){
 			AppData.GetInstance().player.stateList[13]+=stageThemePoint;
 			return true;
 		}
@@ -599,7 +599,7 @@ namespace resource
 	private bool ProGeneralReport(){
 		generalReportCount_++;
 		if(generalReportCount_==2)ap_.sndMana_.PlaySe(7);
-		if(CanvasEx.GetKeyD(gc_,1048576)&&30<generalReportCount_){
+		if(CanvasEx.GetKeyD(gc_,VPad.BD)&&30<generalReportCount_){
 			return true;
 		}
 		return false;

@@ -40,7 +40,7 @@ namespace resource
                 gc_.SetSoftLabel(string.Empty, string.Empty, null, null);
                 // Three options, matching the three icons drawn in DrawDeadLine.
                 winFocus_[0] = FocusPro(winFocus_[0], 3, 0);
-                if (CanvasEx.GetKeyD(gc_, 1048576))
+                if (CanvasEx.GetKeyD(gc_, VPad.BD))
                 {
                     refreshBackImgFlag_ = true;
                     if (winFocus_[0] == 0)
@@ -132,7 +132,7 @@ namespace resource
                 {
                     gc_.SetSoftLabel(string.Empty, "返回", null, null);
                 }
-                if (CanvasEx.GetKeyD(gc_, 4194304))
+                if (CanvasEx.GetKeyD(gc_, VPad.VC))
                 {
                     refreshBackImgFlag_ = true;
                     winExeNum_ = 1;
@@ -141,7 +141,7 @@ namespace resource
                 // Focus ranges over the stock size, so it must be read after the list was filled
                 // in state 1.
                 winFocus_[1] = FocusPro(winFocus_[1], deadLineStock_.Size(), 1);
-                if (CanvasEx.GetKeyD(gc_, 1048576))
+                if (CanvasEx.GetKeyD(gc_, VPad.BD))
                 {
                     Comic comic2 = (Comic)deadLineStock_.ElementAt(winFocus_[1]);
                     comic2.publisherIndex_ = ap_.player.requestIndex_;

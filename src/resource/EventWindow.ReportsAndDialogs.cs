@@ -17,8 +17,8 @@ namespace resource
         void DrawGeneralReport(Graphics g)
         {
             int winWidth = EventWindow.DISP_DIALOG_WITDH;
-            int winHieght = EventWindow.DISP_DIALOG_HEIGHT;
-            AppData.DrawWindow(g, 0, "报告", winWidth, winHieght, 1, (string[])null, true, true);
+            int winHeight = EventWindow.DISP_DIALOG_HEIGHT;
+            AppData.DrawWindow(g, 0, "报告", winWidth, winHeight, 1, (string[])null, true, true);
 
             // The message is revealed by a clip rectangle that grows 2 pixels each frame and stops
             // at a height of 60; at count 10 it is 20 pixels tall.
@@ -69,7 +69,7 @@ namespace resource
                 {
                     GraphicsEx.DrawImageEx(g, ap_.commonImg.GetImg(1), 205, 85, 86, 21, 7, 5);
                 }
-                DrawWindowBottom(g, winWidth, winHieght - 14, "明白", true, -1, -1, -1);
+                DrawWindowBottom(g, winWidth, winHeight - 14, "明白", true, -1, -1, -1);
             }
 
         }
@@ -129,7 +129,7 @@ namespace resource
                     growUpStar_.RemoveElementAt(i);
                 }
             }
-            if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576))
+            if (mySystem.ui.CanvasEx.GetKeyD(gc_, VPad.BD))
             {
                 if (circulationCount_ > 40)
                 {
@@ -142,8 +142,8 @@ namespace resource
         void DrawCirculation(Graphics g)
         {
             int winWidth = EventWindow.DISP_DIALOG_WITDH;
-            int winHieght = EventWindow.DISP_DIALOG_HEIGHT;
-            AppData.DrawWindow(g, 0, "发行部数变化", winWidth, winHieght, 1, null, true, false);
+            int winHeight = EventWindow.DISP_DIALOG_HEIGHT;
+            AppData.DrawWindow(g, 0, "发行部数变化", winWidth, winHeight, 1, null, true, false);
 
             GraphicsEx.DrawStringBoldEx(g, winPub_.name, 140, 43,
                 GraphicsEx.DEFAULT_COLOR_WHITE,
@@ -206,7 +206,7 @@ namespace resource
 
             String col = "因为老师的人气，部数增加了！";
             g.SetColor(222, 222, 222);
-            GraphicsEx.FillRectEx(g, 12, winHieght - 40, 206, 24);
+            GraphicsEx.FillRectEx(g, 12, winHeight - 40, 206, 24);
 
             int deformY = 0;
             // Heads 37 to 39 on the matching body are raised 15 pixels here so they fit in the
@@ -220,14 +220,14 @@ namespace resource
                     deformY = -15;
                 }
             }
-            GraphicsEx.SetClipEx(g, 10, winHieght - 40, 34, 24);
-            objects.Human.DrawHuman(g, 0, winPub_.headID_, winPub_.bodyID_, 15, winHieght - 48 + 25 + deformY);
+            GraphicsEx.SetClipEx(g, 10, winHeight - 40, 34, 24);
+            objects.Human.DrawHuman(g, 0, winPub_.headID_, winPub_.bodyID_, 15, winHeight - 48 + 25 + deformY);
             GraphicsEx.ClearClipEx(g);
 
             g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
 
             GraphicsEx.DrawAnchorString(g, col,
-                38, winHieght - 40 + 11 + 6,
+                38, winHeight - 40 + 11 + 6,
                 1);
 
             // A type-2 touch entry with an empty area, the same form the award window registers.
@@ -309,13 +309,13 @@ namespace resource
             // The soft label is set again on every frame while the window is open.
             gc_.SetSoftLabel(String.Empty, "返回", null, null);
             // Either the back key or the confirm key closes the window.
-            if (mySystem.ui.CanvasEx.GetKeyD(gc_, 4194304))
+            if (mySystem.ui.CanvasEx.GetKeyD(gc_, VPad.VC))
             {
                 return true;
             }
 
 
-            if (mySystem.ui.CanvasEx.GetKeyD(gc_, 1048576))
+            if (mySystem.ui.CanvasEx.GetKeyD(gc_, VPad.BD))
             {
                 return true;
             }
@@ -325,9 +325,9 @@ namespace resource
         void DrawAwardRace(Graphics g)
         {
             int winWidth = EventWindow.DISP_DIALOG_WITDH;
-            int winHieght = EventWindow.DISP_DIALOG_HEIGHT;
+            int winHeight = EventWindow.DISP_DIALOG_HEIGHT;
             AppData.DrawWindow(g, 0, winPub_.name + " 奖项比例状况", winWidth,
-                winHieght, 1, null, true, false);
+                winHeight, 1, null, true, false);
 
             // 月
             int month = ap_.player.stateList[3];
@@ -460,7 +460,7 @@ namespace resource
             GraphicsEx.ClearClipEx(g);
 
             GraphicsEx.SetFontSize(g, 11);
-            GraphicsEx.DrawStringBoldEx(g, "需要连载到公布前一个月", 14, winHieght - 16 - 1,
+            GraphicsEx.DrawStringBoldEx(g, "需要连载到公布前一个月", 14, winHeight - 16 - 1,
                         GraphicsEx.DEFAULT_COLOR_WHITE, GraphicsEx.DEFAULT_COLOR_BLACK, 1);
             GraphicsEx.SetFontSize(g, 12);
 
