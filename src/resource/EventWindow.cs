@@ -557,18 +557,18 @@ namespace resource
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 0, "成功了", "\n", 0, -1), 0);
 				}
 
-				//TYPE_DEBUG_HUMAN_MESSAGE
+				//悲伤演出
 				if (df == 26 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 1, "好悲伤", "\n", 2, -1), 0);
 				}
 
-				//TYPE_BIG_EVENT
+				//开心演出
 				if (df == 27 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					ap_.subEvent.InsertElementAt(CreateEventWindow(-1, 3, "非常开心", "\n", 4, ap_.trophyList_[main.AppData.Random(24)].imgID_), 0);
 				}
-				//TYPE_DETAILS
+				//课题全解放
 				if (df == 28 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int loop = 0; loop < ap_.player.problemList.Length; loop ++)
@@ -579,7 +579,7 @@ namespace resource
 					}
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "所有的课题解放了");
 				}
-				//TYPE_TITLE
+				//亲密度设定
 				if (df == 29)
 				{
 					winFocus_[5] = FocusPro(winFocus_[5], 6, 1);
@@ -593,7 +593,7 @@ namespace resource
 						mySystem.ui.CanvasEx.ShowDialog(string.Empty, "全社的亲密度变为" + winFocus_[5] + "");
 					}
 				}
-				//TYPE_PLAN
+				//助手全解放
 				if (df == 30 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int loop = 0; loop < ap_.player.openAssi_.Length; loop ++)
@@ -609,7 +609,7 @@ namespace resource
 					ap_.systemSettingInfo_[23] = 0;
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "高速化解放了");
 				}
-				//TYPE_GROW_ASSI
+				//连载计划
 				if (df == 32 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					if (main.AppData.debugFlag[32] == 0)
@@ -621,7 +621,7 @@ namespace resource
 						main.AppData.debugFlag[32] = 0;
 					}
 				}
-				//TYPE_USE_ITEM
+				//获奖窗口
 				if (df == 33)
 				{
 					// A or BR toggles the flag; BD then opens the winning event with that flag as
@@ -644,7 +644,7 @@ namespace resource
 						ap_.subEvent.InsertElementAt(CreateWinning(-1, (main.AppData.debugFlag[33] == 1), null, ap_.publishData_[ap_.player.myRoad_][0]), 0);
 					}
 				}
-				//TYPE_PARAM_UP
+				//搬家
 				if (df == 34 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Room index advances and wraps at the number of entries in roomSet. For
@@ -668,7 +668,7 @@ namespace resource
 
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, ap_.player.stateList[11] + "房间搬入");
 				}
-				//TYPE_FAN_LIST
+				//体力回复
 				if (df == 35 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					int[] prm = ap_.player.GetTotalParam();
@@ -677,7 +677,7 @@ namespace resource
 					ap_.player.physicalPoint_ = prm[0] * 10;
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "体力回复了");
 				}
-				//TYPE_TROPHY
+				//标志36
 				if (df == 36 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					if (main.AppData.debugFlag[36] == 0)
@@ -689,7 +689,7 @@ namespace resource
 						main.AppData.debugFlag[36] = 0;
 					}
 				}
-				//TYPE_REQUEST
+				//评审信息
 				if (df == 37 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					if (main.AppData.debugFlag[37] == 0)
@@ -702,7 +702,7 @@ namespace resource
 					}
 				}
 
-				//TYPE_DEAD_LINE
+				//玩家粉丝
 				if (df == 38)
 				{
 					if (mySystem.ui.CanvasEx.GetKeyDtoA(gc_, mySystem.ui.VPad.A) == true)
@@ -724,7 +724,7 @@ namespace resource
 						}
 					}
 				}
-				//TYPE_READ_ONE_RESULT
+				//粉丝群最大
 				if (df == 39 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int pubIndex = 0; pubIndex < ap_.publishData_[ap_.player.myRoad_].Length; pubIndex ++)
@@ -739,7 +739,7 @@ namespace resource
 					}
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "粉丝群达到最大");
 				}
-				//TYPE_MOVE
+				//助手能力最大
 				if (df == 40 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int assiIndex = 0; assiIndex < ap_.assiData_.Length; assiIndex ++)
@@ -753,7 +753,7 @@ namespace resource
 					}
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "助手的能力达到最大");
 				}
-				//TYPE_NEXT_SERIAL
+				//器材能力最大
 				if (df == 41 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					for (int objIndex = 0; objIndex < ap_.objData_[2].Length; objIndex ++)
@@ -775,14 +775,14 @@ namespace resource
 					}
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "器材的能力达到最大");
 				}
-				//TYPE_SELIAL_BALLOON
+				//结局标志清除
 				if (df == 42 && mySystem.ui.CanvasEx.GetKeyD(gc_, mySystem.ui.VPad.BD) == true)
 				{
 					// Only clears this flag; the message describes the ending that follows.
 					main.AppData.debugFlag[42] = 0;
 					mySystem.ui.CanvasEx.ShowDialog(string.Empty, "9点就将迎来结局");
 				}
-				//TYPE_SALE_COMIC
+				//设定封锁
 				if (df == 43)
 				{
 					// The focus range follows the length of comicSetting_, so it always indexes a
@@ -812,8 +812,7 @@ namespace resource
 			return false;
 		}
 
-		// ウィンドウ種別. The named values are also layout numbers in the other parts, so they keep
-		// these values; the window types no first-commit line names take free values below 26.
+		// ウィンドウ種別. The types from 26 on have fixed values; the others take free values below 26.
 		public const int TYPE_TALK = 1;
 		public const int TYPE_DIALOG = 2;
 		public const int TYPE_POPUP = 3;
@@ -844,7 +843,7 @@ namespace resource
 		public const int TYPE_READ_ONE_RESULT = 39;
 		public const int TYPE_MOVE = 40;
 		public const int TYPE_NEXT_SERIAL = 41;
-		public const int TYPE_SELIAL_BALLOON = 42;
+		public const int TYPE_SERIAL_BALLOON = 42;
 		public const int TYPE_SALE_COMIC = 43;
 		public const int TYPE_EXE_PLAN = 44;
 		public const int TYPE_SERIAL_EVENT = 46;
@@ -1070,7 +1069,7 @@ namespace resource
 				case TYPE_COMMODITY: DrawCommodityDialog(g, winText_, winFocus_[0], eventPayPrice_, winX_); break;
 				case TYPE_ASSISTANT: case TYPE_GROW_ASSI: case TYPE_FIND_ASSI: DrawAssistant(g); break;
 				case TYPE_WORK: DrawWork(g); break;
-				case TYPE_BIG_EVENT: case TYPE_SELIAL_BALLOON: DrawToast(g); break;
+				case TYPE_BIG_EVENT: case TYPE_SERIAL_BALLOON: DrawToast(g); break;
 				default: DrawInfo(g); break;
 			}
 			// Draws through AppData.DrawWindow leave the global offset at the window's origin.
@@ -1197,7 +1196,7 @@ namespace resource
 		private bool ProInfo()
 		{
 			winCount_++;
-			bool timeUp = (winType_ == TYPE_POPUP || winType_ == TYPE_BIG_EVENT || winType_ == TYPE_SELIAL_BALLOON) && winCount_ > 60;
+			bool timeUp = (winType_ == TYPE_POPUP || winType_ == TYPE_BIG_EVENT || winType_ == TYPE_SERIAL_BALLOON) && winCount_ > 60;
 			if (!timeUp && !CanvasEx.GetKeyD(gc_, VPad.BD))
 			{
 				return false;
@@ -1372,7 +1371,7 @@ namespace resource
 
 		private void DrawToast(Graphics g)
 		{
-			if (winType_ == TYPE_SELIAL_BALLOON)
+			if (winType_ == TYPE_SERIAL_BALLOON)
 			{
 				Vector2D p = (Vector2D)winObj_;
 				GraphicsEx.SetCamera(ap_.mainCamera_);
@@ -1559,7 +1558,7 @@ namespace resource
 		/** 連載完成の吹き出し over a character; pos is its live position (×4096). */
 		public static EventWindow CreateSerialBalloon(int after, Vector2D pos)
 		{
-			return new EventWindow(TYPE_SELIAL_BALLOON, after, 0) { winObj_ = pos, winText_ = new string[] { "连载原稿完成了！" } };
+			return new EventWindow(TYPE_SERIAL_BALLOON, after, 0) { winObj_ = pos, winText_ = new string[] { "连载原稿完成了！" } };
 		}
 
 		/** 締め切り訪問. The editor of the open request comes; delivery = opened from "deliver now". */
