@@ -645,9 +645,9 @@ namespace objects
 		public const int HEAD_H = 22;
 		public const int DRAW_HEAD = 0;
 		public const int DRAW_BODY = 1;
-		public const int ANIM_RIGHT_DOWM_STOP = 0;
+		public const int ANIM_RIGHT_DOWN_STOP = 0;
 		public const int ANIM_RIGHT_DOWN_WALK = 1;
-		public const int ANIM_LEFT_DOWM_STOP = 2;
+		public const int ANIM_LEFT_DOWN_STOP = 2;
 		public const int ANIM_LEFT_DOWN_WALK = 3;
 		public const int ANIM_RIGHT_UP_STOP = 4;
 		public const int ANIM_RIGHT_UP_WALK = 5;
@@ -4497,7 +4497,7 @@ namespace objects
 		/// Draws one fixed frame with optional scaling around each part's bottom centre (head) or
 		/// top centre (body). Each part's matrix is popped right after it is drawn.
 		/// </summary>
-		public static void UWOON_MarudeOrewaNingenKaryokuHatsudenzyoDa(Graphics g, int x, int y, int body, int head, int anim, int frame, int scale = 100)
+		public static void DrawHumanScaled(Graphics g, int x, int y, int body, int head, int anim, int frame, int scale = 100)
 		{
 			AppData instance = AppData.GetInstance();
 			Matrix matrix = null;

@@ -462,7 +462,7 @@ namespace resource
 
 			public const int ERR_STATE_NONE = 0;
 			public const int ERR_STATE_SCORE_ZERO = 1;
-			public const int ERR_STATE_NETWROK_ERR = 2;
+			public const int ERR_STATE_NETWORK_ERR = 2;
 
 			private int state_;
 			public int errState;
@@ -752,7 +752,7 @@ namespace resource
 						dialog.SetText(errorText);
 						dialog.Show();
 					}else{
-						errState = ERR_STATE_NETWROK_ERR;
+						errState = ERR_STATE_NETWORK_ERR;
 					}
 					return;
 				}
