@@ -1,4 +1,4 @@
-// Placeholder: only makes the namespace mySystem.lib.calc exist (a first-commit file imports it; nothing uses a type from it).
+// Placeholder: only makes the namespace mySystem.lib.calc exist (a game file imports it; nothing uses a type from it).
 namespace mySystem.lib.calc
 {
 	public static class CalcPlaceholder

@@ -1,4 +1,4 @@
-// Placeholder: only makes the namespace mySystem.graph.window.item.event_ exist (a first-commit file imports it; nothing uses a type from it).
+// Placeholder: only makes the namespace mySystem.graph.window.item.event_ exist (a game file imports it; nothing uses a type from it).
 namespace mySystem.graph.window.item.event_
 {
 	public static class WindowEventPlaceholder
