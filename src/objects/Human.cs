@@ -2204,27 +2204,27 @@ namespace objects
 									exp += 2;
 								}
 							}
-							if (0 < theme.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
+							if (0 < theme.affinity[this.ap_.player.myRoad_][comic.setting_[0]])
 							{
-								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
+								this.ap_.comSetting_[this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
 							}
-							if (0 < stage.affinity[(int)this.ap_.player.myRoad_][comic.setting_[0]])
+							if (0 < stage.affinity[this.ap_.player.myRoad_][comic.setting_[0]])
 							{
-								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
+								this.ap_.comSetting_[this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] += 1;
 							}
-							int settingCreateNum = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]];
-							int settingLv = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingLv[comic.setting_[0]];
+							int settingCreateNum = this.ap_.comSetting_[this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]];
+							int settingLv = this.ap_.comSetting_[this.ap_.player.myRoad_].settingLv[comic.setting_[0]];
 							if (settingLv < ComicData.settingLvUpTable.Length && ComicData.settingLvUpTable[settingLv] <= settingCreateNum)
 							{
-								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingLv[comic.setting_[0]]++;
-								this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] = 0;
-								string settingName = this.ap_.comSetting_[(int)this.ap_.player.myRoad_].settingName[comic.setting_[0]];
+								this.ap_.comSetting_[this.ap_.player.myRoad_].settingLv[comic.setting_[0]]++;
+								this.ap_.comSetting_[this.ap_.player.myRoad_].settingCreateNum[comic.setting_[0]] = 0;
+								string settingName = this.ap_.comSetting_[this.ap_.player.myRoad_].settingName[comic.setting_[0]];
 								this.ap_.popUpMessasge.AddElement(EventWindow.CreatePopUpMessage(-1, this.ap_.player.headID_, this.ap_.player.bodyID_, "设定｢" + settingName + "｣的等级\n提升了。", 0, 0));
 							}
 							this.ap_.player.settingFirstFlag_[comic.setting_[0]] = 1;
-							for (int num24 = 0; num24 < this.ap_.publishData_[(int)this.ap_.player.myRoad_].Length; num24++)
+							for (int num24 = 0; num24 < this.ap_.publishData_[this.ap_.player.myRoad_].Length; num24++)
 							{
-								this.ap_.publishData_[(int)this.ap_.player.myRoad_][num24].deadLinePlus_ = 0;
+								this.ap_.publishData_[this.ap_.player.myRoad_][num24].deadLinePlus_ = 0;
 							}
 							if (this.ap_.player.createType_ == 2)
 							{
@@ -2323,7 +2323,7 @@ namespace objects
 				RoomObject roomObject = null;
 				int num = this.pos_.x / 4096 + 12;
 				int num2 = this.pos_.y / 4096 + 27;
-				int num3 = 2147483647;
+				int num3 = int.MaxValue;
 				for (int i = 0; i < vector.Size(); i++)
 				{
 					RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
@@ -2521,7 +2521,7 @@ namespace objects
 					if (room.obj_[i].defType == 3 || room.obj_[i].defType == 0)
 					{
 						// Claims every desk and chair object in that room for the player.
-						room.obj_[i].deskRegistNum_ = 2147483647;
+						room.obj_[i].deskRegistNum_ = int.MaxValue;
 					}
 				}
 				return;
@@ -2830,7 +2830,7 @@ namespace objects
 					{
 						if (CanvasEx.GetRandInt(this.gc_, 100) <= 80)
 						{
-							this.restModeBalloon_ = this.GetBalloonType((int)roomObj.defType, (int)roomObj.objType_);
+							this.restModeBalloon_ = this.GetBalloonType(roomObj.defType, roomObj.objType_);
 							if (!requestWaiting)
 							{
 								this.SetBalloon(this.restModeBalloon_);
@@ -2890,12 +2890,12 @@ namespace objects
 					}
 					this.watchItemTime_[roomObj.defType][roomObj.objType_] += addTime;
 					this.errLine_ = 3;
-					if (this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] % 640 == 0)
+					if (this.watchItemTime_[roomObj.defType][roomObj.objType_] % 640 == 0)
 					{
 						this.errLine_ = 4;
-						this.ap_.player.watchItemAllTime[(int)roomObj.defType][(int)roomObj.objType_]++;
+						this.ap_.player.watchItemAllTime[roomObj.defType][roomObj.objType_]++;
 						this.errLine_ = 444;
-						ObjectData objectData = this.ap_.objData_[(int)roomObj.defType][(int)roomObj.objType_];
+						ObjectData objectData = this.ap_.objData_[roomObj.defType][roomObj.objType_];
 						this.errLine_ = 555;
 						objectData.materMaxExpCount_++;
 						this.errLine_ = 5;
@@ -2904,7 +2904,7 @@ namespace objects
 						for (int j = 0; j < vector.Size(); j++)
 						{
 							RoomObject roomObject = (RoomObject)vector.ElementAt(j);
-							if (roomObject.defType == 4 && this.ap_.objData_[(int)roomObject.defType][(int)roomObject.objType_].name.Equals("个人剧场"))
+							if (roomObject.defType == 4 && this.ap_.objData_[roomObject.defType][roomObject.objType_].name.Equals("个人剧场"))
 							{
 								dropBonus = 20;
 							}
@@ -2928,7 +2928,7 @@ namespace objects
 										MySprite mySprite;
 										if (roomObj.defType == 2)
 										{
-											mySprite = RoomObject.itemDrawInfo[this.ap_.objData_[(int)roomObj.defType][(int)roomObj.objType_].imgID_][(int)roomObj.angle_];
+											mySprite = RoomObject.itemDrawInfo[this.ap_.objData_[roomObj.defType][roomObj.objType_].imgID_][roomObj.angle_];
 										}
 										else if (roomObj.defType == 4)
 										{
@@ -2936,7 +2936,7 @@ namespace objects
 										}
 										else
 										{
-											mySprite = RoomObject.objList[(int)roomObj.defType][0][0];
+											mySprite = RoomObject.objList[roomObj.defType][0][0];
 										}
 										this.SetBalloon(77);
 										roomObj.item_ = ObjectBase.CreateItem(eventRow[2], mySprite.x + roomObj.pos_.x + mySprite.w / 2 - 8, mySprite.y + roomObj.pos_.y + mySprite.h / 2 - 8);
@@ -2979,7 +2979,7 @@ namespace objects
 								this.ap_.moveIcon_.AddElement(ObjectBase.CreateParamUpObj(2, gain, iconX, iconY, 0));
 							}
 						}
-						this.watchItemTime_[(int)roomObj.defType][(int)roomObj.objType_] = 0;
+						this.watchItemTime_[roomObj.defType][roomObj.objType_] = 0;
 						this.errLine_ = 7;
 						return true;
 					}
@@ -3026,7 +3026,7 @@ namespace objects
 				for (int i = 0; i < vector.Size(); i++)
 				{
 					RoomObject roomObject = (RoomObject)vector.ElementAt(i);
-					if (roomObject.defType == 4 && this.ap_.objData_[(int)roomObject.defType][(int)roomObject.objType_].name.Equals("温泉"))
+					if (roomObject.defType == 4 && this.ap_.objData_[roomObject.defType][roomObject.objType_].name.Equals("温泉"))
 					{
 						hotSpringCount++;
 					}
@@ -3446,10 +3446,10 @@ namespace objects
 								{
 									Log.Info("out room err", null);
 								}
-								text = text + "room name=" + AppData.roomName[(int)room3.roomNameIndex_] + "\n";
+								text = text + "room name=" + AppData.roomName[room3.roomNameIndex_] + "\n";
 								if (AppData.DEBUG_INFO)
 								{
-									Log.Info("room name=" + AppData.roomName[(int)room3.roomNameIndex_], null);
+									Log.Info("room name=" + AppData.roomName[room3.roomNameIndex_], null);
 								}
 								for (int num50 = 0; num50 < this.rootHistory_.Length; num50++)
 								{
@@ -3596,9 +3596,9 @@ namespace objects
 									text += "goal room err" + "\n";
 									if (AppData.DEBUG_INFO)
 									{
-										Log.Info("room name=" + AppData.roomName[(int)room4.roomNameIndex_], null);
+										Log.Info("room name=" + AppData.roomName[room4.roomNameIndex_], null);
 									}
-									text = text + "room name=" + AppData.roomName[(int)room4.roomNameIndex_] + "\n";
+									text = text + "room name=" + AppData.roomName[room4.roomNameIndex_] + "\n";
 									for (int num67 = 0; num67 < this.rootHistory_.Length; num67++)
 									{
 										if (AppData.DEBUG_INFO)
@@ -3863,9 +3863,9 @@ namespace objects
 			Room room = this.ap_.GetRoom(roomArrayPos.x, roomArrayPos.y);
 			int minDistSq = int.MaxValue;
 			int nearestIndex = int.MaxValue;
-			for (int i = 0; i < AppData.roomWalkPos[(int)room.roomType_].Length; i++)
+			for (int i = 0; i < AppData.roomWalkPos[room.roomType_].Length; i++)
 			{
-				Vector2D vector2D = AppData.roomWalkPos[(int)room.roomType_][i];
+				Vector2D vector2D = AppData.roomWalkPos[room.roomType_][i];
 				int dx = vector2D.x + room.pos_.x - px;
 				int dy = vector2D.y + room.pos_.y - py;
 				int distSq = dx * dx + dy * dy;
@@ -3879,7 +3879,7 @@ namespace objects
 			int x = vector2D2.x + room.pos_.x;
 			int y = vector2D2.y + room.pos_.y;
 			this.moveOldArray_ = nearestIndex;
-			this.rootHistory_ = new int[AppData.roomWalkPos[(int)room.roomType_].Length];
+			this.rootHistory_ = new int[AppData.roomWalkPos[room.roomType_].Length];
 			for (int j = 0; j < this.rootHistory_.Length; j++)
 			{
 				this.rootHistory_[j] = 1;
@@ -4037,8 +4037,8 @@ namespace objects
 					}
 				}
 				Vector2D footPos = this.GetFootPos();
-				int num = roomObject.pos_.x + RoomObject.humanDef[(int)roomObject.defType][0].x - footPos.x;
-				int num2 = roomObject.pos_.y + RoomObject.humanDef[(int)roomObject.defType][0].y - footPos.y;
+				int num = roomObject.pos_.x + RoomObject.humanDef[roomObject.defType][0].x - footPos.x;
+				int num2 = roomObject.pos_.y + RoomObject.humanDef[roomObject.defType][0].y - footPos.y;
 				int num3 = CanvasEx.Sqrt(this.gc_, num * num + num2 * num2);
 				int num4 = 15;
 				if (num3 <= this.viewArea_ * num4 / 10)
@@ -4061,8 +4061,8 @@ namespace objects
 				else
 				{
 					this.walkGoalPos_ = new Vector2D(roomObject.humanPos_);
-					this.walkGoalPos_.x = roomObject.pos_.x + RoomObject.humanDef[(int)roomObject.defType][0].x;
-					this.walkGoalPos_.y = roomObject.pos_.y + RoomObject.humanDef[(int)roomObject.defType][0].y;
+					this.walkGoalPos_.x = roomObject.pos_.x + RoomObject.humanDef[roomObject.defType][0].x;
+					this.walkGoalPos_.y = roomObject.pos_.y + RoomObject.humanDef[roomObject.defType][0].y;
 					this.nextAnimState = int.MinValue;
 					this.drawTmpPos_.x = this.pos_.x / 4096;
 					this.drawTmpPos_.y = this.pos_.y / 4096;
@@ -4102,7 +4102,7 @@ namespace objects
 			RoomObject roomObject = null;
 			int num = this.pos_.x / 4096 + 12;
 			int num2 = this.pos_.y / 4096 + 27;
-			int num3 = 2147483647;
+			int num3 = int.MaxValue;
 			for (int i = 0; i < vector.Size(); i++)
 			{
 				RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
