@@ -2311,37 +2311,37 @@ namespace objects
 				}
 				if (CanvasEx.GetRandInt(this.gc_, 100) <= 30 && this.ap_.player.CheckReturnTime())
 				{
-					int[] array = new int[]
+					int[] balloons = new int[]
 					{
 						15,
 						16,
 						13
 					};
-					this.SetBalloon(array[CanvasEx.GetRandInt(this.gc_, array.Length)]);
+					this.SetBalloon(balloons[CanvasEx.GetRandInt(this.gc_, balloons.Length)]);
 				}
 				Vector vector = this.ap_.GetRoomAllObj();
-				RoomObject roomObject = null;
-				int num = this.pos_.x / 4096 + 12;
-				int num2 = this.pos_.y / 4096 + 27;
-				int num3 = int.MaxValue;
+				RoomObject nearestDoor = null;
+				int footX = this.pos_.x / 4096 + 12;
+				int footY = this.pos_.y / 4096 + 27;
+				int nearestDistSq = int.MaxValue;
 				for (int i = 0; i < vector.Size(); i++)
 				{
-					RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
-					if (roomObject2.defType == 5 && roomObject2.doorEnableFlag_ == 0)
+					RoomObject roomObj = (RoomObject)vector.ElementAt(i);
+					if (roomObj.defType == 5 && roomObj.doorEnableFlag_ == 0)
 					{
-						int num4 = roomObject2.humanPos_.x - num;
-						int num5 = roomObject2.humanPos_.y - num2;
-						int num6 = num4 * num4 + num5 * num5;
-						if (num6 < num3)
+						int dx = roomObj.humanPos_.x - footX;
+						int dy = roomObj.humanPos_.y - footY;
+						int distSq = dx * dx + dy * dy;
+						if (distSq < nearestDistSq)
 						{
-							num3 = num6;
-							roomObject = roomObject2;
+							nearestDistSq = distSq;
+							nearestDoor = roomObj;
 						}
 					}
 				}
-				this.SetNextAnime(roomObject, false);
-				// Throws if no enabled door exists, because roomObject stays null.
-				this.walkGoalPos_ = new Vector2D(roomObject.humanPos_);
+				this.SetNextAnime(nearestDoor, false);
+				// Throws if no enabled door exists, because nearestDoor stays null.
+				this.walkGoalPos_ = new Vector2D(nearestDoor.humanPos_);
 				this.moveScrNum_ = 1;
 				if (this.rootHistory_ != null)
 				{
@@ -4099,27 +4099,27 @@ namespace objects
 		public void GoNearDoor()
 		{
 			Vector vector = this.ap_.GetRoomAllObj();
-			RoomObject roomObject = null;
-			int num = this.pos_.x / 4096 + 12;
-			int num2 = this.pos_.y / 4096 + 27;
-			int num3 = int.MaxValue;
+			RoomObject nearestDoor = null;
+			int footX = this.pos_.x / 4096 + 12;
+			int footY = this.pos_.y / 4096 + 27;
+			int nearestDistSq = int.MaxValue;
 			for (int i = 0; i < vector.Size(); i++)
 			{
-				RoomObject roomObject2 = (RoomObject)vector.ElementAt(i);
-				if (roomObject2.defType == 5 && roomObject2.doorEnableFlag_ == 0)
+				RoomObject roomObj = (RoomObject)vector.ElementAt(i);
+				if (roomObj.defType == 5 && roomObj.doorEnableFlag_ == 0)
 				{
-					int num4 = roomObject2.humanPos_.x - num;
-					int num5 = roomObject2.humanPos_.y - num2;
-					int num6 = num4 * num4 + num5 * num5;
-					if (num6 < num3)
+					int dx = roomObj.humanPos_.x - footX;
+					int dy = roomObj.humanPos_.y - footY;
+					int distSq = dx * dx + dy * dy;
+					if (distSq < nearestDistSq)
 					{
-						num3 = num6;
-						roomObject = roomObject2;
+						nearestDistSq = distSq;
+						nearestDoor = roomObj;
 					}
 				}
 			}
-			this.SetNextAnime(roomObject, false);
-			this.walkGoalPos_ = new Vector2D(roomObject.humanPos_);
+			this.SetNextAnime(nearestDoor, false);
+			this.walkGoalPos_ = new Vector2D(nearestDoor.humanPos_);
 			if (this.rootHistory_ != null)
 			{
 				for (int j = 0; j < this.rootHistory_.Length; j++)
