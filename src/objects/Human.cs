@@ -4028,20 +4028,20 @@ namespace objects
 			if (this.assiMode_ == 1)
 			{
 				Room room = this.ap_.GetRoom(3);
-				RoomObject roomObject = null;
+				RoomObject playerDesk = null;
 				for (int i = 0; i < room.obj_.Length; i++)
 				{
 					if (room.obj_[i].defType == 0)
 					{
-						roomObject = room.obj_[i];
+						playerDesk = room.obj_[i];
 					}
 				}
 				Vector2D footPos = this.GetFootPos();
-				int num = roomObject.pos_.x + RoomObject.humanDef[roomObject.defType][0].x - footPos.x;
-				int num2 = roomObject.pos_.y + RoomObject.humanDef[roomObject.defType][0].y - footPos.y;
-				int num3 = CanvasEx.Sqrt(this.gc_, num * num + num2 * num2);
-				int num4 = 15;
-				if (num3 <= this.viewArea_ * num4 / 10)
+				int dx = playerDesk.pos_.x + RoomObject.humanDef[playerDesk.defType][0].x - footPos.x;
+				int dy = playerDesk.pos_.y + RoomObject.humanDef[playerDesk.defType][0].y - footPos.y;
+				int distance = CanvasEx.Sqrt(this.gc_, dx * dx + dy * dy);
+				int rangeTenths = 15;
+				if (distance <= this.viewArea_ * rangeTenths / 10)
 				{
 					MySprite mySprite = Human.animList[13][0][0];
 					this.drawPos_.x = this.pos_.x / 4096 - mySprite.x;
@@ -4051,7 +4051,7 @@ namespace objects
 					if (this.assiCatchWait_ < 0)
 					{
 						this.ap_.GetPlayerHuman().SetBalloon(1);
-						roomObject.writingOnDeskFlag_ = 1;
+						playerDesk.writingOnDeskFlag_ = 1;
 						this.assiCatchWait_ = 10;
 						this.assiMode_ = 3;
 						this.commonStep_ = 0;
@@ -4060,9 +4060,9 @@ namespace objects
 				}
 				else
 				{
-					this.walkGoalPos_ = new Vector2D(roomObject.humanPos_);
-					this.walkGoalPos_.x = roomObject.pos_.x + RoomObject.humanDef[roomObject.defType][0].x;
-					this.walkGoalPos_.y = roomObject.pos_.y + RoomObject.humanDef[roomObject.defType][0].y;
+					this.walkGoalPos_ = new Vector2D(playerDesk.humanPos_);
+					this.walkGoalPos_.x = playerDesk.pos_.x + RoomObject.humanDef[playerDesk.defType][0].x;
+					this.walkGoalPos_.y = playerDesk.pos_.y + RoomObject.humanDef[playerDesk.defType][0].y;
 					this.nextAnimState = int.MinValue;
 					this.drawTmpPos_.x = this.pos_.x / 4096;
 					this.drawTmpPos_.y = this.pos_.y / 4096;
