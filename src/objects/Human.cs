@@ -2391,13 +2391,13 @@ namespace objects
 					this.assiGoingWorkFlag_ = 0;
 					if (CanvasEx.GetRandInt(this.gc_, 100) <= 40)
 					{
-						int[] array = new int[]
+						int[] balloons = new int[]
 						{
 							0,
 							74,
 							78
 						};
-						this.SetBalloon(array[CanvasEx.GetRandInt(this.gc_, array.Length)], 20, 5);
+						this.SetBalloon(balloons[CanvasEx.GetRandInt(this.gc_, balloons.Length)], 20, 5);
 					}
 				}
 				this.errLine_ = 1;
@@ -2407,7 +2407,7 @@ namespace objects
 				this.restModeReturnDesk_ = 1;
 				this.restModeDeskWaitTime_ = CanvasEx.GetRand(this.gc_, 30, 60);
 				this.commonStep_ = 1;
-				bool flag = false;
+				bool hasPlayerWatchObj = false;
 				if (this.defType_ == 0)
 				{
 					Vector vector = this.ap_.GetRoomAllObj();
@@ -2416,13 +2416,13 @@ namespace objects
 						RoomObject roomObject = (RoomObject)vector.ElementAt(i);
 						if (roomObject.watchPlayerFlag_ == 0)
 						{
-							flag = true;
+							hasPlayerWatchObj = true;
 						}
 					}
 				}
 				// An object flagged for the player (watchPlayerFlag_ == 0) skips the desk wait and
 				// sends the player straight to it.
-				if (flag)
+				if (hasPlayerWatchObj)
 				{
 					this.ScrGoSome(true);
 					this.commonStep_ = 3;
@@ -2444,9 +2444,9 @@ namespace objects
 			{
 				this.ScrGoSome(true);
 				this.restModeSomeMoveTime_ = CanvasEx.GetRand(this.gc_, 180, 240);
-				RoomObject roomObject2 = this.ap_.GetRoomObj(this.watchObjRoomPos_.x, this.watchObjRoomPos_.y, this.watchObjIndex_);
+				RoomObject roomObj = this.ap_.GetRoomObj(this.watchObjRoomPos_.x, this.watchObjRoomPos_.y, this.watchObjIndex_);
 				// Watching a desk uses a fixed 180 instead of the random 180..240.
-				if (roomObject2.defType == 0)
+				if (roomObj.defType == 0)
 				{
 					this.restModeSomeMoveTime_ = 180;
 				}
