@@ -3724,13 +3724,13 @@ namespace objects
 					if (this.ap_.room_[i][j] != null && (this.ap_.room_[i][j].roomType_ == 1 || this.ap_.room_[i][j].roomType_ == 19 || this.ap_.room_[i][j].roomType_ == 21))
 					{
 						Room room = this.ap_.room_[i][j];
-						Vector2D vector2D = AppData.roomWalkPos[1][0];
-						int num = vector2D.x + room.pos_.x + 3;
-						int num2 = vector2D.y + room.pos_.y + 3;
+						Vector2D walkPos = AppData.roomWalkPos[1][0];
+						int footX = walkPos.x + room.pos_.x + 3;
+						int footY = walkPos.y + room.pos_.y + 3;
 						// Converts a foot point back into the sprite's top-left corner (offset 12,
 						// 27).
-						this.pos_.x = num - 12;
-						this.pos_.y = num2 - 27;
+						this.pos_.x = footX - 12;
+						this.pos_.y = footY - 27;
 						this.pos_.Mul(4096);
 						this.moveWait_ = 5;
 					}
