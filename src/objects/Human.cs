@@ -1304,26 +1304,26 @@ namespace objects
 			ImageManager imageManager = null;
 			for (int i = 0; i < Human.animList[state][count].Length; i++)
 			{
-				MySprite[] array = Human.animList[state][count];
-				if (1 < array.Length)
+				MySprite[] sprites = Human.animList[state][count];
+				if (1 < sprites.Length)
 				{
-					for (int j = 0; j < array.Length; j++)
+					for (int j = 0; j < sprites.Length; j++)
 					{
-						int num = 0;
-						int num2 = y;
-						if (array[j].imageID == 0)
+						int imageId = 0;
+						int drawY = y;
+						if (sprites[j].imageID == 0)
 						{
-							num = head;
+							imageId = head;
 							imageManager = instance.headImg_;
 							// EX heads need a state- and frame-dependent vertical offset.
-							num2 = Human.GetExHumanHead(num, state, count, num2);
+							drawY = Human.GetExHumanHead(imageId, state, count, drawY);
 						}
-						if (array[j].imageID == 1)
+						if (sprites[j].imageID == 1)
 						{
-							num = body;
+							imageId = body;
 							imageManager = instance.bodyImg_;
 						}
-						GraphicsEx.DrawImageEx(g, imageManager.GetImg(num), array[j], x, num2);
+						GraphicsEx.DrawImageEx(g, imageManager.GetImg(imageId), sprites[j], x, drawY);
 					}
 				}
 			}
