@@ -746,8 +746,8 @@ namespace resource
                     moveBlackCount_ = 0;
                     winExeNum_ = 2;
                     Vector roomAllObj = ap_.GetRoomAllObj();
-                    Vector vector = new Vector();
-                    Vector vector2 = new Vector();
+                    Vector itemTypes = new Vector();
+                    Vector equipTypes = new Vector();
                     // The object types of the old room are recorded first, because MoveInit
                     // replaces the room objects. Type-2 objects with objType_ 0 are not recorded.
                     for (int i = 0; i < roomAllObj.Size(); i++)
@@ -755,14 +755,14 @@ namespace resource
                         RoomObject roomObject = (RoomObject)roomAllObj.ElementAt(i);
                         if (roomObject.defType == 2 && roomObject.objType_ != 0)
                         {
-                            vector.AddElement(new int[]
+                            itemTypes.AddElement(new int[]
 							{
 								roomObject.objType_
 							});
                         }
                         if (roomObject.defType == 4)
                         {
-                            vector2.AddElement(new int[]
+                            equipTypes.AddElement(new int[]
 							{
 								roomObject.objType_
 							});
@@ -781,25 +781,25 @@ namespace resource
                         human.moveWait_ = (j + 1) * 5;
                     }
                     roomAllObj = ap_.GetRoomAllObj();
-                    int num = 0;
-                    int num2 = 0;
+                    int itemIndex = 0;
+                    int equipIndex = 0;
                     // Recorded types are reapplied in order to the new room's slots of the same
                     // defType. Extra recorded items are dropped, and surplus slots keep whatever
                     // MoveInit gave them.
                     for (int k = 0; k < roomAllObj.Size(); k++)
                     {
-                        RoomObject roomObject2 = (RoomObject)roomAllObj.ElementAt(k);
-                        if (roomObject2.defType == 2 && num < vector.Size())
+                        RoomObject newObject = (RoomObject)roomAllObj.ElementAt(k);
+                        if (newObject.defType == 2 && itemIndex < itemTypes.Size())
                         {
-                            int[] array = (int[])vector.ElementAt(num);
-                            roomObject2.Init(roomObject2.defType, array[0], roomObject2.angle_);
-                            num++;
+                            int[] itemType = (int[])itemTypes.ElementAt(itemIndex);
+                            newObject.Init(newObject.defType, itemType[0], newObject.angle_);
+                            itemIndex++;
                         }
-                        if (roomObject2.defType == 4 && num2 < vector2.Size())
+                        if (newObject.defType == 4 && equipIndex < equipTypes.Size())
                         {
-                            int[] array2 = (int[])vector2.ElementAt(num2);
-                            roomObject2.Init(roomObject2.defType, array2[0], roomObject2.angle_);
-                            num2++;
+                            int[] equipType = (int[])equipTypes.ElementAt(equipIndex);
+                            newObject.Init(newObject.defType, equipType[0], newObject.angle_);
+                            equipIndex++;
                         }
                     }
                     // On arrival in room 1, an item count is adjusted and the first empty type-4
@@ -808,15 +808,15 @@ namespace resource
                     {
                         ap_.player.itemList[4][2][1] = 0;
                         ap_.player.itemList[4][2][2]++;
-                        Vector roomAllObj2 = ap_.GetRoomAllObj();
-                        bool flag = false;
-                        for (int l = 0; l < roomAllObj2.Size(); l++)
+                        Vector newRoomObjs = ap_.GetRoomAllObj();
+                        bool equipAdded = false;
+                        for (int l = 0; l < newRoomObjs.Size(); l++)
                         {
-                            RoomObject roomObject3 = (RoomObject)roomAllObj2.ElementAt(l);
-                            if (roomObject3.defType == 4 && roomObject3.objType_ == 0)
+                            RoomObject slot = (RoomObject)newRoomObjs.ElementAt(l);
+                            if (slot.defType == 4 && slot.objType_ == 0)
                             {
-                                roomObject3.Init(roomObject3.defType, 2, roomObject3.angle_);
-                                flag = true;
+                                slot.Init(slot.defType, 2, slot.angle_);
+                                equipAdded = true;
                                 break;
                             }
                         }
@@ -834,19 +834,19 @@ namespace resource
                 {
                     moveBlackCount_ = 255;
                     winExeNum_ = 3;
-                    int num3 = ap_.player.stateList[11];
-                    string[] array3 = new string[]
+                    int roomIndex = ap_.player.stateList[11];
+                    string[] arrivalLines = new string[]
 					{
 						string.Empty,
 						"第一次没有伤到家具就搬家成功了。\n真的是太好了。",
 						"奇迹般地没有忘记东西就搬家成功了。\n真的是太好了。",
 						"ここはデバッグルーム"
 					};
-                    string[][] array4 = new string[][]
+                    string[][] talkLines = new string[][]
 					{
 						new string[]
 						{
-							"呼……" + array3[num3],
+							"呼……" + arrivalLines[roomIndex],
 							"那么，今天非常感谢您的惠顾。\n报酬请打到惯例的账户上。"
 						},
 						new string[]
@@ -854,7 +854,7 @@ namespace resource
 							"扩建工程顺利结束了。"
 						}
 					};
-                    dialog_ = CreateTalkWindow(-1, int.MinValue, int.MinValue, moverName_, array4[0], string.Empty);
+                    dialog_ = CreateTalkWindow(-1, int.MinValue, int.MinValue, moverName_, talkLines[0], string.Empty);
                     ap_.sndMana_.SetVolBgm(SoundManager.ToVol(ap_.systemSettingInfo_[1]));
                 }
             }
@@ -882,18 +882,18 @@ namespace resource
             {
                 // The counter runs past both ends during the fade, so it is clamped into 0..255
                 // before use as the fill level.
-                int num = moveBlackCount_;
-                if (num < 0)
+                int fillLevel = moveBlackCount_;
+                if (fillLevel < 0)
                 {
-                    num = 0;
+                    fillLevel = 0;
                 }
 
-                if (255 < num)
+                if (255 < fillLevel)
                 {
-                    num = 255;
+                    fillLevel = 255;
                 }
 
-                ap_.FillScreen(g, Graphics.GetColorOfRGB(0, 0, 0), num);
+                ap_.FillScreen(g, Graphics.GetColorOfRGB(0, 0, 0), fillLevel);
             }
 
         }
