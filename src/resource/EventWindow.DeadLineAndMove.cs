@@ -305,29 +305,29 @@ namespace resource
 
             if (winExeNum_ == 2)
             {
-                int num5 = 236;
-                int num6 = 218;
-                string text = "要交哪个作品？";
-                bool flag = false;
+                int winWidth = 236;
+                int winHeight = 218;
+                string title = "要交哪个作品？";
+                bool paged = false;
                 // The "n/total" counter and paging arrows appear only when there is more than one
                 // stored manuscript.
                 if (1 < deadLineStock_.Size())
                 {
-                    string text2 = text;
-                    text = string.Concat(new object[]
+                    string baseTitle = title;
+                    title = string.Concat(new object[]
 					{
-						text2,
+						baseTitle,
 						"　",
 						winFocus_[1] + 1,
 						"/",
 						deadLineStock_.Size()
 					});
-                    flag = true;
+                    paged = true;
                 }
 
-                AppData.DrawWindow(g, -1, text, num5, num6, 1, null, true, false);
+                AppData.DrawWindow(g, -1, title, winWidth, winHeight, 1, null, true, false);
                 AppData.DrawBox(g, 8, 26, 218, 158);
-                if (flag)
+                if (paged)
                 {
                     AppData.DrawMoveArrow(g, 1, 2, 20, 5, 186);
                     AddTouchListEx(1, 0, 0, 120, 48, 65552, TouchOption.Create(4).Margin(0, 0, 15, 0));
@@ -357,8 +357,8 @@ namespace resource
 
                 GraphicsEx.DrawStringEx(g, "作品名", 22, 62);
                 g.SetColor(GraphicsEx.DEFAULT_COLOR_BLACK);
-                GraphicsEx.DrawAnchorString(g, comic2.name_, 20, 62, num5, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
-                DrawComicState(g, comic2, 1, num5, num6, false);
+                GraphicsEx.DrawAnchorString(g, comic2.name_, 20, 62, winWidth, 0, GraphicsEx.ANCHOR_WIDTH_CENTER);
+                DrawComicState(g, comic2, 1, winWidth, winHeight, false);
             }
 
             if (winExeNum_ == 4)
@@ -426,21 +426,21 @@ namespace resource
                         adopt = adopt2;
                     }
                 }
-                ComicData comicData = eventWindow.ap_.comTheme_[com.setting_[1]];
-                ComicData comicData2 = eventWindow.ap_.comStage_[com.setting_[2]];
+                ComicData theme = eventWindow.ap_.comTheme_[com.setting_[1]];
+                ComicData stage = eventWindow.ap_.comStage_[com.setting_[2]];
                 // Each fan layer of the adopt entry adds 2 when it matches the theme's good fan
                 // and 2 more when it matches the stage's. A single matching layer for both gives
                 // 4.
-                int num = 0;
+                int fanMatch = 0;
                 for (int j = 0; j < adopt.fanLayer_.Length; j++)
                 {
-                    if (comicData.goodFan_ == adopt.fanLayer_[j])
+                    if (theme.goodFan_ == adopt.fanLayer_[j])
                     {
-                        num += 2;
+                        fanMatch += 2;
                     }
-                    if (comicData2.goodFan_ == adopt.fanLayer_[j])
+                    if (stage.goodFan_ == adopt.fanLayer_[j])
                     {
-                        num += 2;
+                        fanMatch += 2;
                     }
                     if (AppData.DEBUG_INFO)
                     {
@@ -454,15 +454,15 @@ namespace resource
                     }
                 }
                 // A zero match leaves the base fee as it is. Otherwise the fee is multiplied, so a
-                // base of 10 with num 4 becomes 40.
-                if (num != 0)
+                // base of 10 with fanMatch 4 becomes 40.
+                if (fanMatch != 0)
                 {
                     if (AppData.DEBUG_INFO)
                     {
                         Log.Info("基本稿费=" + eventWindow.readOneResultPay_, null);
                         AppData.debugComicStr_ = AppData.debugComicStr_ + "基本稿费=" + eventWindow.readOneResultPay_;
                     }
-                    eventWindow.readOneResultPay_ *= num;
+                    eventWindow.readOneResultPay_ *= fanMatch;
                     if (AppData.DEBUG_INFO)
                     {
                         Log.Info("加工稿费=" + eventWindow.readOneResultPay_, null);
@@ -481,17 +481,17 @@ namespace resource
                 {
                     eventWindow.readOneResultType_ = 2;
                 }
-                // While this trophy flag is 0, the fee is replaced by eight times payDef_ and num
+                // While this trophy flag is 0, the fee is replaced by eight times payDef_ and fanMatch
                 // is reset. That also suppresses the bonus line below.
                 if (publisher.getTrophyFlag_[2] == 0)
                 {
-                    num = 0;
+                    fanMatch = 0;
                     eventWindow.readOneResultPay_ = publisher.payDef_ * 8;
                 }
                 string text = string.Empty;
-                // The higher-fee line appears only when num is exactly 4, not for 2 or for larger
+                // The higher-fee line appears only when fanMatch is exactly 4, not for 2 or for larger
                 // sums.
-                if (num == 4)
+                if (fanMatch == 4)
                 {
                     text = "您的原稿与本杂志社的粉丝群体非常吻合，非常有魅力！！\\@\n本次的原稿费也会有所增加。";
                 }
